@@ -1,0 +1,131 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards calls to the MusicPlayer on "MusicBox" and the SoundPlayer on "SoundFXBox".
+/// </summary>
+public class SoundManagerImplementation : MonoBehaviour
+{
+	
+	[HideInInspector]
+	public SoundPlayer mSoundFXPlayer = null;
+    
+    [HideInInspector]
+	public MusicPlayer mBGMusicPlayer = null;
+	
+	// Awake :called before start
+	//initializing the codes here
+	void Awake()
+	{
+    	//find the gameobject according to its soundbox name
+		GameObject ptGameObject = GameObject.Find("MusicBox");
+		
+		//if we found the gameobject
+		if (ptGameObject != null)
+			//get the musicplayer component attached to it
+		{
+            // GameObject.Find sees only active objects and runs only in Awake. A box that is
+            // missing at that moment leaves its reference null for the lifetime of this object.
+            mBGMusicPlayer = ptGameObject.GetComponent<MusicPlayer>();
+		}
+		
+		ptGameObject = GameObject.Find("SoundFXBox");
+		
+		if (ptGameObject != null)
+		//soundplayer 
+		{
+            mSoundFXPlayer = ptGameObject.GetComponent<SoundPlayer>();
+		}
+	}
+	
+    //if it is sound FX
+    public void PlaySFX(string pString)
+	{
+		// If the player was not found, the request is dropped without notice.
+		if (mSoundFXPlayer!=null)
+			mSoundFXPlayer.PlaySound(pString);
+			
+		else
+		{
+			
+		}
+		
+	}
+	
+	//if it is bgmusic
+	public void PlayBGMusic(string pString)
+	{
+		
+		if (mBGMusicPlayer!=null)
+			mBGMusicPlayer.PlaySound(pString);
+			
+		else
+		{
+			
+		}
+
+	}
+	
+	public void OnPause()
+	{
+		if (mSoundFXPlayer != null)
+            mSoundFXPlayer.Pause();
+		
+		if (mBGMusicPlayer != null)
+		   	 mBGMusicPlayer.Pause();
+	}
+	
+	public void OnResume()
+	{
+		if (mSoundFXPlayer != null)
+            mSoundFXPlayer.Resume();
+			
+		if (mBGMusicPlayer != null)
+           mBGMusicPlayer.Resume();
+	}
+
+    /// <summary>
+    /// Unlike pause, resume and stop, this has no null checks, so both players must have been
+    /// found.
+    /// </summary>
+    public void OnSlowDown(bool pState)
+    {
+        mBGMusicPlayer.OnSlowDown(pState);
+        mSoundFXPlayer.OnSlowDown(pState);
+    }
+
+    public void OnStop()
+    {
+        if (mSoundFXPlayer != null)
+            mSoundFXPlayer.Stop();
+
+        if (mBGMusicPlayer != null)
+            mBGMusicPlayer.Stop();
+    }
+
+    public void GamePaused()
+    {
+        mBGMusicPlayer.GamePaused();
+        mSoundFXPlayer.GamePaused();
+    }
+
+    public void GameResumed()
+    {
+        mBGMusicPlayer.GameResumed();
+        mSoundFXPlayer.GameResumed();
+    }
+
+    public delegate void DestroyCallBack();
+    public DestroyCallBack _DestroyCallBack;
+
+    /// <summary>
+    /// Lets SoundManager drop its static reference.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (_DestroyCallBack != null)
+        {
+            _DestroyCallBack();
+        }
+    }
+
+}
