@@ -1,12 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum eScrollType
-{
-    ScorllHorizontal,
-    ScorllVertical
-}
-
 //to control the scrolling and moving of screens
 public class CPageView : MonoBehaviour
 {
