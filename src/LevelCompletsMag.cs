@@ -427,7 +427,7 @@ public class LevelCompletsMag : GUIItemsManager
                     items.AddField("Installed", true);
                     jsonObject.list.Add(items);
                 }
-                mTableview.GetComponent<FBTableViewDelegate>().FillTableViewWithData(jsonObject.print());
+                mTableview.GetComponent<FBTableViewDelegate>().FillTableViewWithData(jsonObject.print(), 0);
 
             }
 

@@ -34,6 +34,7 @@ public sealed class LevelManager : MonoBehaviour
     /// </summary>
     public void ParsingXML()
     {
+        xmlDefinition = Resources.Load("Levels/Level" + CommonClass._LevelSelectedButton) as TextAsset;
         readText = xmlDefinition.text; 
                                     
 
@@ -115,6 +116,7 @@ public sealed class LevelManager : MonoBehaviour
 	                        scale.x = float.Parse(valueList[6].ToString());
 	                        scale.y = float.Parse(valueList[7].ToString());
 	                        scale.z = float.Parse(valueList[8].ToString());
+	                        _levelHandler.CreateStaticObstacle(miType, miStage, msName, pos, rot, scale);
 	
 	                    }
                     valueList.Clear();
@@ -140,5 +142,6 @@ public sealed class LevelManager : MonoBehaviour
                 }
             }
         }
+        _levelHandler.ClearStatic();
     }
   }//End of Class

@@ -95,7 +95,7 @@ public class OnlineDataHandler:MonoBehaviour {
             Ping testPing;
 
             //__Ping a server__//
-            testPing = new Ping("74.125.224.72"); //Address of Google
+            testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72")); //Address of Google, or the PingAddress setting
             timeTaken = 0;
 
             //__Wait_for_response__//
@@ -244,7 +244,7 @@ public class OnlineDataHandler:MonoBehaviour {
             Ping testPing;
 
             //__Ping a server__//
-            testPing = new Ping("74.125.224.72"); //Address of Google
+            testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72")); //Address of Google, or the PingAddress setting
             timeTaken = 0;
 
             //__Wait_for_response__//

@@ -272,7 +272,7 @@ public class OnlineSocialHandler : MonoBehaviour
         bool thereIsConnection = true;
         while (thereIsConnection == true)
         {
-            Ping testPing = new Ping("74.125.224.72");
+            Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
 
@@ -340,7 +340,7 @@ public class OnlineSocialHandler : MonoBehaviour
         bool thereIsConnection = true;
         while (thereIsConnection == true)
         {
-            Ping testPing = new Ping("74.125.224.72");
+            Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
 
@@ -432,7 +432,7 @@ public class OnlineSocialHandler : MonoBehaviour
         bool thereIsConnection = true;
         while (thereIsConnection == true)
         {
-            Ping testPing = new Ping("74.125.224.72");
+            Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
 
@@ -532,7 +532,7 @@ public class OnlineSocialHandler : MonoBehaviour
         bool thereIsConnection = true;
         while (thereIsConnection == true)
         {
-            Ping testPing = new Ping("74.125.224.72");
+            Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
 

@@ -59,7 +59,7 @@ public class SettingMag : GUIItemsManager
             if (item.name == "Back")
             {
                 ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Hide_Banner_Ads, string.Empty, null);
-                MenuHandler._instance.SetPage(1);
+                MenuHandler._instance.SetPage(1, 0);
                 _HandMove.GetComponent<MenuItemExitAnim>().beginAnimationWithCallBack(null);
                 _HandMove2.GetComponent<MenuItemExitAnim>().beginAnimationWithCallBack(null);
                 _HandTouch.GetComponent<MenuItemExitAnim>().beginAnimationWithCallBack(null);
@@ -161,7 +161,7 @@ public class SettingMag : GUIItemsManager
         if (meState == eGUI_ITEMS_MANAGER_STATE.Settled && _screenManager != null)  // Only when the menu is settled can you respond to the selected events.
         {
             ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Hide_Banner_Ads, string.Empty, null);
-            MenuHandler._instance.SetPage(1);
+            MenuHandler._instance.SetPage(1, 0);
             _HandMove.GetComponent<MenuItemExitAnim>().beginAnimationWithCallBack(null);
             _HandMove2.GetComponent<MenuItemExitAnim>().beginAnimationWithCallBack(null);
             _HandTouch.GetComponent<MenuItemExitAnim>().beginAnimationWithCallBack(null);

@@ -11,6 +11,15 @@ public enum eGUI_ITEMS_MANAGER_STATE
 	ExitComplete	= 3
 }
 
+/// <summary>
+/// Level lock state as stored in the "levelStatus" prefs; a missing key reads as LOCKED.
+/// </summary>
+public enum eLevelStatus
+{
+	LOCKED			= 0,
+	UNLOCKED		= 1
+}
+
 public enum eGUI_ITEM_TYPE
 {
 	Item			= 0,

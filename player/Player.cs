@@ -1,0 +1,144 @@
+// The engine player's part: registers the scenes, loads scene 0, runs frames and takes the typed commands.
+using System;
+using System.IO;
+using System.Linq;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Player
+{
+	const int SettleFrames = 60;	// frames run after an input, so screens finish their animations
+
+	/// <summary>A fresh start of the program: scenes, world, prefs file, scene 0.</summary>
+	public static void Start(string prefsPath)
+	{
+		Host.RegisterScene(0, "Menu", MenuScene.Build);
+		Host.RegisterScene(1, "GamePlay", GamePlayScene.Build);
+		Host.Reset(prefsPath);
+		// A new program run starts with the game's statics as the assembly loads them.
+		typeof(CommonClass).TypeInitializer?.Invoke(null, null);
+		PlayerPrefs.SetString("PingAddress", "127.0.0.1");
+		Host.LoadScene(0);
+		Host.Frames(5);
+	}
+
+	/// <summary>Runs one command line; returns what it printed (also written to the log it had).</summary>
+	public static string Run(string line)
+	{
+		TextWriter log = Host.Log;
+		StringWriter sw = new StringWriter();
+		Host.Log = sw;
+		try { Do(line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries)); }
+		catch (Exception e) { sw.WriteLine("error: " + e.Message); }
+		finally { Host.Log = log; }
+		string s = sw.ToString();
+		log.Write(s);
+		log.Flush();
+		return s;
+	}
+
+	static void Do(string[] a)
+	{
+		if (a.Length == 0)
+			return;
+		switch (a[0])
+		{
+			case "tap":
+				GameObject go = Find(string.Join(" ", a.Skip(1)));
+				if (go == null)
+					Host.Log.WriteLine("no active object " + string.Join(" ", a.Skip(1)));
+				else
+					Tap(Host.ScreenPosition(go));
+				break;
+			case "click":
+				Tap(new Vector3(F(a[1]), F(a[2]), 0));
+				break;
+			case "drag":
+				Drag(new Vector3(F(a[1]), F(a[2]), 0), new Vector3(F(a[3]), F(a[4]), 0));
+				break;
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
+				Host.Frames(SettleFrames);
+				break;
+			case "wait":
+				Host.Seconds(F(a[1]));
+				break;
+			case "show":
+				Show();
+				break;
+			case "prefs":
+				foreach (KeyValuePair<string, string> kv in Host.Prefs)
+					Host.Log.WriteLine(kv.Key + " = " + kv.Value);
+				break;
+			case "quit":
+				break;
+			default:
+				Host.Log.WriteLine("unknown command " + a[0]);
+				break;
+		}
+	}
+
+	static float F(string s)
+	{
+		return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The active object of that name (else the first whose name starts with it: "Skip" finds "SkipButton").</summary>
+	static GameObject Find(string name)
+	{
+		List<GameObject> live = Host.Objects.Where(g => g.activeInHierarchy).ToList();
+		return live.LastOrDefault(o => o.name == name) ?? live.LastOrDefault(o => o.name.StartsWith(name));
+	}
+
+	static void Tap(Vector3 p)
+	{
+		Input.SetMouse(p);
+		Input.PressMouse();
+		Host.Frame();
+		Input.ReleaseMouse();
+		Host.Frame();
+		Host.Frames(SettleFrames);
+	}
+
+	static void Drag(Vector3 from, Vector3 to)
+	{
+		const int steps = 10;
+		Input.SetMouse(from);
+		Input.PressMouse();
+		Host.Frame();
+		for (int i = 1; i <= steps; i++)
+		{
+			Input.SetMouse(Vector3.Lerp(from, to, (float)i / steps));
+			Input.HoldMouse();
+			Host.Frame();
+		}
+		Input.ReleaseMouse();
+		Host.Frame();
+		Host.Frames(SettleFrames);
+	}
+
+	static void Show()
+	{
+		TextWriter o = Host.Log;
+		o.WriteLine("scene: " + Host.CurrentScene);
+		foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
+		{
+			ScreenManager sm = go.GetComponent<ScreenManager>();
+			if (sm != null && sm.mcurGUIItemsManager != null)
+			{
+				o.WriteLine("screen: " + sm.mcurGUIItemsManager.name);
+				o.WriteLine("  buttons: " + string.Join(" ", Host.Objects.Where(b => b.activeInHierarchy && b.GetComponent<GUIItemButton>() != null
+					&& b.transform.IsChildOf(sm.mcurGUIItemsManager.transform)).Select(b => b.name)));
+			}
+		}
+		foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
+		{
+			GUIText gt = go.GetComponent<GUIText>();
+			TextMesh tm = go.GetComponent<TextMesh>();
+			string text = gt != null && gt.enabled ? gt.text : tm != null ? tm.text : null;
+			if (!string.IsNullOrEmpty(text))
+				o.WriteLine("  " + (go.transform.parent != null ? go.transform.parent.name + "/" : "") + go.name + ": " + text.Replace("\n", " / "));
+		}
+		o.WriteLine("coins: " + CurrencyHandler.Instance.Currency);
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// A list of cells: addCellOfType puts a copy of _CellPrefabs[pType] under the table, each new
+/// cell _CellHeight below the previous one, and gives it its JSON data and the table's camera.
+/// </summary>
+public class CTableView : MonoBehaviour
+{
+	public GameObject[] _CellPrefabs = new GameObject[0];
+	public float _CellHeight = 1.0f;
+	public GameObject _TableViewCam;
+
+	private List<GameObject> mCells = new List<GameObject>();
+
+	public void Clear()
+	{
+		for(int i = 0; i < mCells.Count; i++)
+		{
+			Destroy(mCells[i]);
+		}
+		mCells.Clear();
+	}
+
+	public void addCellOfType(int pType, string pJSONString)
+	{
+		GameObject tCell = Instantiate(_CellPrefabs[pType]) as GameObject;
+		tCell.transform.parent = transform;
+		tCell.transform.localPosition = new Vector3(0, -_CellHeight * mCells.Count, 0);
+		mCells.Add(tCell);
+		tCell.GetComponent<CCell>().initializeWithJSONString(pJSONString, _TableViewCam);
+	}
+}
