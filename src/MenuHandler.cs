@@ -252,6 +252,8 @@ public class MenuHandler : MonoBehaviour
 		}
 		else
 		{
+			if(eRequestType == eONLINE_REQ_TYPE.LOGIN)
+				afterFBLogin();
 			_MainMenuGuiCallBack.Invoke(true);
 		}
 		if (mgFbLoading != null)
@@ -275,7 +277,7 @@ public class MenuHandler : MonoBehaviour
 
 	void afterFBLogin()
 	{
-		levelCompletedWithScore = PlayerPrefs.GetInt("levelCompleted");
+		levelCompletedWithScore = PlayerPrefs.GetInt("levelCompletedCount");
 		miFbLevel = 1;
 
 

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.game;
+using UnityEngine;
+using Xunit;
+
+// Facebook and the score board as the player's screens reach them (pings to 127.0.0.1, the account
+// from the Facebook stand-in's file).
+public class OnlineScreensTests
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "online-screens-" + Guid.NewGuid() + ".txt");
+
+	public OnlineScreensTests()
+	{
+		ScoreBoardService.Reset();
+	}
+
+	void StartOnMainMenu()
+	{
+		Player.Start(prefs);
+		Player.Run("tap SkipButton");
+	}
+
+	static string Buttons()
+	{
+		return Player.Run("show").Split('\n').First(l => l.Contains("buttons:")) + " ";
+	}
+
+	class Ignore : App42CallBack
+	{
+		public void OnSuccess(object response) { }
+		public void OnException(Exception ex) { throw ex; }
+	}
+
+	[Fact]
+	public void LoginShowsTheOverlayPaysOnceSwapsToShareAndTheNextStartLogsInItselfAndCancelEndsIt()
+	{
+		StartOnMainMenu();
+		// Press and release by hand: the overlay lives only while the profile and friends load.
+		Input.SetMouse(Host.ScreenPosition(GameObject.Find("FB_LogInFirstTime")));
+		Input.PressMouse();
+		Host.Frame();
+		Input.ReleaseMouse();
+		for (int i = 0; i < 10 && GameObject.Find("FBloadCancle") == null; i++)
+			Host.Frame();
+		Assert.NotNull(GameObject.Find("FBloadCancle"));
+		Player.Run("tap FBloadCancle");
+		Assert.Null(GameObject.Find("FBloadCancle"));
+		Assert.False(FB.IsLoggedIn);
+		Assert.Equal(0, PlayerPrefs.GetInt("LoggedInStatus"));
+
+		Player.Run("tap FB_LogInFirstTime");
+		Assert.Contains(" FbShare ", Buttons());
+		Assert.DoesNotContain(" FB_LogIn", Buttons());
+		Assert.Contains("coins: 3000", Player.Run("show"));
+		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
+
+		Player.Start(prefs);
+		Player.Run("wait 0.2");
+		Assert.True(FB.IsLoggedIn);
+		Assert.DoesNotContain(" FB_LogIn", Buttons());
+		Assert.Contains("coins: 3000", Player.Run("show"));
+	}
+
+	[Fact]
+	public void LoginWithNoAnswerFromThePingAddressShowsConnectionFailedAndInputStaysOn()
+	{
+		StartOnMainMenu();
+		PlayerPrefs.SetString("PingAddress", "10.255.255.1");
+		string log = Player.Run("tap FB_LogInFirstTime") + Player.Run("wait 2");
+		Assert.Contains("ShowPopup \"Connection Failed_Could not connect to server\"", log);
+		Assert.False(FB.IsLoggedIn);
+		Assert.Contains("screen: GuiLevelSelection", Player.Run("tap Play") + Player.Run("show"));
+	}
+
+	[Fact]
+	public void LogoutFromSettingsBringsTheLoginBack()
+	{
+		StartOnMainMenu();
+		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("tap Settings");
+		Player.Run("tap logout");
+		Assert.False(FB.IsLoggedIn);
+		Assert.Equal(0, PlayerPrefs.GetInt("LoggedInStatus"));
+		Assert.DoesNotContain(" logout ", Buttons());
+		Player.Run("tap Back");
+		Assert.Contains(" FB_LogIn ", Buttons());
+	}
+
+	[Fact]
+	public void ShareFromTheMainMenuAndTheGiftReachesFacebookAndPaysOnce()
+	{
+		StartOnMainMenu();
+		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("tap FbShare");
+		Assert.Contains("link=\"https://play.google.com/store/apps/details?id=com.example.brickbreakerblitz\" linkName=\"Brick Breaker Blitz\"", FB.Sent.Last());
+		Assert.Contains("linkDescription=\"Its free, try it out now!\"", FB.Sent.Last());
+		Assert.Contains("coins: 4000", Player.Run("show"));
+		Player.Run("tap Alarm");
+		int sent = FB.Sent.Count;
+		Player.Run("tap FbShare");
+		Assert.Equal(sent + 1, FB.Sent.Count);
+		Assert.Contains("linkName=\"Brick Breaker Blitz\" linkCaption=\"Check out this cool Game on the AppStore!!\"", FB.Sent.Last());
+		Assert.Contains("coins: 4000", Player.Run("show"));
+	}
+
+	[Fact]
+	public void LevelIconOpensFriendsRankingLoginUploadsTheBestAndAsksAgainInviteAndPlay()
+	{
+		StartOnMainMenu();
+		ScoreBoardService board = new ServiceAPI("key", "secret").BuildScoreBoardService();
+		board.SaveUserScore("PSCLevelScore1", "1000002", 50000, new Ignore());
+		board.SaveUserScore("PSCLevelScore1", "1000003", 100, new Ignore());
+		PlayerPrefs.SetInt("levelCompletedCount", 1);
+		PlayerPrefs.SetInt("levelScore1", 31000);
+		Player.Run("tap Play");
+		Player.Run("tap Icon1");
+		Assert.Contains("screen: GuiCurrentRank", Player.Run("show"));
+		Assert.DoesNotContain(" FbInvite ", Buttons());
+
+		string show = Player.Run("tap login") + Player.Run("show");
+		Assert.Contains("Name1: 1. Ivy", show);
+		Assert.Contains("Score2: 31000", show);
+		Assert.Contains("Name3: 3. Noel", show);
+		Assert.Equal(new[] { true, true, true, true, true, false, false, false, false },
+			new[] { "1a", "1b", "1c", "2a", "2b", "2c", "3a", "3b", "3c" }.Select(s => GameObject.Find("Star" + s) != null));
+		Assert.Equal(2000 + 1000, CurrencyHandler.Instance.Currency);
+
+		Player.Run("tap Home");
+		Player.Run("tap Icon1");
+		Assert.Contains("Name2: 2. Holly", Player.Run("show"));
+		Player.Run("tap FbInvite");
+		Assert.StartsWith("FB.AppRequest message=\"Check out this cool game", FB.Sent.Last());
+		Player.Run("tap Play");
+		Assert.Equal("GamePlay", Host.CurrentScene);
+		Assert.Equal(1, CommonClass._LevelSelectedButton);
+	}
+}
