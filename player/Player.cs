@@ -8,6 +8,7 @@ using UnityEngine;
 public static class Player
 {
 	const int SettleFrames = 60;	// frames run after an input, so screens finish their animations
+	static Dictionary<System.Reflection.FieldInfo, object> commonAtStart;	// CommonClass's statics at the first start
 
 	/// <summary>A fresh start of the program: scenes, world, prefs file, scene 0.</summary>
 	public static void Start(string prefsPath)
@@ -15,8 +16,12 @@ public static class Player
 		Host.RegisterScene(0, "Menu", MenuScene.Build);
 		Host.RegisterScene(1, "GamePlay", GamePlayScene.Build);
 		Host.Reset(prefsPath);
-		// A new program run starts with the game's statics as the assembly loads them.
-		typeof(CommonClass).TypeInitializer?.Invoke(null, null);
+		// A new program run starts with the game's statics as the assembly loads them (as first seen here:
+		// invoking the type initializer again through reflection does not re-run it).
+		if (commonAtStart == null)
+			commonAtStart = typeof(CommonClass).GetFields().ToDictionary(f => f, f => f.GetValue(null));
+		foreach (KeyValuePair<System.Reflection.FieldInfo, object> kv in commonAtStart)
+			kv.Key.SetValue(null, kv.Value);
 		PlayerPrefs.SetString("PingAddress", "127.0.0.1");
 		Host.LoadScene(0);
 		Host.Frames(5);

@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class CScaleTo : CAction
 {
-	private GameObject mTarget;
-	private Vector3 mvStart;
-	private Vector3 mvEnd;
+	protected GameObject mTarget;
+	protected Vector3 mvStart;
+	protected Vector3 mvEnd;
 
 	public void actionWith(GameObject pTarget, Vector3 pScale, float pDuration)
 	{

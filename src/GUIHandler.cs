@@ -27,7 +27,6 @@ public class GUIHandler : MonoBehaviour
 
 	void Awake()
 	{
-		Application.targetFrameRate = 60;
 		_instance = this;
 	}
 

@@ -290,6 +290,7 @@ namespace UnityEngine
 			{
 				Rigidbody body = comp as Rigidbody;
 				if (body == null || body.destroyed || body.isKinematic || !body.go.activeInHierarchy || body.go.IsAsset) continue;
+				if (body.useGravity) body.velocity += new Vector3(0f, -9.81f, 0f) * dt;
 				Transform t = body.transform;
 				if (body.angularVelocity.sqrMagnitude > 0f)
 					t.rotation = Quaternion.AngleAxis(body.angularVelocity.magnitude * dt * Mathf.Rad2Deg, body.angularVelocity) * t.rotation;
