@@ -131,6 +131,8 @@ public class MainMenuMag : GUIItemsManager
 			}
 			else if(item.name == "Store")
 			{
+				MenuHandler._instance.isLastCosedPageIsMenu = true;
+				_screenManager.userdata = "GuiMainMenu";
 				_screenManager.LoadScreen("GuiStore");
 			}
 			else if(item.name == "Settings")

@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The menu's paid and reward jobs (unlocks, store, free coins, gifts, tutorials), driven by the player's commands.
+public class MenuJobsTests : IDisposable
+{
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "menujobs-" + Guid.NewGuid() + ".txt");
+
+	void StartOnMainMenu()
+	{
+		Player.Start(prefs);
+		Player.Run("tap SkipButton");
+	}
+
+	/// <summary>Taps each object in turn; returns what `show` prints after the last.</summary>
+	static string Tap(params string[] names)
+	{
+		foreach (string n in names)
+			Player.Run("tap " + n);
+		return Player.Run("show");
+	}
+
+	/// <summary>Shakes the tree, taps the box it drops and lets GuiGift show the gift.</summary>
+	static string OpenGift()
+	{
+		Tap("GiftTree", "GiftBox");
+		return Player.Run("wait 3") + Player.Run("show");
+	}
+
+	static int Coins { get { return CurrencyHandler.Instance.Currency; } }
+
+	static void SetCoins(int n)
+	{
+		CurrencyHandler.Instance.DeductCurrency(Coins);
+		CurrencyHandler.Instance.AddCurrency(n);
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(Host.Errors);	// no exception in the game's messages since the last start
+		File.Delete(prefs);
+	}
+
+	static T Named<T>(string name) where T : Component
+	{
+		return Host.Objects.Last(o => o.name == name).GetComponent<T>();
+	}
+
+	[Fact]
+	public void ALockedLevelOpensFor650Or1000CoinsElseTheScreenOffersStoreAndFreeCoins()
+	{
+		StartOnMainMenu();
+		Assert.Contains("Unlock level 4 / now for / 650 coins", Tap("Play", "Icon4"));
+		Assert.Contains("screen: GuiLevelSelection", Tap("OkButton"));
+		Assert.True(Coins == 1350 && Named<Icon>("Icon4").isIconActive());
+		Player.Run("drag 500 480 100 480");
+		Assert.Contains("now for / 1000 coins", Tap("Icon25"));
+		Assert.True(Tap("OkButton").Contains("screen: GuiLevelSelection") && Coins == 350 && Named<Icon>("Icon25").isIconActive());
+		string s = Tap("Icon26", "OkButton");
+		Assert.Contains("You don't have / enough Coins.", s);
+		Assert.Contains("buttons: SkipButton BuyButton FreeCoinButton", s);
+		Assert.Contains("screen: GuiLevelSelection", Tap("SkipButton"));
+		Assert.Contains("screen: GuiLevelSelection", Tap("Icon27", "NoButton"));
+		Assert.True(Coins == 350 && !Named<Icon>("Icon26").isIconActive());
+	}
+
+	[Fact]
+	public void PackButtonsAskThenUnlockTwentyLevelsForTheirPriceOrOpenTheStore()
+	{
+		StartOnMainMenu();
+		Assert.Contains("screen: GuiStore", Tap("Play", "UnlockLevel20"));
+		SetCoins(4500);
+		Assert.Contains("screen: GuiAreusure", Tap("Home", "UnlockLevel20"));
+		string s = Tap("Yes");
+		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel20") && Coins == 0 && Named<Icon>("Icon20").isIconActive());
+		Player.Run("drag 500 480 100 480");
+		SetCoins(9000);
+		Assert.Contains("screen: GuiAreusure", Tap("Ul40"));
+		s = Tap("Yes");
+		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel40") && Coins == 0 && Named<Icon>("Icon40").isIconActive());
+		Assert.Contains("unlock40Levels = 1", Player.Run("prefs"));
+	}
+
+	[Fact]
+	public void StorePurchasesAreUnpaidUnlessApprovedAndHomeOrBackReturnWhereItCameFrom()
+	{
+		StartOnMainMenu();
+		Assert.Contains("InAppConsumable \"1\" -> false", Player.Run("tap CoinBar") + Player.Run("tap Buy1"));
+		Assert.Equal(2000, Coins);
+		NativeSide.ApproveNextPurchase();
+		Player.Run("tap Buy3");
+		Assert.Equal(27000, Coins);
+		Player.Run("tap RateUs");
+		Assert.Null(GameObject.Find("RateUs"));
+		Assert.True(Tap("Home").Contains("screen: GuiMainMenu") && GameObject.Find("GiftTree") != null);
+		Tap("Play", "CoinBar");
+		Assert.True((Player.Run("key Escape") + Tap()).Contains("screen: GuiLevelSelection") && GameObject.Find("Icon1") != null);
+		Assert.True(Tap("Home", "Store", "Home").Contains("screen: GuiMainMenu") && GameObject.Find("GiftTree") != null && GameObject.Find("Icon1") == null);
+	}
+
+	[Fact]
+	public void FreeCoinsVideosNeedAnOfferLikePaysOnceAndBackReturnsWhereItCameFrom()
+	{
+		StartOnMainMenu();
+		Player.Run("tap FreeCoins");
+		Assert.True(Named<GUIItemButton>("WatchVideo1").mbDisabled && Named<GUIItemButton>("WatchVideo2").mbDisabled);
+		Assert.Contains("screen: GuiMainMenu", Tap("Back"));
+		NativeSide.MakeVideoOfferAvailable(300);
+		Tap("FreeCoins", "WatchVideo1");
+		Assert.Equal(2300, Coins);
+		NativeSide.MakeVideoOfferAvailable(200);
+		Player.Run("wait 0.1");	// the offer wall tells the screen
+		Tap("WatchVideo2", "like", "like");
+		Assert.Equal(3000, Coins);
+		Assert.Contains("screen: GuiMainMenu", Tap("Back"));
+		Assert.Contains("screen: GuiLevelSelection", Tap("Play", "FreeCoins", "Back"));
+		Assert.Contains("screen: GuiStore", Tap("CoinBar", "FreeCoins", "Back"));
+	}
+
+	[Fact]
+	public void BonusTimerRunsAcrossARestartTheGiftPays100AndSpeedUpCostsTenCoinsAMinute()
+	{
+		StartOnMainMenu();	// a first start delivers the gift at once: the alarm rings
+		Assert.NotNull(GameObject.Find("AlaramOn"));
+		Assert.Contains("screen: GuiGift", OpenGift());
+		string id = Host.Objects.Single(o => o.name == "GiftBox").GetComponentInChildren<ID>().GetID();
+		Assert.Contains("Timer: 59 : 5", Tap("Play"));
+		Assert.True(Coins == 2100 && PlayerPrefs.GetInt(id) == 1 && GameObject.Find("AlaramOn") == null);
+		SetCoins(100);
+		Assert.Contains("now for 590 coins", Tap("Alarm"));
+		Assert.Contains("screen: GuiStore", Tap("OkButton", "NextButton"));
+		Assert.Contains("screen: GUIDeliverySpeedUp", Tap("Home"));
+		SetCoins(1000);
+		Assert.True(Tap("OkButton").Contains("Timer: COLLECT") && Coins == 410 && GameObject.Find("AlaramOn") != null);
+		OpenGift();
+		Tap("Play");	// the timer starts again
+		Host.Reset(prefs);	// the player quits for 59 min 50 s
+		PlayerPrefs.SetString("TimeBefore", "" + (DateTime.Now.Ticks - 3590 * TimeSpan.TicksPerSecond));
+		Player.Start(prefs);
+		Assert.InRange(PlayerPrefs.GetInt("TimeRemaining"), 5, 10);
+		Player.Run("wait 10");
+		Assert.True(Tap().Contains("Timer: COLLECT") && GameObject.Find("AlaramOn") != null);
+	}
+
+	[Fact]
+	public void MenuTutorialsLeadThroughTheFirstGiftIntoLevelOneAndSkipEndsThemForGood()
+	{
+		Player.Start(prefs);
+		Assert.Contains("screen: GuiEmpty", Tap("NextButton", "OkButton", "NextButton", "NextButton", "NextButton", "NextButton", "NextButton"));
+		OpenGift();
+		Assert.Contains("screen: GUITutorial2", Tap("Play"));
+		Tap("NextButton", "NextButton", "OkButton", "NextButton");
+		Assert.Equal("GamePlay", Host.CurrentScene);
+		Player.Start(prefs);	// not finished yet: it comes back, and now goes on to its second part
+		Assert.Contains("screen: GUITutorial2", Tap("NextButton", "OkButton", "NextButton", "NextButton", "NextButton", "NextButton"));
+		Assert.Contains("Tutorial = 1", Player.Run("tap SkipButton") + Player.Run("prefs"));
+		Player.Start(prefs);
+		Assert.Contains("screen: GuiMainMenu", Tap());
+	}
+}
