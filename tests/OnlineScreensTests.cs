@@ -68,7 +68,7 @@ public class OnlineScreensTests
 	public void LoginWithNoAnswerFromThePingAddressShowsConnectionFailedAndInputStaysOn()
 	{
 		StartOnMainMenu();
-		PlayerPrefs.SetString("PingAddress", "10.255.255.1");
+		PlayerPrefs.SetString("PingAddress", "no address");
 		string log = Player.Run("tap FB_LogInFirstTime") + Player.Run("wait 2");
 		Assert.Contains("ShowPopup \"Connection Failed_Could not connect to server\"", log);
 		Assert.False(FB.IsLoggedIn);

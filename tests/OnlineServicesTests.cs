@@ -52,7 +52,7 @@ public class OnlineServicesTests
 	[Fact]
 	public void LoginWithNoAnswerFromThePingAddressReportsNotConnected()
 	{
-		PlayerPrefs.SetString("PingAddress", "10.255.255.1");
+		PlayerPrefs.SetString("PingAddress", "no address");
 		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		Assert.Equal(new[] { "NO_INTERNET_CONNECTION LoginNotConnected" }, replies);
 		Assert.False(FB.IsLoggedIn);

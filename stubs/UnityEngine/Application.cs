@@ -193,8 +193,10 @@ namespace UnityEngine
 		public bool isDone { get { task.Wait(); return task.Result >= 0; } }
 		public int time { get { return task.IsCompleted ? task.Result : -1; } }
 
+		// Like the engine's, it pings an IP address only: anything else never answers (and is not looked up).
 		static int RoundTrip(string address)
 		{
+			if (!System.Net.IPAddress.TryParse(address, out _)) return -1;
 			try
 			{
 				using (var p = new System.Net.NetworkInformation.Ping())
