@@ -7,25 +7,9 @@ public static class MenuScene
 	{
 		// Camera (orthographic, size 5: the view is 6.67 x 10 units). The top bar rides on it, so it stays
 		// in view while the pager moves the camera between the two pages of level icons (7 units apart).
-		GameObject cam = Make.Obj("Main Camera", null, new Vector3(0, 0, -10));
-		cam.tag = "MainCamera";
-		Camera camera = cam.AddComponent<Camera>();
-		camera.orthographic = true;
-		camera.orthographicSize = 5;
-		Transform bar = cam.transform;
-
-		// Screens: ready before MenuHandler.Start loads the first one.
-		ScreenManager screens = new GameObject("ScreenManager").AddComponent<ScreenManager>();
-		screens._Screens = Screens.Menu();
-
-		// Sound boxes: their Start builds the clip tables before MenuHandler.Start plays "MenuBG"
-		// (empty arrays: every name is loaded from Resources as a named placeholder).
-		GameObject music = new GameObject("MusicBox");
-		music.AddComponent<AudioSource>();
-		music.AddComponent<MusicPlayer>();
-		GameObject sfx = new GameObject("SoundFXBox");
-		sfx.AddComponent<AudioSource>();
-		sfx.AddComponent<SoundPlayer>();
+		GameObject loading;
+		ScreenManager screens = Make.Scene(5, Screens.Menu(), out loading);
+		Transform bar = Camera.main.transform;
 
 		// Top bar: coins ("store" opens the store), the alarm clock and the gift timer under it.
 		GameObject store = Make.Box("CoinBar", bar, new Vector3(-2, 4.4f, 10), new Vector3(2, .6f, .5f), "store");
@@ -36,7 +20,6 @@ public static class MenuScene
 		alarmOn.SetActive(false);
 		GameObject countDown = Make.Obj("TimeCountDown", bar, new Vector3(2, 3.8f, 10));
 		WaitForBonus wait = countDown.AddComponent<WaitForBonus>();
-		wait._WaitForSeconds = 3600;
 		BonusTimer timer = countDown.AddComponent<BonusTimer>();
 		timer._TextMesh = Make.Label("Timer", countDown.transform, Vector3.zero, "");
 		timer._AlaramOn = alarmOn;
@@ -47,11 +30,11 @@ public static class MenuScene
 		ButtonHandler bh = buttons.AddComponent<ButtonHandler>();
 		bh._ButtonInstance = IconPrefab();
 		bh._screenMag = screens;
-		Make.Label("Unlock20", Make.Box("Ul20", levelPage.transform, new Vector3(0, -2.4f, 0), new Vector3(2, .5f, .5f), "Ul20").transform, Vector3.zero, "Unlock 1-20");
-		Make.Label("Unlock40", Make.Box("Ul40", levelPage.transform, new Vector3(7, -2.4f, 0), new Vector3(2, .5f, .5f), "Ul40").transform, Vector3.zero, "Unlock 21-40");
+		Make.Box("Ul20", levelPage.transform, new Vector3(0, -2.4f, 0), new Vector3(2, .5f, .5f), "Ul20");
+		Make.Box("Ul40", levelPage.transform, new Vector3(7, -2.4f, 0), new Vector3(2, .5f, .5f), "Ul40");
 
 		// Pager: moves the camera between the two icon pages; its dots ride on the camera.
-		GameObject pager = Make.Obj("Pager", cam.transform, new Vector3(0, 0, 10));
+		GameObject pager = Make.Obj("Pager", bar, new Vector3(0, 0, 10));
 		CPageView pv = pager.AddComponent<CPageView>();
 		pv._MaskData = new Maskdata[0];
 		pv._ScrollType = eScrollType.ScorllHorizontal;
@@ -70,7 +53,7 @@ public static class MenuScene
 		g._WaitScript = wait;
 		g._screenMag = screens;
 		g._GiftBox = Make.Box("GiftBox", null, Vector3.zero, new Vector3(.6f, .6f, .6f), "GiftBox", true);
-		g._GiftBox.AddComponent<Rigidbody>().isKinematic = true;	// the stand-in has no gravity: a pushed box would fly off
+		g._GiftBox.AddComponent<Rigidbody>().isKinematic = true;	// no ground here: a pushed box would fall out of view
 		g._GiftBox.AddComponent<giftBox>();
 		g._GiftParticals = Make.Obj("GiftParticals", null, Vector3.zero, true);
 		g._Time = 1f;
@@ -84,7 +67,7 @@ public static class MenuScene
 		{
 			GameObject letter = Make.Box("Title" + (i + 1), t.transform, new Vector3(-2.925f + .65f * (i % 10), i < 10 ? 3.3f : 2.6f, 0), new Vector3(.5f, .5f, .5f), "Title");
 			Make.WithId(letter, "" + (i + 1));
-			letter.AddComponent<Rigidbody>().isKinematic = true;	// no gravity or springs here: a knocked letter would drift away
+			letter.AddComponent<Rigidbody>().isKinematic = true;	// no joints here: a knocked letter would fall away
 			t._letters[i] = letter.transform;
 		}
 		for (int i = 1; i <= 4; i++)
@@ -92,16 +75,8 @@ public static class MenuScene
 		Make.Box("FBfollowUs", menu.transform, new Vector3(-2.3f, -1.2f, 0), new Vector3(1, .6f, .5f), "FBfollowUs");
 		TextMesh like = Make.Label("Like1K", menu.transform, new Vector3(-2.3f, -.6f, 0), "+500");
 
-		new GameObject("LevelScoreData").AddComponent<LevelScoreData>();
-
-		// Loading overlay shown before the GamePlay scene loads.
-		GameObject loading = Make.Obj("LoadingScreen", null, new Vector3(.5f, .5f, 0));
-		loading.AddComponent<GUIText>().text = "Loading...";
-		loading.SetActive(false);
-
 		// Facebook loading overlay (prefab): a cancel button tagged FBloadCancle in front of everything.
 		GameObject fbLoading = Make.Obj("FbLoading", null, Vector3.zero, true);
-		Make.Label("Text", fbLoading.transform, new Vector3(0, 0, -5), "Connecting to Facebook...", true);
 		Make.Box("FBloadCancle", fbLoading.transform, new Vector3(0, -1, -5), new Vector3(1.5f, .6f, .5f), "FBloadCancle", true);
 
 		// The menu controller starts last: everything it touches in Start is in place.
@@ -121,7 +96,7 @@ public static class MenuScene
 		mh._Indicator = dots;
 	}
 
-	/// <summary>A level icon: number, shadow, lock, cherry, shine and three stars; collider tagged Icon.</summary>
+	/// <summary>A level icon: number, shadow, lock, cherry and three stars; collider tagged Icon.</summary>
 	static GameObject IconPrefab()
 	{
 		GameObject icon = Make.Box("Icon", null, Vector3.zero, new Vector3(.8f, .8f, .5f), "Icon", true);
@@ -130,7 +105,6 @@ public static class MenuScene
 		ic._TextShadow = Make.Label("TextShadow", icon.transform, new Vector3(.03f, -.03f, -.1f), "", true).gameObject;
 		ic._Lock = Make.Mesh("Lock", icon.transform, new Vector3(0, 0, -.3f), true);
 		ic._Cherry = Make.Mesh("Cherry", icon.transform, new Vector3(.3f, .3f, -.3f), true);
-		ic._Shine = Make.Mesh("Shine", icon.transform, new Vector3(0, 0, .1f), true);
 		for (int i = 0; i < 3; i++)
 			ic._Star[i] = Make.Mesh("Star" + (i + 1), icon.transform, new Vector3(-.25f + .25f * i, -.35f, -.3f), true);
 		ic._UnlockStarMat = new Material();

@@ -49,17 +49,19 @@ public static class Player
 		switch (a[0])
 		{
 			case "tap":
-				GameObject go = Find(string.Join(" ", a.Skip(1)));
+				string name = string.Join(" ", a.Skip(1));
+				// The newest of that name; an instance counts under its prefab's name ("GiftBox" finds "GiftBox(Clone)").
+				GameObject go = Host.Objects.LastOrDefault(o => o.activeInHierarchy && (o.name == name || o.name == name + "(Clone)"));
 				if (go == null)
-					Host.Log.WriteLine("no active object " + string.Join(" ", a.Skip(1)));
+					Host.Log.WriteLine("no active object " + name);
 				else
-					Tap(Host.ScreenPosition(go));
+					Drag(Host.ScreenPosition(go), Host.ScreenPosition(go), 0);
 				break;
 			case "click":
-				Tap(new Vector3(F(a[1]), F(a[2]), 0));
+				Drag(At(a, 1), At(a, 1), 0);
 				break;
 			case "drag":
-				Drag(new Vector3(F(a[1]), F(a[2]), 0), new Vector3(F(a[3]), F(a[4]), 0));
+				Drag(At(a, 1), At(a, 3), 10);
 				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
@@ -88,26 +90,15 @@ public static class Player
 		return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>The active object of that name (else the first whose name starts with it: "Skip" finds "SkipButton").</summary>
-	static GameObject Find(string name)
+	/// <summary>The screen point given by the two numbers from a[i].</summary>
+	static Vector3 At(string[] a, int i)
 	{
-		List<GameObject> live = Host.Objects.Where(g => g.activeInHierarchy).ToList();
-		return live.LastOrDefault(o => o.name == name) ?? live.LastOrDefault(o => o.name.StartsWith(name));
+		return new Vector3(F(a[i]), F(a[i + 1]), 0);
 	}
 
-	static void Tap(Vector3 p)
+	/// <summary>Press, a held move in steps frames (none: a tap), release; then the screens settle.</summary>
+	static void Drag(Vector3 from, Vector3 to, int steps)
 	{
-		Input.SetMouse(p);
-		Input.PressMouse();
-		Host.Frame();
-		Input.ReleaseMouse();
-		Host.Frame();
-		Host.Frames(SettleFrames);
-	}
-
-	static void Drag(Vector3 from, Vector3 to)
-	{
-		const int steps = 10;
 		Input.SetMouse(from);
 		Input.PressMouse();
 		Host.Frame();
@@ -126,17 +117,14 @@ public static class Player
 	{
 		TextWriter o = Host.Log;
 		o.WriteLine("scene: " + Host.CurrentScene);
-		foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
+		List<GameObject> live = Host.Objects.Where(g => g.activeInHierarchy).ToList();
+		foreach (ScreenManager sm in live.Select(g => g.GetComponent<ScreenManager>()).Where(sm => sm != null && sm.mcurGUIItemsManager != null))
 		{
-			ScreenManager sm = go.GetComponent<ScreenManager>();
-			if (sm != null && sm.mcurGUIItemsManager != null)
-			{
-				o.WriteLine("screen: " + sm.mcurGUIItemsManager.name);
-				o.WriteLine("  buttons: " + string.Join(" ", Host.Objects.Where(b => b.activeInHierarchy && b.GetComponent<GUIItemButton>() != null
-					&& b.transform.IsChildOf(sm.mcurGUIItemsManager.transform)).Select(b => b.name)));
-			}
+			Transform screen = sm.mcurGUIItemsManager.transform;
+			o.WriteLine("screen: " + screen.name);
+			o.WriteLine("  buttons: " + string.Join(" ", live.Where(b => b.GetComponent<GUIItemButton>() != null && b.transform.IsChildOf(screen)).Select(b => b.name)));
 		}
-		foreach (GameObject go in Host.Objects.Where(g => g.activeInHierarchy))
+		foreach (GameObject go in live)
 		{
 			GUIText gt = go.GetComponent<GUIText>();
 			TextMesh tm = go.GetComponent<TextMesh>();

@@ -8,15 +8,16 @@ public static class Screens
 	/// <summary>The menu scene's screen prefabs, for its ScreenManager._Screens.</summary>
 	public static GameObject[] Menu()
 	{
-		return new GameObject[] { MainMenu(), LevelSelection(), CurrentRank(), UnlockPerLevel(), AreYouSure(), Setting(),
-			Store(), FreeCoins(), SpeedUp(), Gift(), Empty(), Tutorial("GUITutorial1"), Tutorial("GUITutorial2") };
+		return new GameObject[] { MainMenu(), LevelSelection(), CurrentRank(), UnlockPerLevel(), AreYouSure(), Setting(), Store(),
+			FreeCoins(), Dialog<GUISpeedUpDelivery>("GUIDeliverySpeedUp").gameObject, Gift(), Empty(),
+			Tutorial<GUITutorial1>("GUITutorial1", 2), Tutorial<GUITutorial2>("GUITutorial2", 0) };
 	}
 
 	/// <summary>The GamePlay scene's screen prefabs, for its ScreenManager._Screens.</summary>
 	public static GameObject[] GamePlay()
 	{
 		return new GameObject[] { Gameplay(), Pause(), CountDown(), Continue(), LevelFailed(), LevelCompletes(),
-			GameOver(), GameCompletes(), Store(), FreeCoins(), Tutorial("GUITutorialGA1") };
+			Dialog<GUIGameOver>("GUIGameOver").gameObject, GameCompletes(), Store(), FreeCoins(), Tutorial<GUITutorialGA1>("GUITutorialGA1", 3) };
 	}
 
 	// ---- menu screens ----
@@ -26,8 +27,7 @@ public static class Screens
 		MainMenuMag m = Screen<MainMenuMag>("GuiMainMenu");
 		B("Play", 0, 2); B("Store", 1, 2); B("Settings", 2, 2); B("FreeCoins", 3, 2);
 		m._login = B("FB_LogIn", 0, 1).gameObject; m._loginFirstTime = B("FB_LogInFirstTime", 1, 1).gameObject;
-		m._Share = B("FbShare", 2, 1).gameObject; B("MoreGames", 3, 1);
-		B("GameCenter", 0, 0); B("FB_LogOut", 3, 0).gameObject.SetActive(false);
+		m._Share = B("FbShare", 2, 1).gameObject; B("MoreGames", 3, 1); B("GameCenter", 0, 0);
 		m._OneKExtra = T("OneKExtra", "+1000 coins for sharing").gameObject;
 		return cur;
 	}
@@ -48,7 +48,6 @@ public static class Screens
 		m._login = B("login", 2, 0).gameObject; m._Thousandlogin = B("login", 2, 1).gameObject;
 		m._Invite = B("FbInvite", 3, 0).gameObject; m._InviteText = T("InviteText", "Invite your friends").gameObject;
 		m._LevlNum = T("LevlNum", "Level ").guiText; m._LevlNumShadow = T("LevlNumShadow", "Level ").guiText;
-		m._NameList = new GUIText[0]; m._ScoreList = new GUIText[0];
 		m._NoInternet = new[] { T("NoInternet", "No connection").gameObject };
 		m._NoRank = new[] { T("NoRank", "No friends' scores yet").gameObject };
 		List<LevelSelectPlayerData> rows = new List<LevelSelectPlayerData>();
@@ -66,8 +65,7 @@ public static class Screens
 
 	static GameObject UnlockPerLevel()
 	{
-		GUIUnlockPerticularLevel m = Screen<GUIUnlockPerticularLevel>("GUIUnlockPerLevel");
-		Dialog(out m._OkButton, out m._CancelButton, out m._NextButton, out m._TextItem);
+		GUIUnlockPerticularLevel m = Dialog<GUIUnlockPerticularLevel>("GUIUnlockPerLevel");
 		m._Skip = B("SkipButton", 0, 1); m._Buy = B("BuyButton", 1, 1); m._FreeCoins = B("FreeCoinButton", 2, 1);
 		return cur;
 	}
@@ -75,7 +73,6 @@ public static class Screens
 	static GameObject AreYouSure()
 	{
 		Screen<GuiAreuSure>("GuiAreusure");
-		T("Question", "Are you sure?");
 		B("Yes", 1, 1); B("No", 2, 1);
 		return cur;
 	}
@@ -86,18 +83,9 @@ public static class Screens
 		B("Back", 0, 0);
 		B("musicOn", 0, 2); B("musicOff", 1, 2); B("SfxOn", 2, 2); B("SfxOff", 3, 2);
 		B("MrsFrostOn", 0, 1); B("MrsFrostOff", 1, 1);
-		m.DragCtrl = B("DargControlTD", 2, 1).gameObject; m.TapCtrl = B("TapTD", 3, 1).gameObject;
 		m._logout = B("logout", 3, 0).gameObject;
 		m._HandMove = Anim(I("HandMove", .6f, .5f)); m._HandMove2 = Anim(I("HandMove2", .7f, .5f));
 		m._HandTouch = Anim(I("HandTouch", .8f, .5f));
-		m._TextObjectArray = new[] { T("Music", "Music"), T("Sound", "Sound"), T("Tutorial", "Mrs Frost tutorial") };
-		return cur;
-	}
-
-	static GameObject SpeedUp()
-	{
-		GUISpeedUpDelivery m = Screen<GUISpeedUpDelivery>("GUIDeliverySpeedUp");
-		Dialog(out m._OkButton, out m._CancelButton, out m._NextButton, out m._TextItem);
 		return cur;
 	}
 
@@ -118,6 +106,7 @@ public static class Screens
 		g._TargetCoins = Host.NewPrefab("TargetCoins", cur.transform);
 		g._TargetCoins.transform.position = new Vector3(.2f, .94f, 0);
 		g._besizer = Host.NewPrefab("Bezier", box.transform).AddComponent<BezierScript>();
+		g._besizer._Points = new[] { new Vector3(0, .5f, -2), new Vector3(0, 2.5f, -2), new Vector3(1.5f, 3, -2) };
 		g._besizer.enabled = false;
 		g._partical = Inactive(Host.NewPrefab("Partical", box.transform));
 		g._partical1 = Inactive(Host.NewPrefab("Partical1", box.transform));
@@ -132,26 +121,17 @@ public static class Screens
 
 	static GameObject Empty()
 	{
-		GuiEmpty m = Screen<GuiEmpty>("GuiEmpty");
-		m._TextObjectArray = new[] { T("Hint", "Shake the tree or tap the alarm") };
-		m.HandAnimation2 = Anim(I("HandAnimation2", .6f, .5f));
+		Screen<GuiEmpty>("GuiEmpty").HandAnimation2 = Anim(I("HandAnimation2", .6f, .5f));
 		return cur;
 	}
 
-	/// <summary>GUITutorial1, GUITutorial2 and GUITutorialGA1 share one layout.</summary>
-	static GameObject Tutorial(string name)
+	/// <summary>The tutorials: the dialog, a skip button and the hand animations the screen plays (HandAnimation1..).</summary>
+	static GameObject Tutorial<TScreen>(string name, int hands) where TScreen : GUIItemsManager
 	{
-		GUIItemsManager s = name == "GUITutorial1" ? Screen<GUITutorial1>(name) : name == "GUITutorial2" ? Screen<GUITutorial2>(name) : (GUIItemsManager)Screen<GUITutorialGA1>(name);
-		GUIItemButton ok, no, next; GUIItemText text;
-		Dialog(out ok, out no, out next, out text);
+		TScreen m = Dialog<TScreen>(name);
 		B("SkipButton", 3, 0);
-		GUIItem h1 = Anim(I("HandAnimation1", .3f, .5f)), h2 = Anim(I("HandAnimation2", .5f, .5f)), h3 = Anim(I("HandAnimation3", .7f, .5f));
-		if (s is GUITutorial1 t1)
-		{ t1._OkButton = ok; t1._CancelButton = no; t1._NextButton = next; t1._TextItem = text; t1.HandAnimation1 = h1; t1.HandAnimation2 = h2; t1.HandAnimation3 = h3; }
-		else if (s is GUITutorial2 t2)
-		{ t2._OkButton = ok; t2._CancelButton = no; t2._NextButton = next; t2._TextItem = text; }
-		else if (s is GUITutorialGA1 ga)
-		{ ga._OkButton = ok; ga._CancelButton = no; ga._NextButton = next; ga._TextItem = text; ga.HandAnimation1 = h1; ga.HandAnimation2 = h2; ga.HandAnimation3 = h3; }
+		for (int i = 1; i <= hands; i++)
+			Set(m, "HandAnimation" + i, Anim(I("HandAnimation" + i, .1f + .2f * i, .5f)));
 		return cur;
 	}
 
@@ -169,7 +149,6 @@ public static class Screens
 		}
 		m._RateUs = B("RateUs", 3, 2).gameObject; B("Home", 0, 0); B("FreeCoins", 3, 0);
 		m._RemoveAds = I("RemoveAds", .5f, .3f).gameObject;
-		m._TextObjectArray = new GUIItemText[0];
 		return cur;
 	}
 
@@ -178,7 +157,6 @@ public static class Screens
 		GuiFreeCoins m = Screen<GuiFreeCoins>("GuiFreeCoins");
 		m._TotalCandies = T("TotalCandies", "").guiText;
 		m._WatchVideo1 = B("WatchVideo1", 0, 2); m._WatchVideo2 = B("WatchVideo2", 1, 2);
-		m._WatchVideo1Text = T("WatchVideo1Text", "Watch a video").guiText; m._WatchVideo2Text = T("WatchVideo2Text", "Watch a video").guiText;
 		m._login = B("Login", 0, 1).gameObject; m._loginDone = I("LoginDone", .15f, .25f).gameObject;
 		m._like = B("like", 1, 1).gameObject; m._likeDone = I("LikeDone", .38f, .25f).gameObject;
 		B("Back", 0, 0);
@@ -200,10 +178,7 @@ public static class Screens
 		PauseMag m = Screen<PauseMag>("GUIPause");
 		B("Resume", 0, 2); B("Restart", 1, 2); B("LevelPage", 2, 2);
 		m._login = B("login", 0, 1).gameObject; m._Share = B("FbShare", 1, 1).gameObject; m._Invite = B("FbInvite", 2, 1).gameObject;
-		m._LevlNum = T("LevlNum", "Level ").guiText; m._LevlNumShadow = T("LevlNumShadow", "").guiText;
-		m._NoInternet = new[] { T("NoInternet", "No connection").gameObject };
-		m._FBloading = new[] { T("FBloading", "Loading...").gameObject };
-		m._TableView = TableView();
+		Ranking(m, false);
 		m._HolderList = new GUIHoler[2];
 		for (int i = 0; i < 2; i++)
 		{
@@ -224,8 +199,7 @@ public static class Screens
 
 	static GameObject Continue()
 	{
-		GUIContinue m = Screen<GUIContinue>("GUIContinue");
-		Dialog(out m._OkButton, out m._CancelButton, out m._NextButton, out m._TextItem);
+		GUIContinue m = Dialog<GUIContinue>("GUIContinue");
 		m._Skip = B("SkipButton", 3, 0); m._GetLife = B("GetLifeButton", 0, 1); m._Buy = B("BuyButton", 1, 1);
 		m._FreeCoins = B("FreeCoinButton", 2, 1);
 		m._ContinueCandy = I("ContinueCandy", .4f, .45f);
@@ -244,8 +218,7 @@ public static class Screens
 		m._login = B("login", 0, 1).gameObject; m._Invite = B("FbInvite", 1, 1).gameObject;
 		m._CollectGift = Anim(B("CollectGift", 2, 1)).gameObject; m._FreeCoins = B("FreeCoins", 3, 1).gameObject;
 		m._GiftBox = Anim(I("GiftBox", .62f, .25f)).gameObject;
-		Results(out m._Score, out m._HighScore, out m._CandyCollected, out m._CandiesCollectedInlevels, out m._LevlNum, out m._LevlNumShadow,
-			out m._NoInternet, out m._FBloading, out m._TableView);
+		Ranking(m, true);
 		return cur;
 	}
 
@@ -259,15 +232,7 @@ public static class Screens
 		m._GiftBox = Anim(I("GiftBox", .85f, .25f)).gameObject;
 		m._NewHighScore = T("NewHighScore", "New high score!").gameObject;
 		m.stars = Stars("Star"); m.starsEmpty = Stars("StarEmpty"); m.starsBlur = Stars("StarBlur");
-		Results(out m._Score, out m._HighScore, out m._CandyCollected, out m._CandiesCollectedInlevels, out m._LevlNum, out m._LevlNumShadow,
-			out m._NoInternet, out m._FBloading, out m._TableView);
-		return cur;
-	}
-
-	static GameObject GameOver()
-	{
-		GUIGameOver m = Screen<GUIGameOver>("GUIGameOver");
-		Dialog(out m._OkButton, out m._CancelButton, out m._NextButton, out m._TextItem);
+		Ranking(m, true);
 		return cur;
 	}
 
@@ -278,8 +243,7 @@ public static class Screens
 		m._login = B("login", 0, 1).gameObject; m._Share = B("FbShare", 1, 1).gameObject; B("FbInvite", 2, 1);
 		m._NewHighScore = T("NewHighScore", "New high score!").gameObject;
 		m.stars = Stars("Star"); m.starsBlur = Stars("StarBlur");
-		Results(out m._Score, out m._HighScore, out m._CandyCollected, out m._CandiesCollectedInlevels, out m._LevlNum, out m._LevlNumShadow,
-			out m._NoInternet, out m._FBloading, out m._TableView);
+		Ranking(m, true);
 		return cur;
 	}
 
@@ -343,11 +307,22 @@ public static class Screens
 		return go;
 	}
 
-	/// <summary>The Ok / No / Next dialog of the tutorial-like screens, with its text.</summary>
-	static void Dialog(out GUIItemButton ok, out GUIItemButton no, out GUIItemButton next, out GUIItemText text)
+	/// <summary>
+	/// A screen with the Ok / No / Next dialog and its text, set on the screen's fields of those names
+	/// (_OkButton, _CancelButton, _NextButton, _TextItem) as the editor's inspector would.
+	/// </summary>
+	static TScreen Dialog<TScreen>(string name) where TScreen : GUIItemsManager
 	{
-		text = T("TextItem", "");
-		ok = B("OkButton", 1, 0); no = B("NoButton", 2, 0); next = B("NextButton", 0, 0);
+		TScreen m = Screen<TScreen>(name);
+		Set(m, "_TextItem", T("TextItem", ""));
+		Set(m, "_OkButton", B("OkButton", 1, 0)); Set(m, "_CancelButton", B("NoButton", 2, 0)); Set(m, "_NextButton", B("NextButton", 0, 0));
+		return m;
+	}
+
+	/// <summary>Sets a screen's inspector field by its name (screens without a common base class share these names).</summary>
+	static void Set(GUIItemsManager m, string field, object value)
+	{
+		m.GetType().GetField(field).SetValue(m, value);
 	}
 
 	static GameObject[] Stars(string name)
@@ -358,15 +333,18 @@ public static class Screens
 		return s;
 	}
 
-	static void Results(out GUIText score, out GUIText high, out GUIText coins, out GUIText coinsInLevel, out GUIText level, out GUIText levelShadow,
-		out GameObject[] noInternet, out GameObject[] loading, out GameObject tableView)
+	/// <summary>
+	/// The pause and result screens' level label (and on the result screens: score, best, coins), online messages
+	/// and friends' ranking.
+	/// </summary>
+	static void Ranking(GUIItemsManager m, bool scores)
 	{
-		level = T("LevlNum", "Level ").guiText; levelShadow = T("LevlNumShadow", "").guiText;
-		score = T("Score", "").guiText; high = T("HighScore", "").guiText;
-		coins = T("CandyCollected", "").guiText; coinsInLevel = T("CandiesCollectedInlevels", "").guiText;
-		noInternet = new[] { T("NoInternet", "No connection").gameObject };
-		loading = new[] { T("FBloading", "Loading...").gameObject };
-		tableView = TableView();
+		string[] labels = { "_LevlNum", "_LevlNumShadow", "_Score", "_HighScore", "_CandyCollected", "_CandiesCollectedInlevels" };
+		for (int i = 0; i < (scores ? labels.Length : 2); i++)
+			Set(m, labels[i], T(labels[i].Substring(1), i == 0 ? "Level " : "").guiText);
+		Set(m, "_NoInternet", new[] { T("NoInternet", "No connection").gameObject });
+		Set(m, "_FBloading", new[] { T("FBloading", "Loading...").gameObject });
+		Set(m, "_TableView", TableView());
 	}
 
 	/// <summary>The friends' ranking list the result and pause screens instantiate.</summary>
@@ -388,9 +366,7 @@ public static class Screens
 		cell._Textfield1 = Make.Label("Textfield1", c.transform, new Vector3(-1, 0, 0), "", true);
 		cell._Textfield2 = Make.Label("Textfield2", c.transform, new Vector3(.5f, 0, 0), "", true);
 		cell._Textfield3 = Make.Label("Textfield3", c.transform, new Vector3(1.5f, 0, 0), "", true);
-		cell._Textfield4 = Make.Label("Textfield4", c.transform, new Vector3(2, 0, 0), "", true);
 		cell._ImageField1 = Make.Mesh("ImageField1", c.transform, new Vector3(-2, 0, 0), true);
-		cell._ImageField2 = Make.Mesh("ImageField2", c.transform, new Vector3(-2.5f, 0, 0), true);
 		if (cell is CFBFriendListCell)
 		{
 			Make.Box("AcceptBtn", c.transform, new Vector3(2.5f, 0, 0), new Vector3(.5f, .5f, .5f), null, true);
@@ -403,6 +379,35 @@ public static class Screens
 /// <summary>Small builders for scene objects and prefabs (asset = made with Host.NewPrefab).</summary>
 public static class Make
 {
+	/// <summary>
+	/// What both scenes hold first: the orthographic main camera; the screen holder with the scene's screens, ready
+	/// before the scene's controller loads the first; the sound boxes, whose Start builds the clip tables before the
+	/// first sound plays (empty tables: every name loads from Resources as a named placeholder); the level totals;
+	/// the loading overlay, hidden until the controller shows it.
+	/// </summary>
+	public static ScreenManager Scene(float cameraSize, GameObject[] screens, out GameObject loading)
+	{
+		GameObject cam = Obj("Main Camera", null, new Vector3(0, 0, -10));
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>().orthographicSize = cameraSize;
+		ScreenManager sm = new GameObject("ScreenManager").AddComponent<ScreenManager>();
+		sm._Screens = screens;
+		Sound<MusicPlayer>("MusicBox");
+		Sound<SoundPlayer>("SoundFXBox");
+		new GameObject("LevelScoreData").AddComponent<LevelScoreData>();
+		loading = Obj("LoadingScreen", null, new Vector3(.5f, .5f, 0));
+		loading.AddComponent<GUIText>().text = "Loading...";
+		loading.SetActive(false);
+		return sm;
+	}
+
+	static void Sound<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<AudioSource>();
+		go.AddComponent<T>();
+	}
+
 	public static GameObject Obj(string name, Transform parent, Vector3 localPos, bool asset = false)
 	{
 		GameObject go = asset ? Host.NewPrefab(name, parent) : new GameObject(name);
@@ -423,8 +428,7 @@ public static class Make
 	/// <summary>A visible block with a box collider; tagged when tag is given.</summary>
 	public static GameObject Box(string name, Transform parent, Vector3 localPos, Vector3 size, string tag, bool asset = false)
 	{
-		GameObject go = Obj(name, parent, localPos, asset);
-		go.AddComponent<MeshRenderer>();
+		GameObject go = Mesh(name, parent, localPos, asset);
 		go.AddComponent<BoxCollider>().size = size;
 		if (tag != null)
 			go.tag = tag;
@@ -433,8 +437,7 @@ public static class Make
 
 	public static TextMesh Label(string name, Transform parent, Vector3 localPos, string text, bool asset = false)
 	{
-		TextMesh t = Obj(name, parent, localPos, asset).AddComponent<TextMesh>();
-		t.gameObject.AddComponent<MeshRenderer>();
+		TextMesh t = Mesh(name, parent, localPos, asset).AddComponent<TextMesh>();
 		t.text = text;
 		return t;
 	}

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Block : MonoBehaviour 
 {
-	public int _Score = 500;
+	public int _Score;
 	public int _TypeOfBlock;
 	/// <summary>
 	/// An eCollectiblesState value dropped when the block breaks; 0 drops nothing.
@@ -16,18 +16,14 @@ public class Block : MonoBehaviour
 	/// <summary>
 	/// Hit sound picked by LevelMag.DestroyEffect, 1 to 5.
 	/// </summary>
-	public int _HitType = 1;
-	public int _LifeHitCount = 1;
+	public int _HitType;
 	/// <summary>
 	/// "candy", "coin", "socks" or "cap": the block falls and counts as that item when the paddle
 	/// catches it. Empty for blocks that just break.
 	/// </summary>
 	public string _FallObjectID = string.Empty;
-	public float _FallSpeed = 3.0f;
 
-	private int miStaticID;
-	private int miHitCount;
-	private bool mbDestroyed;
+	private float mfFallSpeed = 3.0f;
 
 	public int GetScore()
 	{
@@ -39,9 +35,11 @@ public class Block : MonoBehaviour
 		return _TypeOfBlock;
 	}
 
+	/// <summary>
+	/// Nothing asks a block for the group it was put in, so the id is not kept.
+	/// </summary>
 	public void SetStaticID(int pId)
 	{
-		miStaticID = pId;
 	}
 
 	public void SetPowerUpID(int pId)
@@ -60,25 +58,15 @@ public class Block : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A block that takes several hits only plays its hit effect until the last one.
+	/// A normal ball's hit: every block breaks at its first hit, as under the heavy ball.
 	/// </summary>
 	public void Destory(int pScore)
 	{
-		miHitCount++;
-		if(miHitCount < _LifeHitCount)
-		{
-			transform.root.GetComponent<LevelMag>().DestroyEffect(transform.position, _HitType, false);
-			return;
-		}
 		ImideteDestroyGameObject(pScore);
 	}
 
 	public void ImideteDestroyGameObject(int pScore)
 	{
-		if(mbDestroyed)
-			return;
-		mbDestroyed = true;
-
 		LevelMag tLevelMag = transform.root.GetComponent<LevelMag>();
 		tLevelMag.SetScore(_Score + pScore);
 		tLevelMag.DestroyEffect(transform.position, _HitType, _PowerUpID != 0);
@@ -94,10 +82,7 @@ public class Block : MonoBehaviour
 			gameObject.tag = "collectibles";
 			collider.isTrigger = true;
 			gameObject.AddComponent<Collectibles>().collectibleID = eCollectiblesState.Collectibles_fallingObjects;
-			if(rigidbody == null)
-				gameObject.AddComponent<Rigidbody>();
-			rigidbody.isKinematic = false;
-			rigidbody.velocity = new Vector3(0f, -_FallSpeed, 0f);
+			gameObject.AddComponent<Rigidbody>().velocity = new Vector3(0f, -mfFallSpeed, 0f);
 		}
 		else
 			Destroy(gameObject);

@@ -8,10 +8,11 @@ using UnityEngine;
 /// </summary>
 public class CAction : MonoBehaviour
 {
-	protected ActionState meState = ActionState.ActionNotRunning;
 	protected float mfDuration = 0;
-	protected float mfElapsed = 0;
 	protected bool mbDone = false;
+
+	private ActionState meState = ActionState.ActionNotRunning;
+	private float mfElapsed = 0;
 
 	public void runAction()
 	{

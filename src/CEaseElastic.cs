@@ -1,20 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays its action over the same duration with an elastic curve: EaseOut overshoots and springs
-/// back at the end, EaseIn winds up at the start, EaseInOut does both.
+/// Plays its action over the same duration on an elastic ease out: it overshoots the end and
+/// springs back to it. EaseOut is the only ease the game asks for.
 /// </summary>
 public class CEaseElastic : CAction
 {
-	private const float mfPeriod = 0.3f;
-
 	private CAction mAction;
-	private EaseType meEaseType;
+	private float mfPeriod = 0.3f;
 
 	public void actionWithAction(CAction pAction, EaseType pEaseType)
 	{
 		mAction = pAction;
-		meEaseType = pEaseType;
 	}
 
 	public override void startAction()
@@ -26,27 +23,9 @@ public class CEaseElastic : CAction
 
 	public override void updateAction(float pProgress)
 	{
-		mAction.updateAction(ease(pProgress));
-	}
-
-	private float ease(float t)
-	{
-		if(t <= 0 || t >= 1)
-			return t;
-		float tPeriod = mfPeriod;
-		if(meEaseType == EaseType.EaseOut)
-		{
-			return Mathf.Pow(2, -10 * t) * Mathf.Sin((t - tPeriod / 4) * 2 * Mathf.PI / tPeriod) + 1;
-		}
-		if(meEaseType == EaseType.EaseIn)
-		{
-			t = t - 1;
-			return -Mathf.Pow(2, 10 * t) * Mathf.Sin((t - tPeriod / 4) * 2 * Mathf.PI / tPeriod);
-		}
-		tPeriod = mfPeriod * 1.5f;
-		t = t * 2 - 1;
-		if(t < 0)
-			return -0.5f * Mathf.Pow(2, 10 * t) * Mathf.Sin((t - tPeriod / 4) * 2 * Mathf.PI / tPeriod);
-		return Mathf.Pow(2, -10 * t) * Mathf.Sin((t - tPeriod / 4) * 2 * Mathf.PI / tPeriod) * 0.5f + 1;
+		float tEased = 1;
+		if(pProgress < 1)
+			tEased = Mathf.Pow(2, -10 * pProgress) * Mathf.Sin((pProgress - mfPeriod / 4) * 2 * Mathf.PI / mfPeriod) + 1;
+		mAction.updateAction(tEased);
 	}
 }

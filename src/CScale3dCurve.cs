@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Scales the target from its scale when the action starts to pScale, shaped by _Curve (time 0..1
-/// to share of the change, so a curve above 1 overshoots).
+/// Scales the target like CScaleTo, shaped by _Curve (time 0..1 to share of the change, so a curve
+/// above 1 overshoots).
 /// </summary>
 public class CScale3dCurve : CScaleTo
 {
@@ -10,6 +10,6 @@ public class CScale3dCurve : CScaleTo
 
 	public override void updateAction(float pProgress)
 	{
-		mTarget.transform.localScale = mvStart + (mvEnd - mvStart) * _Curve.Evaluate(pProgress);
+		base.updateAction(_Curve.Evaluate(pProgress));
 	}
 }

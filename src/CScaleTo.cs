@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class CScaleTo : CAction
 {
-	protected GameObject mTarget;
-	protected Vector3 mvStart;
-	protected Vector3 mvEnd;
+	private GameObject mTarget;
+	private Vector3 mvStart;
+	private Vector3 mvEnd;
 
 	public void actionWith(GameObject pTarget, Vector3 pScale, float pDuration)
 	{

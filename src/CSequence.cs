@@ -17,21 +17,16 @@ public class CSequence : CAction
 	{
 		base.startAction();
 		miIndex = 0;
-		if(mActions.Length > 0)
-			mActions[0].startAction();
-		else
-			mbDone = true;
+		mActions[0].startAction();
 	}
 
 	public override void stepAction(float pDelta)
 	{
-		if(mbDone)
-			return;
 		mActions[miIndex].stepAction(pDelta);
 		while(mActions[miIndex].isDone())
 		{
 			miIndex++;
-			if(miIndex >= mActions.Length)
+			if(miIndex == mActions.Length)
 			{
 				mbDone = true;
 				return;

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A list of cells: addCellOfType puts a copy of _CellPrefabs[pType] under the table, each new
-/// cell _CellHeight below the previous one, and gives it its JSON data and the table's camera.
+/// cell a unit below the previous one, and gives it its JSON data and the table's camera.
 /// </summary>
 public class CTableView : MonoBehaviour
 {
-	public GameObject[] _CellPrefabs = new GameObject[0];
-	public float _CellHeight = 1.0f;
+	public GameObject[] _CellPrefabs;
 	public GameObject _TableViewCam;
 
+	private float mfCellHeight = 1.0f;
 	private List<GameObject> mCells = new List<GameObject>();
 
 	public void Clear()
@@ -26,7 +26,7 @@ public class CTableView : MonoBehaviour
 	{
 		GameObject tCell = Instantiate(_CellPrefabs[pType]) as GameObject;
 		tCell.transform.parent = transform;
-		tCell.transform.localPosition = new Vector3(0, -_CellHeight * mCells.Count, 0);
+		tCell.transform.localPosition = new Vector3(0, -mfCellHeight * mCells.Count, 0);
 		mCells.Add(tCell);
 		tCell.GetComponent<CCell>().initializeWithJSONString(pJSONString, _TableViewCam);
 	}

@@ -1,15 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The level-complete effect. When it has played for _Duration seconds it hands the candy bonus to
-/// the callback, which starts the candy shower, and removes itself.
+/// The level-complete effect. When it has played for a second it hands the candy bonus to the
+/// callback, which starts the candy shower, and removes itself.
 /// </summary>
 public class Chop : MonoBehaviour 
 {
 	public delegate void CandyFallCallBack(int tNumCandy);
 
-	public float _Duration = 1.0f;
-
+	private float mfDuration = 1.0f;
 	private CandyFallCallBack mCallBack;
 	private int miCandyBonus;
 	private float mfCount;
@@ -18,20 +17,15 @@ public class Chop : MonoBehaviour
 	{
 		mCallBack = pCallBack;
 		miCandyBonus = pCandyBonus;
-		mfCount = 0f;
 	}
 
 	void Update () 
 	{
-		if(mCallBack != null)
+		mfCount += Time.deltaTime;
+		if(mfCount >= mfDuration)
 		{
-			mfCount += Time.deltaTime;
-			if(mfCount >= _Duration)
-			{
-				mCallBack(miCandyBonus);
-				mCallBack = null;
-				Destroy(gameObject);
-			}
+			mCallBack(miCandyBonus);
+			Destroy(gameObject);
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class GUIHandler : MonoBehaviour
 	public CollectibleHandler _CollectibleHandler;
 
 	private int miCandiesLevelStarts;
-	private GUIHandler.CallBackReceiver _GameplayGuiCallBack;
+	private GUIHandler.CallBackReceiver mCallBack;
 
 	void Awake()
 	{
@@ -95,7 +95,7 @@ public class GUIHandler : MonoBehaviour
 	/// </summary>
 	public void FB_LogIn(GUIHandler.CallBackReceiver pCallBack)
 	{
-		_GameplayGuiCallBack = pCallBack;
+		mCallBack = pCallBack;
 		if(OnlineSocialHandler.Instance.GetIsLoggedIn() == false)
 		{
 			_screenMag.DisableInput();
@@ -116,6 +116,6 @@ public class GUIHandler : MonoBehaviour
 		{
 			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.ShowPopup , "Connection Failed_Could not connect to server");
 		}
-		_GameplayGuiCallBack.Invoke(true);
+		mCallBack.Invoke(true);
 	}
 }

@@ -7,8 +7,6 @@ public class GUIItemButton : GUIItem
 	/// </summary>
 	[HideInInspector]
 	public bool mbDisabled = false;
-	[HideInInspector]
-	public bool mbTabButton = false;
 
 	// Use this for initialization
 	void Start()

@@ -2,23 +2,19 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Base of every screen. Init takes the screen's active items and plays their entry animations;
-/// the screen is Settled once none is still entering. ScreenManager hands it taps while it is the
-/// current screen, and on leaving it plays the items' exit animations, then the screen is
-/// destroyed.
+/// Base of every screen. The screen is Settled once none of its items is still entering. While it
+/// is the current screen ScreenManager hands it every tap and the back key, and the screen decides
+/// in which states it answers. When left, it waits for its items' exit animations, then goes.
 /// </summary>
 public class GUIItemsManager : MonoBehaviour
 {
 	/// <summary>
-	/// Lets screens write GUIItemsManager.eGUI_ITEMS_MANAGER_STATE.Settled; the values are those of
-	/// the global enum that meState holds.
+	/// Lets screens write GUIItemsManager.eGUI_ITEMS_MANAGER_STATE.Settled for the global enum's value.
 	/// </summary>
 	public static class eGUI_ITEMS_MANAGER_STATE
 	{
-		public const global::eGUI_ITEMS_MANAGER_STATE Enter		= global::eGUI_ITEMS_MANAGER_STATE.Enter;
-		public const global::eGUI_ITEMS_MANAGER_STATE Settled		= global::eGUI_ITEMS_MANAGER_STATE.Settled;
-		public const global::eGUI_ITEMS_MANAGER_STATE Exiting		= global::eGUI_ITEMS_MANAGER_STATE.Exiting;
-		public const global::eGUI_ITEMS_MANAGER_STATE ExitComplete	= global::eGUI_ITEMS_MANAGER_STATE.ExitComplete;
+		public const global::eGUI_ITEMS_MANAGER_STATE Settled	= global::eGUI_ITEMS_MANAGER_STATE.Settled;
+		public const global::eGUI_ITEMS_MANAGER_STATE Exiting	= global::eGUI_ITEMS_MANAGER_STATE.Exiting;
 	}
 
 	[HideInInspector]
@@ -26,44 +22,24 @@ public class GUIItemsManager : MonoBehaviour
 	[HideInInspector]
 	public ScreenManager _screenManager;
 
-	private bool mbInitDone = false;
 	private bool mbButtonsEnabled = true;
 
 	/// <summary>
-	/// Items that a screen already animates before Init keep their own animation.
+	/// Screens call this in Start: their shown items learn which screen they belong to. Update
+	/// settles the screen once its items have entered.
 	/// </summary>
 	protected void Init()
 	{
-		foreach(Transform tChild in GetItems(true))
-		{
-			GUIItem tItem = tChild.GetComponent<GUIItem>();
-			if(tItem != null)
-			{
-				tItem._guiItemsManager = this;
-				MenuItemEntryAnim tEntry = tChild.GetComponent<MenuItemEntryAnim>();
-				MenuItemExitAnim tExit = tChild.GetComponent<MenuItemExitAnim>();
-				if(tEntry != null && !tEntry.mbAnimating && (tExit == null || !tExit.mbAnimating))
-				{
-					tEntry.beginAnimationWithCallBack(null);
-				}
-			}
-		}
-		mbInitDone = true;
+		foreach(GUIItem tItem in GetItems<GUIItem>())
+			tItem._guiItemsManager = this;
 	}
 
 	/// <summary>
-	/// A tab button is answered as soon as the screen has entered, before it is Settled.
+	/// Names a tab button of the screen. Nothing in the game treats tab buttons apart from other
+	/// buttons, so nothing is kept.
 	/// </summary>
 	protected void setAsTabButton(string pName)
 	{
-		foreach(Transform tChild in GetItems(false))
-		{
-			GUIItemButton tButton = tChild.GetComponent<GUIItemButton>();
-			if(tButton != null && tChild.name == pName)
-			{
-				tButton.mbTabButton = true;
-			}
-		}
 	}
 
 	protected void EnableAllButtons()
@@ -93,108 +69,65 @@ public class GUIItemsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The enabled button under the given screen point that this screen would answer now, or null.
+	/// The enabled button under the given screen point, or null.
 	/// </summary>
 	public GUIItemButton GetButtonAt(Vector3 pScreenPosition)
 	{
-		if(!mbButtonsEnabled)
-			return null;
-		foreach(Transform tChild in GetItems(true))
+		if(mbButtonsEnabled)
 		{
-			GUIItemButton tButton = tChild.GetComponent<GUIItemButton>();
-			if(tButton != null && !tButton.mbDisabled
-				&& (meState == global::eGUI_ITEMS_MANAGER_STATE.Settled || (tButton.mbTabButton && meState == global::eGUI_ITEMS_MANAGER_STATE.Enter && mbInitDone)))
+			foreach(GUIItemButton tButton in GetItems<GUIItemButton>())
 			{
-				GUIElement tElement = tChild.GetComponent<GUITexture>();
-				if(tElement == null)
-					tElement = tChild.GetComponent<GUIText>();
-				if(tElement != null && tElement.HitTest(pScreenPosition))
+				if(!tButton.mbDisabled && tButton.GetComponent<GUITexture>().HitTest(pScreenPosition))
 					return tButton;
 			}
 		}
 		return null;
 	}
 
-	/// <summary>
-	/// Called by ScreenManager when this screen is left. A screen that never started goes at once.
-	/// </summary>
 	public void BeginExit()
 	{
 		meState = global::eGUI_ITEMS_MANAGER_STATE.Exiting;
-		if(!mbInitDone)
-		{
-			gameObject.SetActive(false);
-			Destroy(gameObject);
-			return;
-		}
-		foreach(Transform tChild in GetItems(true))
-		{
-			GUIItem tItem = tChild.GetComponent<GUIItem>();
-			if(tItem != null)
-			{
-				tItem.mbExiting = true;
-				MenuItemExitAnim tExit = tChild.GetComponent<MenuItemExitAnim>();
-				if(tExit != null)
-					tExit.beginAnimationWithCallBack(null);
-			}
-		}
+		foreach(GUIItem tItem in GetItems<GUIItem>())
+			tItem.mbExiting = true;
 	}
 
 	protected void Update()
 	{
-		if(meState == global::eGUI_ITEMS_MANAGER_STATE.Enter && mbInitDone && !IsAnimating(true))
+		if(meState == global::eGUI_ITEMS_MANAGER_STATE.Enter && !GetItems<MenuItemEntryAnim>().Exists(tAnim => tAnim.mbAnimating))
 		{
 			meState = global::eGUI_ITEMS_MANAGER_STATE.Settled;
 			OnEntryAnimationCompleted();
 		}
-		else if(meState == global::eGUI_ITEMS_MANAGER_STATE.Exiting && !IsAnimating(false))
+		else if(meState == global::eGUI_ITEMS_MANAGER_STATE.Exiting && !GetItems<MenuItemExitAnim>().Exists(tAnim => tAnim.mbAnimating))
 		{
 			meState = global::eGUI_ITEMS_MANAGER_STATE.ExitComplete;
 			OnExitAnimationCompleted();
 			// A screen closed by closeScreenManager stays current until the scene changes.
-			if(_screenManager == null || _screenManager.mcurGUIItemsManager != this)
-			{
-				gameObject.SetActive(false);
+			if(_screenManager.mcurGUIItemsManager != this)
 				Destroy(gameObject);
-			}
 		}
 	}
 
-	private bool IsAnimating(bool pEntry)
+	/// <summary>
+	/// The components of type T on the screen's shown items.
+	/// </summary>
+	private List<T> GetItems<T>() where T : Component
 	{
-		foreach(Transform tChild in GetItems(true))
-		{
-			if(pEntry)
-			{
-				MenuItemEntryAnim tEntry = tChild.GetComponent<MenuItemEntryAnim>();
-				if(tEntry != null && tEntry.mbAnimating)
-					return true;
-			}
-			else
-			{
-				MenuItemExitAnim tExit = tChild.GetComponent<MenuItemExitAnim>();
-				if(tExit != null && tExit.mbAnimating)
-					return true;
-			}
-		}
-		return false;
-	}
-
-	private List<Transform> GetItems(bool pActiveOnly)
-	{
-		List<Transform> tList = new List<Transform>();
-		AddChildren(transform, tList, pActiveOnly);
+		List<T> tList = new List<T>();
+		AddItems(transform, tList);
 		return tList;
 	}
 
-	private void AddChildren(Transform pParent, List<Transform> pList, bool pActiveOnly)
+	private void AddItems<T>(Transform pParent, List<T> pList) where T : Component
 	{
 		foreach(Transform tChild in pParent)
 		{
-			if(!pActiveOnly || tChild.gameObject.activeSelf)
+			if(tChild.gameObject.activeSelf)
 			{
-				pList.Add(tChild);
-				AddChildren(tChild, pList, pActiveOnly);
+				T tComponent = tChild.GetComponent<T>();
+				if(tComponent != null)
+					pList.Add(tComponent);
+				AddItems(tChild, pList);
 			}
 		}
 	}

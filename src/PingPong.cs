@@ -1,33 +1,31 @@
 using UnityEngine;
 
 /// <summary>
-/// Slides sideways over _MovementLength and back at _MovementSpeed; _PosDir of -1 starts leftwards.
+/// Slides sideways over tMovementLength and back at tMovementSpeed; a tPosDir of -1 goes leftwards.
 /// </summary>
 public class PingPong : MonoBehaviour 
 {
-	public float _PosDir = 1;
-	public float _MovementSpeed;
-	public float _MovementLength;
-
+	private float mfPosDir;
+	private float mfMovementSpeed;
+	private float mfMovementLength;
 	private Vector3 mvInitPos;
-	private Vector3 mvPos;
 
 	public void SetParameters(float tPosDir, float tMovementSpeed, float tMovementLength)
 	{
-		_PosDir = tPosDir;
-		_MovementSpeed = tMovementSpeed;
-		_MovementLength = tMovementLength;
+		mfPosDir = tPosDir;
+		mfMovementSpeed = tMovementSpeed;
+		mfMovementLength = tMovementLength;
 	}
 
 	void Start () 
 	{
 		mvInitPos = transform.position;
-		mvPos = mvInitPos;
 	}
 
 	void Update () 
 	{
-		mvPos.x = mvInitPos.x + _PosDir * Mathf.PingPong(Time.time * _MovementSpeed, _MovementLength);
-		transform.position = mvPos;
+		Vector3 tPos = mvInitPos;
+		tPos.x += mfPosDir * Mathf.PingPong(Time.time * mfMovementSpeed, mfMovementLength);
+		transform.position = tPos;
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Counts up once its item's entry animation (MenuItemEntryAnim on the same object) has played:
-/// the item's text shows the seconds counted, and after _Count seconds _CallBack runs, unless
+/// the item's text shows the seconds counted, and after 10 seconds _CallBack runs, unless
 /// PauseCount stopped it first. Each new entry starts the count again. Real time, as the game
 /// stands still (timeScale 0) while it counts.
 /// </summary>
@@ -10,17 +10,15 @@ public class PostEntryCountUp : MonoBehaviour
 {
 	public delegate void CountCallBack();
 
-	public int _Count = 10;
-	[HideInInspector]
 	public CountCallBack _CallBack;
 
-	private bool mbWaitingForEntry = false;
+	private int miCount = 10;
+
 	private bool mbCounting = false;
 	private float mfStartTime;
 
 	public void PauseCount()
 	{
-		mbWaitingForEntry = false;
 		mbCounting = false;
 	}
 
@@ -28,26 +26,17 @@ public class PostEntryCountUp : MonoBehaviour
 	{
 		if(GetComponent<MenuItemEntryAnim>().mbAnimating)
 		{
-			mbWaitingForEntry = true;
-			mbCounting = false;
-			return;
-		}
-		if(mbWaitingForEntry)
-		{
-			mbWaitingForEntry = false;
 			mbCounting = true;
 			mfStartTime = Time.realtimeSinceStartup;
 		}
-		if(mbCounting)
+		else if(mbCounting)
 		{
 			float tSeconds = Time.realtimeSinceStartup - mfStartTime;
-			if(guiText != null)
-				guiText.text = string.Empty + (int)tSeconds;
-			if(tSeconds >= _Count)
+			guiText.text = string.Empty + (int)tSeconds;
+			if(tSeconds >= miCount)
 			{
 				mbCounting = false;
-				if(_CallBack != null)
-					_CallBack();
+				_CallBack();
 			}
 		}
 	}

@@ -1,17 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Spins in place at _Speed degrees a second.
+/// Spins in place at tSpeed degrees a second.
 /// </summary>
 public class Rotate : MonoBehaviour 
 {
-	public float _Speed;
-
+	private float mfSpeed;
 	private Vector3 mvAngle;
 
 	public void SetParameters(float tSpeed)
 	{
-		_Speed = tSpeed;
+		mfSpeed = tSpeed;
 	}
 
 	void Start () 
@@ -21,7 +20,7 @@ public class Rotate : MonoBehaviour
 
 	void Update () 
 	{
-		mvAngle.z += _Speed * Time.deltaTime;
+		mvAngle.z += mfSpeed * Time.deltaTime;
 		transform.eulerAngles = mvAngle;
 	}
 }

@@ -1,46 +1,44 @@
 using UnityEngine;
 
 /// <summary>
-/// Circles the point _RadianRotate, starting at _RadianAngle degrees and turning _RadianSpeed
-/// degrees a second; the radius is the distance to that point at start. With _RotateAroundRotate
+/// Circles the point pvRadianRotate, starting at pfRadianAngle degrees and turning pfRadianSpeed
+/// degrees a second; the radius is the distance to that point at start. With tRoataeAroundRotate
 /// the obstacle also turns with its angle.
 /// </summary>
 public class RotateAround : MonoBehaviour 
 {
-	public Vector3 _RadianRotate;
-	public float _RadianAngle;
-	public float _RadianSpeed;
-	public bool _RotateAroundRotate;
-
+	private Vector3 mvRadianRotate;
+	private float mfRadianAngle;
+	private float mfRadianSpeed;
+	private bool mbRotateAroundRotate;
 	private float mfRadius;
-	private Vector3 mvPos;
 	private Vector3 mvAngle;
 
 	public void SetParameters(Vector3 pvRadianRotate, float pfRadianAngle, float pfRadianSpeed, bool tRoataeAroundRotate)
 	{
-		_RadianRotate = pvRadianRotate;
-		_RadianAngle = pfRadianAngle;
-		_RadianSpeed = pfRadianSpeed;
-		_RotateAroundRotate = tRoataeAroundRotate;
+		mvRadianRotate = pvRadianRotate;
+		mfRadianAngle = pfRadianAngle;
+		mfRadianSpeed = pfRadianSpeed;
+		mbRotateAroundRotate = tRoataeAroundRotate;
 	}
 
 	void Start () 
 	{
-		mfRadius = (transform.position - _RadianRotate).magnitude;
+		mfRadius = (transform.position - mvRadianRotate).magnitude;
 		mvAngle = transform.eulerAngles;
 	}
 
 	void Update () 
 	{
-		_RadianAngle += _RadianSpeed * Time.deltaTime;
-		mvPos = _RadianRotate;
-		mvPos.x += Mathf.Cos(_RadianAngle * Mathf.Deg2Rad) * mfRadius;
-		mvPos.y += Mathf.Sin(_RadianAngle * Mathf.Deg2Rad) * mfRadius;
-		transform.position = mvPos;
+		mfRadianAngle += mfRadianSpeed * Time.deltaTime;
+		Vector3 tPos = mvRadianRotate;
+		tPos.x += Mathf.Cos(mfRadianAngle * Mathf.Deg2Rad) * mfRadius;
+		tPos.y += Mathf.Sin(mfRadianAngle * Mathf.Deg2Rad) * mfRadius;
+		transform.position = tPos;
 
-		if(_RotateAroundRotate)
+		if(mbRotateAroundRotate)
 		{
-			mvAngle.z = _RadianAngle;
+			mvAngle.z = mfRadianAngle;
 			transform.eulerAngles = mvAngle;
 		}
 	}

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Loads screens by name from _Screens (each prefab is named after its screen) and passes taps and
-/// the back key to the current one. The new screen is current at once; the old one plays its exit
-/// and then removes itself.
+/// the back key to the current one. The new screen is current at once; the old one exits and then
+/// removes itself.
 /// </summary>
 public class ScreenManager : MonoBehaviour
 {
@@ -37,7 +37,6 @@ public class ScreenManager : MonoBehaviour
 				return;
 			}
 		}
-		Debug.Log("No screen named " + pScreenName);
 	}
 
 	public void EnableInput()
@@ -51,8 +50,8 @@ public class ScreenManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends input and plays the current screen's exit before a scene change; the screen stays
-	/// current until the scene goes.
+	/// Ends input and lets the current screen exit before a scene change; the screen stays current
+	/// until the scene goes.
 	/// </summary>
 	public void closeScreenManager()
 	{
@@ -65,7 +64,7 @@ public class ScreenManager : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		if(mcurGUIItemsManager == null || !mbInputEnabled)
+		if(!mbInputEnabled)
 		{
 			mPressedButton = null;
 			return;

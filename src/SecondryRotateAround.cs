@@ -1,21 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// Circles its parent, starting at _Angle degrees and turning _Speed degrees a second, so it can
+/// Circles its parent, starting at tAngle degrees and turning tSpeed degrees a second, so it can
 /// orbit inside an obstacle group that itself moves.
 /// </summary>
 public class SecondryRotateAround : MonoBehaviour 
 {
-	public float _Angle;
-	public float _Speed;
-
+	private float mfAngle;
+	private float mfSpeed;
 	private float mfRadius;
-	private Vector3 mvPos;
 
 	public void SetParameters(float tAngle, float tSpeed)
 	{
-		_Angle = tAngle;
-		_Speed = tSpeed;
+		mfAngle = tAngle;
+		mfSpeed = tSpeed;
 	}
 
 	void Start () 
@@ -25,10 +23,10 @@ public class SecondryRotateAround : MonoBehaviour
 
 	void Update () 
 	{
-		_Angle += _Speed * Time.deltaTime;
-		mvPos = transform.localPosition;
-		mvPos.x = Mathf.Cos(_Angle * Mathf.Deg2Rad) * mfRadius;
-		mvPos.y = Mathf.Sin(_Angle * Mathf.Deg2Rad) * mfRadius;
-		transform.localPosition = mvPos;
+		mfAngle += mfSpeed * Time.deltaTime;
+		Vector3 tPos = transform.localPosition;
+		tPos.x = Mathf.Cos(mfAngle * Mathf.Deg2Rad) * mfRadius;
+		tPos.y = Mathf.Sin(mfAngle * Mathf.Deg2Rad) * mfRadius;
+		transform.localPosition = tPos;
 	}
 }

@@ -6,23 +6,23 @@ using UnityEngine;
 /// </summary>
 public class StaticDestroy : MonoBehaviour 
 {
-	public bool _IsGrandChildToPattern;
-	public int _Id;
+	private bool mbIsGrandChildToPattern;
+	private int miId;
 
 	public void SetParameters(bool tIsGrandChildToPattern, int tId)
 	{
-		_IsGrandChildToPattern = tIsGrandChildToPattern;
-		_Id = tId;
+		mbIsGrandChildToPattern = tIsGrandChildToPattern;
+		miId = tId;
 	}
 
 	public int GetId()
 	{
-		return _Id;
+		return miId;
 	}
 
 	void Update () 
 	{
-		if(_IsGrandChildToPattern && transform.childCount == 0)
+		if(mbIsGrandChildToPattern && transform.childCount == 0)
 			Destroy(gameObject);
 	}
 }

@@ -1,21 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// Stays where it was placed while its group moves, turning in place by _Dir * _Speed degrees a
+/// Stays where it was placed while its group moves, turning in place by tDir * tSpeed degrees a
 /// second.
 /// </summary>
 public class positionSamePlace : MonoBehaviour 
 {
-	public float _Dir = 1;
-	public float _Speed;
-
+	private float mfDir;
+	private float mfSpeed;
 	private Vector3 mvInitPos;
 	private Vector3 mvAngle;
 
 	public void SetParameters(float tDir, float tSpeed)
 	{
-		_Dir = tDir;
-		_Speed = tSpeed;
+		mfDir = tDir;
+		mfSpeed = tSpeed;
 	}
 
 	void Start () 
@@ -27,7 +26,7 @@ public class positionSamePlace : MonoBehaviour
 	void Update () 
 	{
 		transform.position = mvInitPos;
-		mvAngle.z += _Dir * _Speed * Time.deltaTime;
+		mvAngle.z += mfDir * mfSpeed * Time.deltaTime;
 		transform.eulerAngles = mvAngle;
 	}
 }

@@ -1,30 +1,28 @@
 using UnityEngine;
 
 /// <summary>
-/// After _DelayTimeToStart seconds, springs to and fro around _Length along the chosen axes, the
+/// After tDelayTimeToStart seconds, springs to and fro around tLength along the chosen axes, the
 /// same spring as MoveHalfAngle's smooth mode.
 /// </summary>
 public class smoothMove : MonoBehaviour 
 {
-	public float _Length = 1;
-	public float Sencivity = 0.009f;
-	public float _DelayTimeToStart;
-	public bool _DirX, _DirY, _DirZ;
-
+	private float mfLength;
+	private float mfSencivity;
+	private float mfDelayTimeToStart;
+	private bool mbDirX, mbDirY, mbDirZ;
 	private Vector3 mvInitPos;
-	private Vector3 mvPos;
 	private float mfDelayCount;
-	private float velocity;
-	private float ScaleInSpring;
+	private float mfVelocity;
+	private float mfScaleInSpring;
 
 	public void SetParameters(float tLength, float tSencivity, float tDelayTimeToStart, bool tDirX, bool tDirY, bool tDirZ)
 	{
-		_Length = tLength;
-		Sencivity = tSencivity;
-		_DelayTimeToStart = tDelayTimeToStart;
-		_DirX = tDirX;
-		_DirY = tDirY;
-		_DirZ = tDirZ;
+		mfLength = tLength;
+		mfSencivity = tSencivity;
+		mfDelayTimeToStart = tDelayTimeToStart;
+		mbDirX = tDirX;
+		mbDirY = tDirY;
+		mbDirZ = tDirZ;
 	}
 
 	void Start () 
@@ -35,19 +33,19 @@ public class smoothMove : MonoBehaviour
 	void Update () 
 	{
 		mfDelayCount += Time.deltaTime;
-		if(mfDelayCount < _DelayTimeToStart)
+		if(mfDelayCount < mfDelayTimeToStart)
 			return;
 
-		velocity -= (ScaleInSpring - _Length) * Sencivity;
-		ScaleInSpring += velocity;
+		mfVelocity -= (mfScaleInSpring - mfLength) * mfSencivity;
+		mfScaleInSpring += mfVelocity;
 
-		mvPos = mvInitPos;
-		if(_DirX)
-			mvPos.x += ScaleInSpring;
-		if(_DirY)
-			mvPos.y += ScaleInSpring;
-		if(_DirZ)
-			mvPos.z += ScaleInSpring;
-		transform.position = mvPos;
+		Vector3 tPos = mvInitPos;
+		if(mbDirX)
+			tPos.x += mfScaleInSpring;
+		if(mbDirY)
+			tPos.y += mfScaleInSpring;
+		if(mbDirZ)
+			tPos.z += mfScaleInSpring;
+		transform.position = tPos;
 	}
 }

@@ -1,30 +1,26 @@
 using System;
-using System.IO;
 using System.Linq;
-using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.game;
 using UnityEngine;
 using Xunit;
 
 // The GamePlay scene as the player reaches it: a level chosen on the menu, then played by taps and drags.
-public class GamePlayTests
+public class GamePlayTests : PlayerTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid() + ".txt");
-
 	/// <summary>From the player's start: past the menu tutorial, the level page, the level's icon, Play.</summary>
 	string Play(int level)
 	{
-		Player.Start(prefs);
-		Player.Run("tap SkipButton");
+		StartOnMainMenu();
 		Player.Run("tap Play");
 		Player.Run("tap Icon" + level);
 		Player.Run("tap Play");
 		return Player.Run("show");
 	}
 
+	/// <summary>The screen point of a world point, as the player's commands take it.</summary>
 	static string Px(float x, float y)
 	{
-		return ((x + 4) * 80).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + ((y + 6) * 80).ToString(System.Globalization.CultureInfo.InvariantCulture);
+		return FormattableString.Invariant($"{(x + 4) * 80} {(y + 6) * 80}");
 	}
 	static Block[] Bricks() { return Host.Objects.Select(g => g.GetComponent<Block>()).Where(b => b != null && b.gameObject.tag == "block").ToArray(); }
 	static Ball[] Balls() { return Host.Objects.Select(g => g.GetComponent<Ball>()).Where(b => b != null).ToArray(); }
@@ -39,52 +35,35 @@ public class GamePlayTests
 		Player.Run("wait 1");
 	}
 
-	/// <summary>
-	/// Plays until no brick is left: aims each ball on the paddle at the lowest brick (3 units that way, clear of
-	/// the top-right corner where a release never launches) and keeps the paddle held under the lowest ball.
-	/// </summary>
+	/// <summary>Plays until no brick is left: a ball on the paddle is sent at the lowest brick, then the paddle is held under the lowest ball.</summary>
 	static void ClearLevel()
 	{
-		bool held = false;
 		for (int i = 0; i < 60 * 300 && Bricks().Length > 0; i++)
 		{
-			Ball[] balls = Balls();
-			if (balls.Length == 0 || !Paddle().gameObject.activeSelf)
-				Host.Frame();
-			else if (balls[0].isAttachedToPaddle())
+			Ball ball = Balls().OrderBy(b => b.transform.position.y).FirstOrDefault();
+			if (ball != null && ball.isAttachedToPaddle())
 			{
-				if (held)
-					Input.ReleaseMouse();
-				else
-				{
-					Vector3 d = (Bricks().OrderBy(k => k.transform.position.y).First().transform.position - balls[0].transform.position).normalized * 3 + balls[0].transform.position;
-					Input.SetMouse(Camera.main.WorldToScreenPoint(d));
-					Input.PressMouse();
-					Host.Frame();
-					Input.ReleaseMouse();
-				}
-				held = false;
+				Input.ReleaseMouse();
 				Host.Frame();
+				// aimed 3 units towards it: a release in the top-right corner never launches
+				Vector3 brick = Bricks().OrderBy(k => k.transform.position.y).First().transform.position;
+				Input.SetMouse(Camera.main.WorldToScreenPoint((brick - ball.transform.position).normalized * 3 + ball.transform.position));
+				Input.PressMouse();
+				Host.Frame();
+				Input.ReleaseMouse();
+				Host.Frame();
+				Input.SetMouse(Camera.main.WorldToScreenPoint(Paddle().position));
+				Input.PressMouse();
 			}
-			else
+			else if (ball != null)
 			{
-				Vector3 at = Paddle().position;
-				if (held)
-					at.x = balls.OrderBy(b => b.transform.position.y).First().transform.position.x;
-				Input.SetMouse(Camera.main.WorldToScreenPoint(at));
-				if (held)
-					Input.HoldMouse();
-				else
-					Input.PressMouse();
-				held = true;
-				Host.Frame();
+				Input.SetMouse(Camera.main.WorldToScreenPoint(new Vector3(ball.transform.position.x, Paddle().position.y, 0)));
+				Input.HoldMouse();
 			}
-		}
-		if (held)
-		{
-			Input.ReleaseMouse();
 			Host.Frame();
 		}
+		Input.ReleaseMouse();
+		Host.Frame();
 	}
 
 	[Fact]
@@ -119,7 +98,6 @@ public class GamePlayTests
 		int score = GameplayHandler.Instance.Score;
 		Assert.True(score > 0);
 		Assert.Contains("Level/LevelScore: " + score, Player.Run("show"));
-		Assert.Empty(Host.Errors);
 	}
 
 	/// <summary>Game time from the step that turns the effect on to the step that turns it off.</summary>
@@ -137,57 +115,47 @@ public class GamePlayTests
 	[Fact]
 	public void CaughtDropsCountCandyHatAndSocksAndEachPowerUpEndsAfterItsTime()
 	{
-		Play(1);
-		Transform paddle = Paddle();
-		CapsuleCollider capsule = paddle.GetComponent<CapsuleCollider>();
-		// A tap on the ball launches it straight up into the brick over the paddle, which drops a paddle expander.
-		Ball ball = Balls().Single();
-		Input.SetMouse(Camera.main.WorldToScreenPoint(ball.transform.position));
-		Input.PressMouse();
-		Host.Frame();
-		Input.ReleaseMouse();
-		Assert.InRange(Lasts(() => capsule.height > 3), 9.9f, 10.1f);
-
-		// The paddle steps aside and the ball falls past it: level 1 gives a new one on the paddle.
-		Player.Run("drag " + Px(0, -4.5f) + " " + Px(2, -4.5f));
-		Player.Run("wait 2");
-		Assert.True(Balls().Single().isAttachedToPaddle());
-
-		// Then the same drops as bricks make (LevelMag.SetPowerUp), let fall onto the paddle one at a time.
-		CollectibleHandler drops = GameObject.Find("CollectibleHandler").GetComponent<CollectibleHandler>();
-		BallManager bm = GameObject.Find("BallManager").GetComponent<BallManager>();
-		Func<Ball> b = () => Balls().Single();
-		var timed = new[] {
-			Tuple.Create(eCollectiblesState.Collectibles_Paddle_Contract, (Func<bool>)(() => capsule.height < 2)),
-			Tuple.Create(eCollectiblesState.Collectibles_Ball_Heavy, (Func<bool>)(() => b().transform.localScale.x > 1.2f)),
-			Tuple.Create(eCollectiblesState.Collectibles_Ball_Contract, (Func<bool>)(() => b().transform.localScale.x < .8f)),
-			Tuple.Create(eCollectiblesState.Collectibles_Ball_Fast, (Func<bool>)(() => b().renderer.material == bm.GetPowerUpTexture(1))),
-			Tuple.Create(eCollectiblesState.Collectibles_Ball_Slow, (Func<bool>)(() => Time.timeScale < 1)),
-			Tuple.Create(eCollectiblesState.Collectibles_Ball_Acid, (Func<bool>)(() => b().GetComponent<BallAcid>() != null)) };
-		foreach (var t in timed)
+		StartOnMainMenu();
+		for (int level = 4; level <= 10; level++)
+			PlayerPrefs.SetInt("levelStatus" + level, 1);
+		Player.Run("tap Play");
+		Func<Ball> b = () => Balls().First();
+		Func<float> paddle = () => Paddle().GetComponent<CapsuleCollider>().height;
+		Func<bool>[] on = {
+			() => paddle() > 3,
+			() => paddle() < 2,
+			() => b().transform.localScale.x > 1.2f,
+			() => b().transform.localScale.x < .8f,
+			() => b().renderer.material == GameObject.Find("BallManager").GetComponent<BallManager>().GetPowerUpTexture(1),
+			() => Time.timeScale < 1,
+			() => b().GetComponent<BallAcid>() != null,
+			() => Balls().Length == 3 };
+		// Levels 1-10 hold a different drop in the brick straight over the paddle: the power-ups above in turn, then
+		// a hat (9) and socks (10). Level 3 holds the multiple balls there and, 1.2 to the left, the acid ball (an acid
+		// brick drops it only up to level 3). A tap on the ball sends it up into that brick; the drop falls onto the paddle.
+		int[] levels = { 1, 2, 4, 5, 6, 7, 3, 3, 9, 10 };
+		for (int i = 0; i < levels.Length; i++)
 		{
-			drops.SetCollectible(t.Item1, paddle.position + new Vector3(0, 2, 0));
-			Assert.InRange(Lasts(t.Item2), 9.9f, 11.2f);
+			Player.Run("tap Icon" + levels[i]);
+			Player.Run("tap Play");
+			if (i == 6)
+				Player.Run("drag " + Px(0, -4.5f) + " " + Px(-1.2f, -4.5f));
+			Input.SetMouse(Camera.main.WorldToScreenPoint(b().transform.position));	// pressed and released by hand: the time counts from here
+			Input.PressMouse();
+			Host.Frame();
+			Input.ReleaseMouse();
+			if (i < on.Length)
+				Assert.InRange(Lasts(on[i]), i == 7 ? 0 : 9.9f, 11.2f);	// multiple balls last until one is lost
+			else
+				Player.Run("wait 3");
+			int caps = PlayerPrefs.GetInt("cap"), socks = PlayerPrefs.GetInt("socks");
+			Player.Run("tap Pause");	// candies become coins at the pause
+			Player.Run("tap LevelPage");	// hats and socks are totalled on leaving
+			Assert.True(i != 8 || PlayerPrefs.GetInt("cap") > caps);
+			Assert.True(i != 9 || PlayerPrefs.GetInt("socks") > socks);
 		}
-		for (int i = 0; i < 8; i++)
-		{
-			drops.SetCollectible(eCollectiblesState.Collectibles_Candy, paddle.position + new Vector3(0, 2, 0));
-			Player.Run("wait 1");
-		}
-		ball = Balls().Single();
-		Player.Run("click " + Px(ball.transform.position.x, ball.transform.position.y));
-		drops.SetCollectible(eCollectiblesState.Collectibles_Ball_Multiple, paddle.position + new Vector3(0, 2, 0));
-		Player.Run("wait 1");
-		Assert.Equal(3, Balls().Length);
-
-		// Candies become coins at the pause; hats and socks are totalled on the restart.
-		int coins = CurrencyHandler.Instance.Currency;
-		Player.Run("tap Pause");
-		Player.Run("tap Restart");
 		Assert.True(PlayerPrefs.GetInt("candyFromPaddle") > 0);
-		Assert.Equal(coins + PlayerPrefs.GetInt("candyFromPaddle"), CurrencyHandler.Instance.Currency);
-		Assert.True(PlayerPrefs.GetInt("cap") > 0 && PlayerPrefs.GetInt("socks") > 0);
-		Assert.Empty(Host.Errors);
+		Assert.Equal(2000 + PlayerPrefs.GetInt("candyFromPaddle"), CurrencyHandler.Instance.Currency);
 	}
 
 	[Fact]
@@ -225,7 +193,6 @@ public class GamePlayTests
 		s = Player.Run("tap Home") + Player.Run("show");
 		Assert.Contains("scene: Menu", s);
 		Assert.Contains("screen: GuiLevelSelection", s);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -269,7 +236,6 @@ public class GamePlayTests
 		s = Player.Run("tap LevelPage") + Player.Run("show");
 		Assert.Contains("scene: Menu", s);
 		Assert.Contains("screen: GuiLevelSelection", s);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -300,15 +266,13 @@ public class GamePlayTests
 		s = Player.Run("tap LevelPage") + Player.Run("show");
 		Assert.Contains("scene: Menu", s);
 		Assert.Contains("screen: GuiLevelSelection", s);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
 	public void Level40CompletedShowsGameOverWhoseNextStepsEndOnTheGameCompletedScreen()
 	{
-		Player.Start(prefs);
+		StartOnMainMenu();
 		PlayerPrefs.SetInt("levelStatus40", 1);
-		Player.Run("tap SkipButton");
 		Player.Run("tap Play");
 		Player.Run("drag 500 480 100 480");	// the second page of icons
 		Player.Run("tap Icon40");
@@ -322,7 +286,6 @@ public class GamePlayTests
 		string s = Player.Run("tap NextButton") + Player.Run("show");
 		Assert.Contains("screen: GUIGameGompletes", s);
 		Assert.Contains("GUIGameGompletes/LevlNum: Level 40", s);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -340,20 +303,12 @@ public class GamePlayTests
 			Player.Run("tap NextButton");
 		Assert.Contains("screen: GUIGameplay", Player.Run("show"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
-		Assert.Empty(Host.Errors);
-	}
-
-	class Ignore : App42CallBack
-	{
-		public void OnSuccess(object response) { }
-		public void OnException(Exception ex) { throw ex; }
 	}
 
 	[Fact]
 	public void OnTheResultScreenLoginSavesTheBestScoreFillsTheFriendsRankingAndShareAndInviteReachFacebook()
 	{
-		ScoreBoardService.Reset();
-		new ScoreBoardService().SaveUserScore("PSCLevelScore1", "1000002", 90000, new Ignore());
+		board.SaveUserScore("PSCLevelScore1", "1000002", 90000, new Keep());
 		Play(1);
 		ClearLevel();
 		Player.Run("wait 10");
@@ -363,7 +318,7 @@ public class GamePlayTests
 		string s = Player.Run("tap login") + Player.Run("wait 3") + Player.Run("show");
 		Assert.True(FB.IsLoggedIn);
 		Assert.Equal(coins + 1000, CurrencyHandler.Instance.Currency);
-		Game.Score mine = new ScoreBoardService().GetLastScoreByUser("PSCLevelScore1", "1000001").GetScoreList().Single();
+		Game.Score mine = board.GetLastScoreByUser("PSCLevelScore1", "1000001").GetScoreList().Single();
 		Assert.Equal(PlayerPrefs.GetInt("levelScore1"), (int)mine.GetValue());
 		Assert.Contains("Ivy", s);
 		Assert.Contains("Holly", s);
@@ -373,6 +328,5 @@ public class GamePlayTests
 		Player.Run("tap FbInvite");
 		Assert.StartsWith("FB.Feed", FB.Sent[sent]);
 		Assert.StartsWith("FB.AppRequest", FB.Sent[sent + 1]);
-		Assert.Empty(Host.Errors);
 	}
 }

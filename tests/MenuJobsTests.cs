@@ -1,20 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The menu's paid and reward jobs (unlocks, store, free coins, gifts, tutorials), driven by the player's commands.
-public class MenuJobsTests : IDisposable
+public class MenuJobsTests : PlayerTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "menujobs-" + Guid.NewGuid() + ".txt");
-
-	void StartOnMainMenu()
-	{
-		Player.Start(prefs);
-		Player.Run("tap SkipButton");
-	}
-
 	/// <summary>Taps each object in turn; returns what `show` prints after the last.</summary>
 	static string Tap(params string[] names)
 	{
@@ -31,18 +22,6 @@ public class MenuJobsTests : IDisposable
 	}
 
 	static int Coins { get { return CurrencyHandler.Instance.Currency; } }
-
-	static void SetCoins(int n)
-	{
-		CurrencyHandler.Instance.DeductCurrency(Coins);
-		CurrencyHandler.Instance.AddCurrency(n);
-	}
-
-	public void Dispose()
-	{
-		Assert.Empty(Host.Errors);	// no exception in the game's messages since the last start
-		File.Delete(prefs);
-	}
 
 	static T Named<T>(string name) where T : Component
 	{
@@ -72,12 +51,12 @@ public class MenuJobsTests : IDisposable
 	{
 		StartOnMainMenu();
 		Assert.Contains("screen: GuiStore", Tap("Play", "UnlockLevel20"));
-		SetCoins(4500);
+		PlayerPrefs.SetInt("Currency", 4500);
 		Assert.Contains("screen: GuiAreusure", Tap("Home", "UnlockLevel20"));
 		string s = Tap("Yes");
 		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel20") && Coins == 0 && Named<Icon>("Icon20").isIconActive());
 		Player.Run("drag 500 480 100 480");
-		SetCoins(9000);
+		PlayerPrefs.SetInt("Currency", 9000);
 		Assert.Contains("screen: GuiAreusure", Tap("Ul40"));
 		s = Tap("Yes");
 		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel40") && Coins == 0 && Named<Icon>("Icon40").isIconActive());
@@ -129,11 +108,11 @@ public class MenuJobsTests : IDisposable
 		string id = Host.Objects.Single(o => o.name == "GiftBox").GetComponentInChildren<ID>().GetID();
 		Assert.Contains("Timer: 59 : 5", Tap("Play"));
 		Assert.True(Coins == 2100 && PlayerPrefs.GetInt(id) == 1 && GameObject.Find("AlaramOn") == null);
-		SetCoins(100);
+		PlayerPrefs.SetInt("Currency", 100);
 		Assert.Contains("now for 590 coins", Tap("Alarm"));
 		Assert.Contains("screen: GuiStore", Tap("OkButton", "NextButton"));
 		Assert.Contains("screen: GUIDeliverySpeedUp", Tap("Home"));
-		SetCoins(1000);
+		PlayerPrefs.SetInt("Currency", 1000);
 		Assert.True(Tap("OkButton").Contains("Timer: COLLECT") && Coins == 410 && GameObject.Find("AlaramOn") != null);
 		OpenGift();
 		Tap("Play");	// the timer starts again

@@ -1,21 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The menu scene as the player starts it, driven by the player's own commands.
-public class MenuTests
+public class MenuTests : PlayerTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "menu-" + Guid.NewGuid() + ".txt");
-
-	/// <summary>A start past the first-run tutorial, on the main menu.</summary>
-	void StartOnMainMenu()
-	{
-		Player.Start(prefs);
-		Player.Run("tap SkipButton");
-	}
-
 	static T One<T>() where T : Component
 	{
 		return Host.Objects.Select(o => o.GetComponent<T>()).Single(c => c != null);

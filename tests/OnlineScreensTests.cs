@@ -1,37 +1,15 @@
 using System;
-using System.IO;
 using System.Linq;
-using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.game;
 using UnityEngine;
 using Xunit;
 
 // Facebook and the score board as the player's screens reach them (pings to 127.0.0.1, the account
 // from the Facebook stand-in's file).
-public class OnlineScreensTests
+public class OnlineScreensTests : PlayerTest
 {
-	readonly string prefs = Path.Combine(Path.GetTempPath(), "online-screens-" + Guid.NewGuid() + ".txt");
-
-	public OnlineScreensTests()
-	{
-		ScoreBoardService.Reset();
-	}
-
-	void StartOnMainMenu()
-	{
-		Player.Start(prefs);
-		Player.Run("tap SkipButton");
-	}
-
 	static string Buttons()
 	{
 		return Player.Run("show").Split('\n').First(l => l.Contains("buttons:")) + " ";
-	}
-
-	class Ignore : App42CallBack
-	{
-		public void OnSuccess(object response) { }
-		public void OnException(Exception ex) { throw ex; }
 	}
 
 	[Fact]
@@ -110,9 +88,8 @@ public class OnlineScreensTests
 	public void LevelIconOpensFriendsRankingLoginUploadsTheBestAndAsksAgainInviteAndPlay()
 	{
 		StartOnMainMenu();
-		ScoreBoardService board = new ServiceAPI("key", "secret").BuildScoreBoardService();
-		board.SaveUserScore("PSCLevelScore1", "1000002", 50000, new Ignore());
-		board.SaveUserScore("PSCLevelScore1", "1000003", 100, new Ignore());
+		board.SaveUserScore("PSCLevelScore1", "1000002", 50000, new Keep());
+		board.SaveUserScore("PSCLevelScore1", "1000003", 100, new Keep());
 		PlayerPrefs.SetInt("levelCompletedCount", 1);
 		PlayerPrefs.SetInt("levelScore1", 31000);
 		Player.Run("tap Play");

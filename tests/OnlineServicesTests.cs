@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.game;
 using FBKit;
 using UnityEngine;
 using Xunit;
 
 // The online services as the game's screens ask for them: OnlineInterfaceHandler (Facebook through
 // OnlineSocialHandler, the App42 score board through OnlineDataHandler) and ExternalInterfaceHandler.
-public class OnlineServicesTests
+public class OnlineServicesTests : PlayerTest
 {
 	const string Key = "PSCLevelScore1";
 	readonly List<string> replies = new List<string>();
@@ -18,22 +15,14 @@ public class OnlineServicesTests
 
 	public OnlineServicesTests()
 	{
-		Host.Reset(Path.Combine(Path.GetTempPath(), "online-" + Guid.NewGuid() + ".txt"));
+		Host.Reset(prefs);
 		PlayerPrefs.SetString("PingAddress", "127.0.0.1");
-		ScoreBoardService.Reset();
 	}
 
 	void Send(eONLINE_REQ_TYPE type, string str = null, string key = null, int frames = 10)
 	{
 		OnlineInterfaceHandler.Instance.SendRequest(type, str, (r, t, d) => { replies.Add(t + " " + r); data = d; }, key);
 		Host.Frames(frames);
-	}
-
-	class Keep : App42CallBack
-	{
-		public Game game;
-		public void OnSuccess(object response) { game = (Game)response; }
-		public void OnException(Exception ex) { throw ex; }
 	}
 
 	[Fact]
@@ -46,7 +35,6 @@ public class OnlineServicesTests
 		Assert.Equal("1000001 Holly", social.GetCurrentUserId() + " " + social.GetCurrentUserData()._UserName);
 		Assert.Equal(new[] { "Ivy", "Noel", "Robin" }, social.GetAppFriendsData().Select(u => u._UserName));
 		Assert.Equal(new[] { "Carol", "Gabriel", "Nick" }, social.GetNonAppFriendsData().Select(u => u._UserName));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -62,7 +50,6 @@ public class OnlineServicesTests
 	public void ScoreBoardKeepsTheBestScoreAndRanksItAmongAppFriends()
 	{
 		Send(eONLINE_REQ_TYPE.LOGIN);
-		ScoreBoardService board = new ServiceAPI("key", "secret").BuildScoreBoardService();
 		board.SaveUserScore(Key, "1000002", 300, new Keep());
 		board.SaveUserScore(Key, "1000003", 100, new Keep());
 		board.SaveUserScore(Key, "1000005", 900, new Keep()); // not an app friend

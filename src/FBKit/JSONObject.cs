@@ -15,7 +15,7 @@ namespace FBKit {
 
         public Type type = Type.NULL;
         public ArrayList list = new ArrayList();
-        public ArrayList keys = new ArrayList();
+        ArrayList keys = new ArrayList();
         public string str;
         public double n;
         public bool b;

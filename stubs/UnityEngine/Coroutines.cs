@@ -5,18 +5,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
 	// One running coroutine; the world steps them after Update (and at the end of the frame).
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
 
@@ -71,7 +69,6 @@ namespace UnityEngine
 			if (endOfFrame || stepFrame == Time.frameCount) return false;
 			if (waitFor is WaitForSeconds) return Time.time >= resumeAt;
 			if (waitFor is WWW) return ((WWW)waitFor).isDone;
-			if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
 			return true;
 		}
 

@@ -35,19 +35,11 @@ namespace UnityEngine
 			World.HierarchyActiveChanged(this, before);
 		}
 
-		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type)
+		public T GetComponent<T>() where T : Component
 		{
 			foreach (Component c in components)
-				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+				if (!c.destroyed && c is T) return (T)c;
 			return null;
-		}
-		public T[] GetComponents<T>() where T : Component
-		{
-			var list = new List<T>();
-			foreach (Component c in components)
-				if (!c.destroyed && c is T) list.Add((T)c);
-			return list.ToArray();
 		}
 		public T GetComponentInChildren<T>() where T : Component
 		{
@@ -74,12 +66,9 @@ namespace UnityEngine
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		// Active, live (not asset) objects only; plain names.
 		public static GameObject Find(string name)
@@ -102,18 +91,12 @@ namespace UnityEngine
 		internal virtual bool IsEnabled { get { return true; } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Renderer renderer { get { return go.renderer; } }
-		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
-		public Animation animation { get { return go.animation; } }
+		public Collider collider { get { return go.GetComponent<Collider>(); } }
+		public Animation animation { get { return go.GetComponent<Animation>(); } }
 		public GUIText guiText { get { return go.guiText; } }
-		public GUITexture guiTexture { get { return go.guiTexture; } }
-		public AudioSource audio { get { return go.audio; } }
 	}
 
 	public class Behaviour : Component
@@ -133,7 +116,5 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Coroutine> routines = new List<Coroutine>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }
-		public void StopAllCoroutines() { Coroutine.StopAll(this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal static bool quitRequested;
 
 		public static TextWriter Log = Console.Out;
-		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		// Exceptions thrown by the game's messages and coroutines (Unity logs them and goes on; so does this).
 		public static readonly List<Exception> Errors = new List<Exception>();
 
@@ -55,10 +54,8 @@ namespace UnityEngine
 		{
 			GUIElement g = go.GetComponent<GUIElement>();
 			if (g != null) return g.ScreenPoint() + (Vector3)g.pixelInset.center;
-			Collider c = go.GetComponent<Collider>();
-			Vector3 p = c != null ? c.transform.TransformPoint(c.LocalCenter) : go.transform.position;
 			Camera cam = Camera.main;
-			return cam != null ? cam.WorldToScreenPoint(p) : p;
+			return cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;
 		}
 
 		// A prefab: an asset object that gets no messages and is not part of the world.
@@ -76,9 +73,6 @@ namespace UnityEngine
 
 		// Every PlayerPrefs entry (key, value as text), sorted by key.
 		public static IEnumerable<KeyValuePair<string, string>> Prefs { get { return PlayerPrefs.AllEntries(); } }
-
-		// Sends OnApplicationPause(paused) to every live component, as the phone does when the app goes to the background.
-		public static void ApplicationPause(bool paused) { World.Broadcast("OnApplicationPause", paused); }
 	}
 
 	internal static class World
@@ -90,7 +84,7 @@ namespace UnityEngine
 		static readonly List<Component> deferred = new List<Component>();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		internal static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
-		internal static int sceneIndex = -1, pendingLevel = -1;
+		internal static int pendingLevel = -1;
 		internal static string sceneName = "";
 
 		internal static void Reset()
@@ -106,7 +100,7 @@ namespace UnityEngine
 			Coroutine.all.Clear();
 			Physics.Reset();
 			building = creatingAsset = false;
-			sceneIndex = pendingLevel = -1;
+			pendingLevel = -1;
 			sceneName = "";
 		}
 
@@ -345,7 +339,6 @@ namespace UnityEngine
 			destroys.RemoveAll(d => d.Key.destroyed);
 			objects.RemoveAll(g => g.destroyed);
 			components.RemoveAll(c => c.destroyed);
-			sceneIndex = index;
 			sceneName = scene.Key;
 			building = true;
 			try { scene.Value(); }

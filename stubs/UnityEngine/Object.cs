@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine: UnityEngine.Object (fake null, Destroy, Instantiate) and inspector attributes.
+// Stand-in for the Unity 4 engine: UnityEngine.Object (fake null, Destroy, Instantiate) and HideInInspector.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,12 +12,10 @@ namespace UnityEngine
 	{
 		static int nextId;
 		[NonSerialized] internal bool destroyed;
-		[NonSerialized] readonly int id = ++nextId;
+		[NonSerialized] internal readonly int id = ++nextId;
 		string mName = "";
 
 		public virtual string name { get { return mName; } set { mName = value; } }
-		public int GetInstanceID() { return id; }
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -34,41 +32,33 @@ namespace UnityEngine
 		// Takes effect at the end of the frame (or t seconds of game time later).
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) World.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) World.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
+			GameObject go = target as GameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
 		public static Object Instantiate(Object original) { return Clone(original, null, Quaternion.identity); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 
+		// The game instantiates GameObjects (prefabs) only.
 		static Object Clone(Object original, Vector3? position, Quaternion rotation)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject srcGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-			if (srcGo == null)
-			{
-				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, copy, new Dictionary<Object, Object>(), typeof(Object));
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject srcGo = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			var created = new List<Component>();
 			GameObject clone = CloneTree(srcGo, null, map, created);
 			foreach (var pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform))
-					CopyFields(pair.Key, pair.Value, map, typeof(Component));
+					CopyFields(pair.Key, pair.Value, map);
 			Transform t = clone.transform, s = srcGo.transform;
-			t.localScale = s.localScale;
 			t.position = position ?? s.position;
 			t.rotation = position.HasValue ? rotation : s.rotation;
 			clone.name = srcGo.name + "(Clone)";
 			World.Created(created);
-			return map[original];
+			return clone;
 		}
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> created)
@@ -113,9 +103,9 @@ namespace UnityEngine
 
 		// Copies the fields a component's clone gets: values, references remapped into the clone,
 		// fresh arrays/lists; other objects (dictionaries, delegates...) keep the clone's own value.
-		static void CopyFields(object src, object dst, Dictionary<Object, Object> map, Type stop)
+		static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
 		{
-			foreach (FieldInfo f in Fields(src.GetType(), stop))
+			foreach (FieldInfo f in Fields(src.GetType(), typeof(Component)))
 			{
 				object v = f.GetValue(src);
 				bool ok;
@@ -167,7 +157,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }

@@ -4,37 +4,29 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 		public Rigidbody attachedRigidbody { get { return go.GetComponent<Rigidbody>(); } }
-		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
-		internal override Vector3 LocalCenter { get { return center; } }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
-		internal override Vector3 LocalCenter { get { return center; } }
 	}
 
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
 		public float height = 2f;
 		public int direction = 1;
-		internal override Vector3 LocalCenter { get { return center; } }
 	}
 
 	public class Rigidbody : Component
@@ -43,51 +35,27 @@ namespace UnityEngine
 		public Vector3 angularVelocity = Vector3.zero;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		// Mass 1: a force acts over this frame's time, an impulse at once.
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (isKinematic) return;
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force * (Time.deltaTime / mass); break;
-				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
+			if (!isKinematic) velocity += mode == ForceMode.Force ? force * Time.deltaTime : force;
 		}
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
-		public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddRelativeForce(float x, float y, float z, ForceMode mode) { AddRelativeForce(new Vector3(x, y, z), mode); }
+		public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(x, y, z, ForceMode.Force); }
+		public void AddRelativeForce(float x, float y, float z, ForceMode mode) { AddForce(transform.rotation * new Vector3(x, y, z), mode); }
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
-	}
-
-	public struct ContactPoint
-	{
-		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
-		public Collider thisCollider { get; internal set; }
-		public Collider otherCollider { get; internal set; }
 	}
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
-		public ContactPoint[] contacts { get; internal set; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Vector3 point { get; internal set; }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
@@ -106,15 +74,9 @@ namespace UnityEngine
 			public float z, zExt, br, size;
 		}
 
-		struct Touch
-		{
-			public Collider a, b;
-			public Vector2 normal;
-			public Vector3 point, relativeVelocity;
-		}
-
-		static readonly Dictionary<long, Touch> contacts = new Dictionary<long, Touch>();
-		static readonly Dictionary<long, Touch> triggers = new Dictionary<long, Touch>();
+		// Pairs of colliders touching (contacts) and overlapping a trigger (triggers) after the last step.
+		static readonly Dictionary<long, (Collider a, Collider b)> contacts = new Dictionary<long, (Collider a, Collider b)>();
+		static readonly Dictionary<long, (Collider a, Collider b)> triggers = new Dictionary<long, (Collider a, Collider b)>();
 
 		internal static void Reset() { contacts.Clear(); triggers.Clear(); }
 
@@ -127,7 +89,7 @@ namespace UnityEngine
 			Transform t = col.transform;
 			Vector3 ls = t.lossyScale, s = new Vector3(Math.Abs(ls.x), Math.Abs(ls.y), Math.Abs(ls.z));
 			Quaternion q = t.rotation;
-			Vector3 centre = t.TransformPoint(col.LocalCenter);
+			Vector3 centre = t.position;
 			var sh = new Shape { z = centre.z, c = XY(centre) };
 			BoxCollider box = col as BoxCollider;
 			CapsuleCollider cap = col as CapsuleCollider;
@@ -250,14 +212,14 @@ namespace UnityEngine
 			foreach (Component c in World.components)
 			{
 				Collider col = c as Collider;
-				if (col != null && !col.destroyed && col.enabled && col.go.activeInHierarchy && !col.go.IsAsset) list.Add(col);
+				if (col != null && !col.destroyed && col.go.activeInHierarchy && !col.go.IsAsset) list.Add(col);
 			}
 			return list;
 		}
 
 		static long Key(Collider a, Collider b)
 		{
-			int x = a.GetInstanceID(), y = b.GetInstanceID();
+			int x = a.id, y = b.id;
 			return x < y ? ((long)x << 32) | (uint)y : ((long)y << 32) | (uint)x;
 		}
 
@@ -283,8 +245,8 @@ namespace UnityEngine
 				shapes[c] = s;
 				if (s.size > 0f) minSize = Math.Min(minSize, s.size);
 			}
-			var touching = new Dictionary<long, Touch>();
-			var overlapping = new Dictionary<long, Touch>();
+			var touching = new Dictionary<long, (Collider a, Collider b)>();
+			var overlapping = new Dictionary<long, (Collider a, Collider b)>();
 
 			foreach (Component comp in World.components.ToArray())
 			{
@@ -298,7 +260,7 @@ namespace UnityEngine
 				float size = minSize;
 				foreach (Collider c in own) if (shapes[c].size > 0f) size = Math.Min(size, shapes[c].size);
 				float maxStep = float.IsInfinity(size) ? 1f : Math.Max(0.005f, size / 2f);
-				int n = Mathf.Clamp(Mathf.CeilToInt(XY(body.velocity * dt).magnitude / maxStep), 1, 256);
+				int n = Math.Clamp(Mathf.CeilToInt(XY(body.velocity * dt).magnitude / maxStep), 1, 256);
 				for (int k = 0; k < n; k++)
 				{
 					t.position += body.velocity * (dt / n);
@@ -312,7 +274,7 @@ namespace UnityEngine
 							if ((ms.c - os.c).magnitude > ms.br + os.br + Margin) continue;
 							Vector2 normal;
 							float depth = Contact(ref ms, ref os, out normal);
-							var touch = new Touch { a = mc, b = oc, normal = normal, point = t.position - (Vector3)(normal * ms.r) };
+							var touch = (mc, oc);
 							if (mc.isTrigger || oc.isTrigger)
 							{
 								if (depth > 0f) overlapping[Key(mc, oc)] = touch;
@@ -320,8 +282,6 @@ namespace UnityEngine
 							}
 							// A contact starts when the shapes overlap and lasts while they stay within the margin.
 							if (depth <= -Margin || (depth <= 0f && !contacts.ContainsKey(Key(mc, oc)))) continue;
-							Rigidbody ob = oc.attachedRigidbody;
-							touch.relativeVelocity = body.velocity - (ob != null ? ob.velocity : Vector3.zero);
 							if (!touching.ContainsKey(Key(mc, oc))) touching[Key(mc, oc)] = touch;
 							if (depth <= 0f) continue;
 							t.position += (Vector3)(normal * (depth + Skin));
@@ -344,90 +304,55 @@ namespace UnityEngine
 					if (oc == tc || SameBody(tc, oc)) continue;
 					Shape os = shapes[oc];
 					if ((ts.c - os.c).magnitude > ts.br + os.br) continue;
-					Vector2 normal;
-					if (Contact(ref ts, ref os, out normal) > 0f) overlapping[Key(tc, oc)] = new Touch { a = tc, b = oc, normal = normal };
+					if (Contact(ref ts, ref os, out _) > 0f) overlapping[Key(tc, oc)] = (tc, oc);
 				}
 			}
 
-			var entered = new List<Touch>();
-			var exited = new List<Touch>();
+			var entered = new List<(Collider a, Collider b)>();
+			var exited = new List<(Collider a, Collider b)>();
 			foreach (var kv in touching) if (!contacts.ContainsKey(kv.Key)) entered.Add(kv.Value);
 			foreach (var kv in contacts) if (!touching.ContainsKey(kv.Key)) exited.Add(kv.Value);
-			var triggered = new List<Touch>();
+			var triggered = new List<(Collider a, Collider b)>();
 			foreach (var kv in overlapping) if (!triggers.ContainsKey(kv.Key)) triggered.Add(kv.Value);
 			contacts.Clear();
 			foreach (var kv in touching) contacts[kv.Key] = kv.Value;
 			triggers.Clear();
 			foreach (var kv in overlapping) triggers[kv.Key] = kv.Value;
 
-			foreach (Touch e in entered) SendCollision("OnCollisionEnter", e);
-			foreach (Touch e in exited) SendCollision("OnCollisionExit", e);
-			foreach (Touch e in triggered)
+			foreach (var e in entered) SendCollision("OnCollisionEnter", e.a, e.b);
+			foreach (var e in exited) SendCollision("OnCollisionExit", e.a, e.b);
+			foreach (var e in triggered)
 			{
 				if (!e.a.destroyed && !e.b.destroyed) World.SendToObject(e.a.go, "OnTriggerEnter", e.b);
 				if (!e.a.destroyed && !e.b.destroyed) World.SendToObject(e.b.go, "OnTriggerEnter", e.a);
 			}
 		}
 
-		static void SendCollision(string message, Touch e)
+		static void SendCollision(string message, Collider a, Collider b)
 		{
-			if (e.a.destroyed || e.b.destroyed || !e.a.go.activeInHierarchy || !e.b.go.activeInHierarchy) return;
-			Vector3 n = e.normal;
-			World.SendToObject(e.a.go, message, new Collision
-			{
-				collider = e.b, relativeVelocity = e.relativeVelocity,
-				contacts = new[] { new ContactPoint { point = e.point, normal = n, thisCollider = e.a, otherCollider = e.b } }
-			});
-			if (e.a.destroyed || e.b.destroyed) return;
-			World.SendToObject(e.b.go, message, new Collision
-			{
-				collider = e.a, relativeVelocity = -e.relativeVelocity,
-				contacts = new[] { new ContactPoint { point = e.point, normal = -n, thisCollider = e.b, otherCollider = e.a } }
-			});
+			if (a.destroyed || b.destroyed || !a.go.activeInHierarchy || !b.go.activeInHierarchy) return;
+			World.SendToObject(a.go, message, new Collision { collider = b });
+			if (!a.destroyed && !b.destroyed) World.SendToObject(b.go, message, new Collision { collider = a });
 		}
 
-		// Nearest collider of a live, active object hit by the ray. A ray mostly along z hits what lies under its
-		// x/y point (distance = along z); any other ray is marched across the x/y plane.
+		// Nearest collider of a live, active object hit by the ray. The rays are the camera's, along z: a ray
+		// hits what lies under its x/y point, at the distance along z where it enters the collider.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
 			float best = float.PositiveInfinity;
 			Vector3 o = ray.origin, d = ray.direction;
-			bool alongZ = Math.Abs(d.z) >= XY(d).magnitude;
 			foreach (Collider c in LiveColliders())
 			{
 				Shape s = ShapeOf(c);
-				Vector2 normal;
-				float hit;
-				if (alongZ)
-				{
-					float tc = (s.z - o.z) / d.z, te = s.zExt / Math.Abs(d.z);
-					if (tc + te < 0f) continue;
-					hit = Math.Max(0f, tc - te);
-					if (Distance(ref s, XY(o + d * Math.Max(0f, tc)), out normal) > 0f) continue;
-					normal = new Vector2(0f, 0f);
-				}
-				else
-				{
-					float speed = XY(d).magnitude, tt = 0f, sd = 0f;
-					for (int i = 0; i < 100 && tt <= distance; i++)
-					{
-						sd = Distance(ref s, XY(o + d * tt), out normal);
-						if (sd < 1e-4f) break;
-						tt += sd / speed;
-					}
-					if (sd >= 1e-4f) continue;
-					hit = tt;
-					Distance(ref s, XY(o + d * tt), out normal);
-				}
-				if (hit > distance || hit >= best) continue;
+				float tc = (s.z - o.z) / d.z, te = s.zExt / Math.Abs(d.z);
+				if (tc + te < 0f) continue;
+				float hit = Math.Max(0f, tc - te);
+				if (hit > distance || hit >= best || Distance(ref s, XY(o + d * Math.Max(0f, tc)), out _) > 0f) continue;
 				best = hit;
-				hitInfo = new RaycastHit { collider = c, point = o + d * hit, distance = hit, normal = alongZ ? -d : (Vector3)normal };
+				hitInfo = new RaycastHit { collider = c, point = o + d * hit };
 			}
 			return hitInfo.collider != null;
 		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance); }
 	}
 }

@@ -27,12 +27,7 @@ namespace UnityEngine
 			set { mLocalRotation = parentRaw == null ? value : Quaternion.Inverse(parentRaw.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentRaw == null ? mLocalScale : Vector3.Scale(parentRaw.lossyScale, mLocalScale); } }
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -45,12 +40,9 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, mLocalScale.x), Div(v.y, mLocalScale.y), Div(v.z, mLocalScale.z));
 		}
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 eulerAngles) { mLocalRotation = mLocalRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
 		// Like Unity's parent setter: the world position, rotation and scale stay.
 		public Transform parent
@@ -82,13 +74,6 @@ namespace UnityEngine
 
 		public Transform root { get { return parentRaw == null ? this : parentRaw.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string name)
-		{
-			foreach (Transform c in children)
-				if (c.name == name) return c;
-			return null;
-		}
 		public bool IsChildOf(Transform p)
 		{
 			for (Transform t = this; t != null; t = t.parentRaw)

@@ -1,2 +1,0 @@
-// The engine is one static world: tests run one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
