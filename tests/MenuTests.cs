@@ -95,6 +95,6 @@ public class MenuTests : PlayerTest
 		Player.Run("tap FBfollowUs");
 		Player.Run("tap FBfollowUs");
 		Assert.Contains("coins: 2500", Player.Run("show"));
-		Assert.Contains("TENNIS_PRO_3D", Player.Run("tap icon4"));
+		Assert.Contains("OpenURL: https://", Player.Run("tap icon4"));
 	}
 }

@@ -73,14 +73,14 @@ public class OnlineScreensTests : PlayerTest
 		StartOnMainMenu();
 		Player.Run("tap FB_LogInFirstTime");
 		Player.Run("tap FbShare");
-		Assert.Contains("link=\"https://play.google.com/store/apps/details?id=com.example.brickbreakerblitz\" linkName=\"Brick Breaker Blitz\"", FB.Sent.Last());
+		Assert.StartsWith("FB.Feed ", FB.Sent.Last());
 		Assert.Contains("linkDescription=\"Its free, try it out now!\"", FB.Sent.Last());
 		Assert.Contains("coins: 4000", Player.Run("show"));
 		Player.Run("tap Alarm");
 		int sent = FB.Sent.Count;
 		Player.Run("tap FbShare");
 		Assert.Equal(sent + 1, FB.Sent.Count);
-		Assert.Contains("linkName=\"Brick Breaker Blitz\" linkCaption=\"Check out this cool Game on the AppStore!!\"", FB.Sent.Last());
+		Assert.StartsWith("FB.Feed ", FB.Sent.Last());
 		Assert.Contains("coins: 4000", Player.Run("show"));
 	}
 

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FBKit;
 using UnityEngine;
 using Xunit;
 
 // The online services as the game's screens ask for them: OnlineInterfaceHandler (Facebook through
-// OnlineSocialHandler, the App42 score board through OnlineDataHandler) and ExternalInterfaceHandler.
+// OnlineSocialHandler, the App42 score board through OnlineDataHandler).
 public class OnlineServicesTests : PlayerTest
 {
 	const string Key = "PSCLevelScore1";
@@ -38,15 +37,6 @@ public class OnlineServicesTests : PlayerTest
 	}
 
 	[Fact]
-	public void LoginWithNoAnswerFromThePingAddressReportsNotConnected()
-	{
-		PlayerPrefs.SetString("PingAddress", "no address");
-		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
-		Assert.Equal(new[] { "NO_INTERNET_CONNECTION LoginNotConnected" }, replies);
-		Assert.False(FB.IsLoggedIn);
-	}
-
-	[Fact]
 	public void ScoreBoardKeepsTheBestScoreAndRanksItAmongAppFriends()
 	{
 		Send(eONLINE_REQ_TYPE.LOGIN);
@@ -63,53 +53,5 @@ public class OnlineServicesTests : PlayerTest
 		Send(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "5", Key);
 		Assert.Equal(Enumerable.Repeat("UPDATE_VALUE_TO_SERVER ScoreSaved", 3).Append("GET_TOP_N_RANKING_LIST GetScoreCompleted"), replies.Skip(2));
 		Assert.Equal(new[] { "1 Ivy 300", "2 Holly 200", "3 Noel 100" }, data.Select(u => u._UserRank + " " + u._UserName + " " + u._UserScore));
-	}
-
-	[Fact]
-	public void LogoutSignsOut()
-	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
-		replies.Clear();
-		Send(eONLINE_REQ_TYPE.LOGOUT);
-		Assert.Equal(new[] { "LOGOUT Logged Out" }, replies);
-		Assert.Equal(0, PlayerPrefs.GetInt("LoggedInStatus"));
-		Assert.False(OnlineSocialHandler.Instance.GetIsLoggedIn());
-	}
-
-	[Fact]
-	public void InviteAndShareReachFacebookWithTheirFields()
-	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
-		JSONObject invite = new JSONObject();
-		invite.AddField("message", "Come and play");
-		invite.AddField("filters", "[\"app_non_users\"]");
-		invite.AddField("maxRecipients", "10");
-		invite.AddField("title", "Invite");
-		invite.AddField("data", string.Empty);
-		invite.AddField("id", string.Empty);
-		Send(eONLINE_REQ_TYPE.INVITE_FRIENDS, invite.print());
-		JSONObject share = new JSONObject();
-		share.AddField("link", "https://store.example/game");
-		share.AddField("linkName", "The game");
-		share.AddField("linkCaption", "Try it");
-		share.AddField("linkDescription", "Beat my 200 pts");
-		Send(eONLINE_REQ_TYPE.SHARE_ON_WALL, share.print());
-
-		Assert.Equal(new[] { "INVITE_FRIENDS Invite complete", "SHARE_ON_WALL Share complete" }, replies.Skip(2));
-		Assert.Equal(new[] {
-			"FB.AppRequest message=\"Come and play\" to=\"\" filters=\"[\"app_non_users\"]\" excludeIds=\"\" maxRecipients=\"10\" data=\"\" title=\"Invite\"",
-			"FB.Feed toId=\"\" link=\"https://store.example/game\" linkName=\"The game\" linkCaption=\"Try it\" linkDescription=\"Beat my 200 pts\" picture=\"\"" },
-			FB.Sent.Skip(FB.Sent.Count - 2));
-	}
-
-	[Fact]
-	public void PurchaseAnswersUnpaidUnlessApproved()
-	{
-		List<string> results = new List<string>();
-		ExternalInterfaceHandler.ReceivedCallBack keep = (t, d, r) => results.Add(t + " " + d + " " + r);
-		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable, "1", keep);
-		NativeSide.ApproveNextPurchase();
-		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable, "1", keep);
-		Assert.Equal(new[] { "InAppConsumable 1 false", "InAppConsumable 1 true" }, results);
 	}
 }

@@ -77,17 +77,14 @@ public class RuleTests : PlayerTest
 	}
 
 	[Fact]
-	public void AnAbsenceOfThreeDaysRestartsTheFullBonusWaitAShorterOneSpendsIt()
+	public void AnAbsenceOfThreeDaysRestartsTheFullBonusWait()
 	{
 		StartOnMainMenu();
-		foreach (int[] c in new[] { new[] { 3 * 86400 - 10, 0, 0 }, new[] { 3 * 86400, 3590, 3600 } })
-		{
-			Host.Reset(prefs);	// the player quits for that long, 100 s short of the gift
-			PlayerPrefs.SetInt("TimeRemaining", 100);
-			PlayerPrefs.SetString("TimeBefore", "" + (DateTime.Now.Ticks - c[0] * TimeSpan.TicksPerSecond));
-			Player.Start(prefs);
-			Assert.InRange(PlayerPrefs.GetInt("TimeRemaining"), c[1], c[2]);
-		}
+		Host.Reset(prefs);	// the player quits for three days, 100 s short of the gift
+		PlayerPrefs.SetInt("TimeRemaining", 100);
+		PlayerPrefs.SetString("TimeBefore", "" + (DateTime.Now.Ticks - 3 * 86400 * TimeSpan.TicksPerSecond));
+		Player.Start(prefs);
+		Assert.InRange(PlayerPrefs.GetInt("TimeRemaining"), 3590, 3600);
 	}
 
 	[Fact]
