@@ -150,6 +150,7 @@ public class gift : MonoBehaviour
 			{
 				_AlaramOn.SetActive(false);
 				mgGiftBox  = null;
+				mbGiveGift = false;
 				_screenMag.LoadScreen("GuiGift");
 				CountGift(1);
 			}

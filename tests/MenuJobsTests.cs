@@ -114,8 +114,10 @@ public class MenuJobsTests : PlayerTest
 		Assert.Contains("screen: GUIDeliverySpeedUp", Tap("Home"));
 		PlayerPrefs.SetInt("Currency", 1000);
 		Assert.True(Tap("OkButton").Contains("Timer: COLLECT") && Coins == 410 && GameObject.Find("AlaramOn") != null);
-		OpenGift();
-		Tap("Play");	// the timer starts again
+		Player.Run("tap Alarm");	// the alarm gives the gift, Play starts the timer again: the tree drops no box
+		Player.Run("wait 3");
+		Tap("Play", "GiftTree");
+		Assert.True(Player.Run("tap GiftBox").Contains("no active object") && Coins == 510);
 		Host.Reset(prefs);	// the player quits for 59 min 50 s
 		PlayerPrefs.SetString("TimeBefore", "" + (DateTime.Now.Ticks - 3590 * TimeSpan.TicksPerSecond));
 		Player.Start(prefs);
