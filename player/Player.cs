@@ -22,7 +22,8 @@ public static class Player
 			commonAtStart = typeof(CommonClass).GetFields().ToDictionary(f => f, f => f.GetValue(null));
 		foreach (KeyValuePair<System.Reflection.FieldInfo, object> kv in commonAtStart)
 			kv.Key.SetValue(null, kv.Value);
-		PlayerPrefs.SetString("PingAddress", "127.0.0.1");
+		if (!PlayerPrefs.HasKey("PingAddress"))
+			PlayerPrefs.SetString("PingAddress", "127.0.0.1");
 		Host.LoadScene(0);
 		Host.Frames(5);
 	}

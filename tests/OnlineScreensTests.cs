@@ -45,11 +45,12 @@ public class OnlineScreensTests : PlayerTest
 	[Fact]
 	public void LoginWithNoAnswerFromThePingAddressShowsConnectionFailedAndInputStaysOn()
 	{
+		Host.Reset(prefs);
+		PlayerPrefs.SetString("PingAddress", "no address");	// as a prefs.txt may name it
 		StartOnMainMenu();
-		PlayerPrefs.SetString("PingAddress", "no address");
 		string log = Player.Run("tap FB_LogInFirstTime") + Player.Run("wait 2");
 		Assert.Contains("ShowPopup \"Connection Failed_Could not connect to server\"", log);
-		Assert.False(FB.IsLoggedIn);
+		Assert.True(!FB.IsLoggedIn && CurrencyHandler.Instance.Currency == 2000);
 		Assert.Contains("screen: GuiLevelSelection", Player.Run("tap Play") + Player.Run("show"));
 	}
 
