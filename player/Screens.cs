@@ -202,6 +202,7 @@ public static class Screens
 		GUIContinue m = Dialog<GUIContinue>("GUIContinue");
 		m._Skip = B("SkipButton", 3, 0); m._GetLife = B("GetLifeButton", 0, 1); m._Buy = B("BuyButton", 1, 1);
 		m._FreeCoins = B("FreeCoinButton", 2, 1);
+		Inactive(m._Skip.gameObject); Inactive(m._GetLife.gameObject);	// the screen shows them when coins are short
 		m._ContinueCandy = I("ContinueCandy", .4f, .45f);
 		m._CounterText = Anim(T("CounterText", ""));
 		m._CounterText.gameObject.AddComponent<PostEntryCountUp>();

@@ -67,7 +67,8 @@ public class RuleTests : PlayerTest
 		PlayerPrefs.SetInt("Currency", 1000);
 		LoseBall();
 		LoseBall();
-		Assert.Contains("Continue  /        300", Player.Run("show"));
+		string s = Player.Run("show");
+		Assert.True(s.Contains("Continue  /        300") && !s.Contains("GetLifeButton"));
 		Assert.Contains("screen: GUIGameplay", Player.Run("tap OkButton") + Player.Run("show"));
 		LoseBall();
 		Assert.Contains("You can't / continue a level / more than 3 times", Player.Run("show"));
