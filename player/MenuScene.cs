@@ -30,8 +30,6 @@ public static class MenuScene
 		ButtonHandler bh = buttons.AddComponent<ButtonHandler>();
 		bh._ButtonInstance = IconPrefab();
 		bh._screenMag = screens;
-		Make.Box("Ul20", levelPage.transform, new Vector3(0, -2.4f, 0), new Vector3(2, .5f, .5f), "Ul20");
-		Make.Box("Ul40", levelPage.transform, new Vector3(7, -2.4f, 0), new Vector3(2, .5f, .5f), "Ul40");
 
 		// Pager: moves the camera between the two icon pages; its dots ride on the camera.
 		GameObject pager = Make.Obj("Pager", bar, new Vector3(0, 0, 10));

@@ -38,6 +38,9 @@ public static class Screens
 		B("Home", 0, 0); B("FreeCoins", 3, 0);
 		m._TwentyLevels = B("UnlockLevel20", 1, 0).gameObject;
 		m._FortyLevels = B("UnlockLevel40", 2, 0).gameObject;
+		// Each pack's 3D box on its icon page (ButtonHandler answers its tag) is shown and hidden with its button.
+		Make.Box("Ul20", m._TwentyLevels.transform, Vector3.zero, new Vector3(2, .5f, .5f), "Ul20", true).transform.position = new Vector3(0, -2.4f, 0);
+		Make.Box("Ul40", m._FortyLevels.transform, Vector3.zero, new Vector3(2, .5f, .5f), "Ul40", true).transform.position = new Vector3(7, -2.4f, 0);
 		return cur;
 	}
 

@@ -55,8 +55,9 @@ public class MenuJobsTests : PlayerTest
 		Assert.Contains("screen: GuiAreusure", Tap("Home", "UnlockLevel20"));
 		string s = Tap("Yes");
 		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel20") && Coins == 0 && Named<Icon>("Icon20").isIconActive());
-		Player.Run("drag 500 480 100 480");
 		PlayerPrefs.SetInt("Currency", 9000);
+		Assert.Contains("screen: GuiLevelSelection", Player.Run("click 320 250") + Tap());	// the bought pack's box (Ul20) is gone
+		Player.Run("drag 500 480 100 480");
 		Assert.Contains("screen: GuiAreusure", Tap("Ul40"));
 		s = Tap("Yes");
 		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel40") && Coins == 0 && Named<Icon>("Icon40").isIconActive());
