@@ -181,6 +181,7 @@ public class ButtonHandler : MonoBehaviour {
 					}
 					else
 					{
+						MenuHandler._instance.isLastCosedPageIsMenu = false;
 						_screenMag.userdata = "GuiLevelSelection";
 						_screenMag.LoadScreen("GuiStore");
 						CommonClass.dontChangeCamPos = true;
@@ -197,6 +198,7 @@ public class ButtonHandler : MonoBehaviour {
 					}
 					else
 					{
+						MenuHandler._instance.isLastCosedPageIsMenu = false;
 						_screenMag.userdata = "GuiLevelSelection";
 						_screenMag.LoadScreen("GuiStore");
 						CommonClass.dontChangeCamPos = true;

@@ -99,11 +99,13 @@ public class GUIUnlockPerticularLevel : GUIItemsManager
             }
             else if (item.name == "BuyButton")
             {
+                MenuHandler._instance.isLastCosedPageIsMenu = false;
                 _screenManager.userdata = "GUIUnlockPerLevel";
                 _screenManager.LoadScreen("GuiStore");
             }
             else if (item.name == "FreeCoinButton")
             {
+                MenuHandler._instance.isLastCosedPageIsMenu = false;
                 _screenManager.userdata = "GUIUnlockPerLevel";
                 _screenManager.LoadScreen("GuiFreeCoins");
             }

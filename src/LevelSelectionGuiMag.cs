@@ -120,6 +120,7 @@ public class LevelSelectionGuiMag : GUIItemsManager
 				{
 					// Too few coins opens the store; userdata names the screen to come back to,
 					// and dontChangeCamPos keeps the current page.
+					MenuHandler._instance.isLastCosedPageIsMenu = false;
 					_screenManager.userdata = "GuiLevelSelection";
 					_screenManager.LoadScreen("GuiStore");
 					CommonClass.dontChangeCamPos = true;
@@ -135,6 +136,7 @@ public class LevelSelectionGuiMag : GUIItemsManager
 				}
 				else
 				{
+					MenuHandler._instance.isLastCosedPageIsMenu = false;
 					_screenManager.userdata = "GuiLevelSelection";
 					_screenManager.LoadScreen("GuiStore");
 					CommonClass.dontChangeCamPos = true;

@@ -519,7 +519,8 @@ public class MenuHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Only ever sets the flag to true. Clearing it happens in the store tap handler.
+	/// Only ever sets the flag to true. Clearing it happens in the store tap handler and on the level
+	/// page's ways into the store and free coins.
 	/// </summary>
 	public void SetisLastCosedPageIsMenu(bool isFromMenu)
 	{

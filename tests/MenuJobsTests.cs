@@ -79,6 +79,9 @@ public class MenuJobsTests : PlayerTest
 		Tap("Play", "CoinBar");
 		Assert.True((Player.Run("key Escape") + Tap()).Contains("screen: GuiLevelSelection") && GameObject.Find("Icon1") != null);
 		Assert.True(Tap("Home", "Store", "Home").Contains("screen: GuiMainMenu") && GameObject.Find("GiftTree") != null && GameObject.Find("Icon1") == null);
+		PlayerPrefs.SetInt("Currency", 0);	// the level page's ways into the store and free coins come back to it
+		Assert.True(Tap("Play", "UnlockLevel20", "Home").Contains("screen: GuiLevelSelection") && GameObject.Find("Icon1") != null);
+		Assert.Contains("now for / 650 coins", Tap("Home", "Store", "Home", "Play", "Icon4", "OkButton", "FreeCoinButton", "Back"));
 	}
 
 	[Fact]
