@@ -85,7 +85,7 @@ public static class Screens
 		SettingMag m = Screen<SettingMag>("GuiSetting");
 		B("Back", 0, 0);
 		B("musicOn", 0, 2); B("musicOff", 1, 2); B("SfxOn", 2, 2); B("SfxOff", 3, 2);
-		B("MrsFrostOn", 0, 1); B("MrsFrostOff", 1, 1);
+		B("MrsFrostOn", 0, 1); B("MrsFrostOff", 1, 1); B("DargControlTD", 2, 1); B("TapTD", 3, 1);
 		m._logout = B("logout", 3, 0).gameObject;
 		m._HandMove = Anim(I("HandMove", .6f, .5f)); m._HandMove2 = Anim(I("HandMove2", .7f, .5f));
 		m._HandTouch = Anim(I("HandTouch", .8f, .5f));

@@ -97,6 +97,16 @@ public class SettingMag : GUIItemsManager
             {
                 mbTutorialOn = false;
             }
+            else if (item.name == "DargControlTD")
+            {
+                if (isDragControl)
+                    SetPlayerControls();
+            }
+            else if (item.name == "TapTD")
+            {
+                if (!isDragControl)
+                    SetPlayerControls();
+            }
             else if (item.name=="logout")
             {
                 // Input is disabled before logout starts, and EnableAllButtons is passed as the

@@ -100,6 +100,19 @@ public class GamePlayTests : PlayerTest
 		Assert.Contains("Level/LevelScore: " + score, Player.Run("show"));
 	}
 
+	[Fact]
+	public void TapControlChosenInSettingsMovesTheLaunchedBallsPaddleTowardThePressedHalf()
+	{
+		StartOnMainMenu();
+		Player.Run("tap Settings");
+		string[] tabs = { "TapTD", "TapTD", "DargControlTD", "DargControlTD", "TapTD" };	// the tab in use changes nothing
+		Assert.Equal("1 1 0 0 1", string.Join(" ", tabs.Select(t => { Player.Run("tap " + t); return PlayerPrefs.GetInt("TapControl"); })));
+		Play(2);
+		Player.Run("click " + Px(0, 0));
+		Player.Run("drag 600 100 600 100");
+		Assert.True(Paddle().position.x > .5f);
+	}
+
 	/// <summary>Game time from the step that turns the effect on to the step that turns it off.</summary>
 	static float Lasts(Func<bool> on)
 	{
