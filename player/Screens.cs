@@ -38,6 +38,9 @@ public static class Screens
 		B("Home", 0, 0); B("FreeCoins", 3, 0);
 		m._TwentyLevels = B("UnlockLevel20", 1, 0).gameObject;
 		m._FortyLevels = B("UnlockLevel40", 2, 0).gameObject;
+		// Each pack's 3D box on its icon page (ButtonHandler answers its tag) is shown and hidden with its button.
+		Make.Box("Ul20", m._TwentyLevels.transform, Vector3.zero, new Vector3(2, .5f, .5f), "Ul20", true).transform.position = new Vector3(0, -2.4f, 0);
+		Make.Box("Ul40", m._FortyLevels.transform, Vector3.zero, new Vector3(2, .5f, .5f), "Ul40", true).transform.position = new Vector3(7, -2.4f, 0);
 		return cur;
 	}
 
@@ -82,7 +85,7 @@ public static class Screens
 		SettingMag m = Screen<SettingMag>("GuiSetting");
 		B("Back", 0, 0);
 		B("musicOn", 0, 2); B("musicOff", 1, 2); B("SfxOn", 2, 2); B("SfxOff", 3, 2);
-		B("MrsFrostOn", 0, 1); B("MrsFrostOff", 1, 1);
+		B("MrsFrostOn", 0, 1); B("MrsFrostOff", 1, 1); B("DargControlTD", 2, 1); B("TapTD", 3, 1);
 		m._logout = B("logout", 3, 0).gameObject;
 		m._HandMove = Anim(I("HandMove", .6f, .5f)); m._HandMove2 = Anim(I("HandMove2", .7f, .5f));
 		m._HandTouch = Anim(I("HandTouch", .8f, .5f));
@@ -202,6 +205,7 @@ public static class Screens
 		GUIContinue m = Dialog<GUIContinue>("GUIContinue");
 		m._Skip = B("SkipButton", 3, 0); m._GetLife = B("GetLifeButton", 0, 1); m._Buy = B("BuyButton", 1, 1);
 		m._FreeCoins = B("FreeCoinButton", 2, 1);
+		Inactive(m._Skip.gameObject); Inactive(m._GetLife.gameObject);	// the screen shows them when coins are short
 		m._ContinueCandy = I("ContinueCandy", .4f, .45f);
 		m._CounterText = Anim(T("CounterText", ""));
 		m._CounterText.gameObject.AddComponent<PostEntryCountUp>();

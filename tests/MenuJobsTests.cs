@@ -55,8 +55,9 @@ public class MenuJobsTests : PlayerTest
 		Assert.Contains("screen: GuiAreusure", Tap("Home", "UnlockLevel20"));
 		string s = Tap("Yes");
 		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel20") && Coins == 0 && Named<Icon>("Icon20").isIconActive());
-		Player.Run("drag 500 480 100 480");
 		PlayerPrefs.SetInt("Currency", 9000);
+		Assert.Contains("screen: GuiLevelSelection", Player.Run("click 320 250") + Tap());	// the bought pack's box (Ul20) is gone
+		Player.Run("drag 500 480 100 480");
 		Assert.Contains("screen: GuiAreusure", Tap("Ul40"));
 		s = Tap("Yes");
 		Assert.True(s.Contains("screen: GuiLevelSelection") && !s.Contains("UnlockLevel40") && Coins == 0 && Named<Icon>("Icon40").isIconActive());
@@ -78,6 +79,9 @@ public class MenuJobsTests : PlayerTest
 		Tap("Play", "CoinBar");
 		Assert.True((Player.Run("key Escape") + Tap()).Contains("screen: GuiLevelSelection") && GameObject.Find("Icon1") != null);
 		Assert.True(Tap("Home", "Store", "Home").Contains("screen: GuiMainMenu") && GameObject.Find("GiftTree") != null && GameObject.Find("Icon1") == null);
+		PlayerPrefs.SetInt("Currency", 0);	// the level page's ways into the store and free coins come back to it
+		Assert.True(Tap("Play", "UnlockLevel20", "Home").Contains("screen: GuiLevelSelection") && GameObject.Find("Icon1") != null);
+		Assert.Contains("now for / 650 coins", Tap("Home", "Store", "Home", "Play", "Icon4", "OkButton", "FreeCoinButton", "Back"));
 	}
 
 	[Fact]
@@ -114,8 +118,10 @@ public class MenuJobsTests : PlayerTest
 		Assert.Contains("screen: GUIDeliverySpeedUp", Tap("Home"));
 		PlayerPrefs.SetInt("Currency", 1000);
 		Assert.True(Tap("OkButton").Contains("Timer: COLLECT") && Coins == 410 && GameObject.Find("AlaramOn") != null);
-		OpenGift();
-		Tap("Play");	// the timer starts again
+		Player.Run("tap Alarm");	// the alarm gives the gift, Play starts the timer again: the tree drops no box
+		Player.Run("wait 3");
+		Tap("Play", "GiftTree");
+		Assert.True(Player.Run("tap GiftBox").Contains("no active object") && Coins == 510);
 		Host.Reset(prefs);	// the player quits for 59 min 50 s
 		PlayerPrefs.SetString("TimeBefore", "" + (DateTime.Now.Ticks - 3590 * TimeSpan.TicksPerSecond));
 		Player.Start(prefs);
