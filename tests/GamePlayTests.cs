@@ -243,6 +243,7 @@ public class GamePlayTests : PlayerTest
 	{
 		Play(1);
 		Player.Run("click " + Px(0, 0));
+		Player.Run("wait 1");	// the ball in flight among the bricks
 		Assert.Contains("screen: GUIPause", Player.Run("tap Pause") + Player.Run("show"));
 		Assert.Equal(0f, Time.timeScale);
 		Vector3 at = Balls().Single().transform.position;

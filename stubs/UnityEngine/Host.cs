@@ -265,6 +265,12 @@ namespace UnityEngine
 			destroys.Add(new KeyValuePair<Object, float>(obj, t > 0f ? Time.time + t : float.NegativeInfinity));
 		}
 
+		// An object whose Destroy is due takes no further part (in the engine it is gone before the next physics).
+		internal static bool Doomed(Component c)
+		{
+			return destroys.Exists(d => d.Value <= Time.time && ((object)d.Key == c || d.Key is GameObject && c.transform.IsChildOf(((GameObject)d.Key).transform)));
+		}
+
 		static void DestroyDue()
 		{
 			for (int pass = 0; pass < 10; pass++)
