@@ -159,6 +159,15 @@ public class GamePlayTests : PlayerTest
 	}
 
 	[Fact]
+	public void TheSlowBallIsHeardAtHalfPitch()
+	{
+		Play(2);	// the slow ball's brick 1.2 left of the paddle
+		Player.Run("drag " + Px(0, -4.5f) + " " + Px(-1.2f, -4.5f));
+		Player.Run("click " + Px(-1.2f, -2));
+		Assert.Contains("Audio: play plasticObjects (pitch 0.5)", Player.Run("wait 3"));
+	}
+
+	[Fact]
 	public void TheLastBrickGoneShowsLevelCompleteSavesTheBestOpensTheNextAndItsButtonsReplayGoOnAndLeave()
 	{
 		Play(1);

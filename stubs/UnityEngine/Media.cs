@@ -52,7 +52,7 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object { }
 
-	// Plays nothing: prints the clip that would be heard.
+	// Plays nothing: prints the clip that would be heard, and its pitch when not 1.
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -62,7 +62,7 @@ namespace UnityEngine
 		public void Play() { PlayOneShot(clip); }
 		public void Pause() { }
 		public void Stop() { }
-		public void PlayOneShot(AudioClip clip) { if (clip != null && volume > 0f) Host.Log.WriteLine("Audio: play " + clip.name); }
+		public void PlayOneShot(AudioClip clip) { if (clip != null && volume > 0f) Host.Log.WriteLine("Audio: play " + clip.name + (pitch != 1f ? " (pitch " + pitch.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")" : "")); }
 	}
 
 	public class TextAsset : Object
