@@ -85,6 +85,19 @@ public class OnlineScreensTests : PlayerTest
 	}
 
 	[Fact]
+	public void AnEmptyScoreBoardAsksToBeTheFirstOnTheRankingAndThePauseShowsNoRows()
+	{
+		StartOnMainMenu();
+		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("tap Play");
+		Assert.Contains("NoRank: Be the first,Play now!", Player.Run("tap Icon1") + Player.Run("show"));
+		Player.Run("tap Play");
+		string s = Player.Run("tap Pause") + Player.Run("show");
+		Assert.Contains("screen: GUIPause", s);
+		Assert.DoesNotContain("NullReferenceException", s);
+	}
+
+	[Fact]
 	public void LevelIconOpensFriendsRankingLoginUploadsTheBestAndAsksAgainInviteAndPlay()
 	{
 		StartOnMainMenu();

@@ -44,8 +44,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 	/// <summary>
 	/// The score board. It keeps the scores it is given, per game name, in one static store (the real board
 	/// is remote, so it outlives the game's objects) and answers every call from them, handing the answer to
-	/// the callback at once. A call it cannot serve (no game or user name, an unknown score id) reaches
-	/// OnException; the one blocking call throws instead.
+	/// the callback at once. A call it cannot serve (no game or user name, an unknown score id) or that matches
+	/// no score (the service's not-found answer) reaches OnException; the one blocking call throws instead.
 	/// </summary>
 	public class ScoreBoardService
 	{
@@ -70,12 +70,12 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 
 		public void GetScoresByUser(string gameName, string userName, App42CallBack callBack)
 		{
-			Answer(callBack, delegate { return new Game(ByUser(gameName, userName).ToList()); });
+			Answer(callBack, delegate { return Found(ByUser(gameName, userName)); });
 		}
 
 		public Game GetLastScoreByUser(string gameName, string userName)
 		{
-			return new Game(ByUser(gameName, userName).Reverse().Take(1).ToList());
+			return Found(ByUser(gameName, userName).Reverse().Take(1));
 		}
 
 		public void EditScoreValueById(string scoreId, double gameScore, App42CallBack callBack)
@@ -98,11 +98,10 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			Answer(callBack, delegate
 			{
 				List<Game.Score> tScores = Scores(gameName);
-				return new Game(userList
+				return Found(userList
 					.Select(u => tScores.Where(s => s.mUserName == u).OrderByDescending(s => s.mValue).FirstOrDefault())
 					.Where(s => s != null)
-					.OrderByDescending(s => s.mValue)
-					.ToList());
+					.OrderByDescending(s => s.mValue));
 			});
 		}
 
@@ -119,6 +118,16 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				return;
 			}
 			pCallBack.OnSuccess(tAnswer);
+		}
+
+		static Game Found(IEnumerable<Game.Score> pScores)
+		{
+			List<Game.Score> tScores = pScores.ToList();
+			if (tScores.Count == 0)
+			{
+				throw new Exception("No score found");
+			}
+			return new Game(tScores);
 		}
 
 		static IEnumerable<Game.Score> ByUser(string pGameName, string pUserName)
