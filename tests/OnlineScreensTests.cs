@@ -16,27 +16,24 @@ public class OnlineScreensTests : PlayerTest
 	public void LoginShowsTheOverlayPaysOnceSwapsToShareAndTheNextStartLogsInItselfAndCancelEndsIt()
 	{
 		StartOnMainMenu();
-		// Press and release by hand: the overlay lives only while the profile and friends load.
-		Input.SetMouse(Host.ScreenPosition(GameObject.Find("FB_LogInFirstTime")));
-		Input.PressMouse();
-		Host.Frame();
-		Input.ReleaseMouse();
-		for (int i = 0; i < 10 && GameObject.Find("FBloadCancle") == null; i++)
-			Host.Frame();
-		Assert.NotNull(GameObject.Find("FBloadCancle"));
+		// The overlay is up while the profile and friends load.
+		Player.Run("tap FB_LogInFirstTime");
 		Player.Run("tap FBloadCancle");
+		Player.Run("wait 2");
 		Assert.Null(GameObject.Find("FBloadCancle"));
 		Assert.False(FB.IsLoggedIn);
 		Assert.Equal(0, PlayerPrefs.GetInt("LoggedInStatus"));
+		Assert.Contains("coins: 2000", Player.Run("show"));
 
 		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("wait 2");
 		Assert.Contains(" FbShare ", Buttons());
 		Assert.DoesNotContain(" FB_LogIn", Buttons());
 		Assert.Contains("coins: 3000", Player.Run("show"));
 		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
 
 		Player.Start(prefs);
-		Player.Run("wait 0.2");
+		Player.Run("wait 2");
 		Assert.True(FB.IsLoggedIn);
 		Assert.DoesNotContain(" FB_LogIn", Buttons());
 		Assert.Contains("coins: 3000", Player.Run("show"));
@@ -58,6 +55,7 @@ public class OnlineScreensTests : PlayerTest
 	{
 		StartOnMainMenu();
 		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("wait 2");
 		Player.Run("tap Settings");
 		Player.Run("tap logout");
 		Assert.False(FB.IsLoggedIn);
@@ -72,6 +70,7 @@ public class OnlineScreensTests : PlayerTest
 	{
 		StartOnMainMenu();
 		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("wait 2");
 		Player.Run("tap FbShare");
 		Assert.Contains("link=\"https://play.google.com/store/apps/details?id=com.example.brickbreakerblitz\" linkName=\"Brick Breaker Blitz\"", FB.Sent.Last());
 		Assert.Contains("linkDescription=\"Its free, try it out now!\"", FB.Sent.Last());
@@ -89,6 +88,7 @@ public class OnlineScreensTests : PlayerTest
 	{
 		StartOnMainMenu();
 		Player.Run("tap FB_LogInFirstTime");
+		Player.Run("wait 2");
 		Player.Run("tap Play");
 		Assert.Contains("NoRank: Be the first,Play now!", Player.Run("tap Icon1") + Player.Run("show"));
 		Player.Run("tap Play");
@@ -110,7 +110,7 @@ public class OnlineScreensTests : PlayerTest
 		Assert.Contains("screen: GuiCurrentRank", Player.Run("show"));
 		Assert.DoesNotContain(" FbInvite ", Buttons());
 
-		string show = Player.Run("tap login") + Player.Run("show");
+		string show = Player.Run("tap login") + Player.Run("wait 2") + Player.Run("show");
 		Assert.Contains("Name1: 1. Ivy", show);
 		Assert.Contains("Score2: 31000", show);
 		Assert.Contains("Name3: 3. Noel", show);

@@ -28,7 +28,7 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void LoginReadsTheProfileAndSplitsFriendsByInstalled()
 	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		Assert.Equal(new[] { "LOGIN LoginSuccess", "LOGIN Logged In" }, replies);
 		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
 		OnlineSocialHandler social = OnlineSocialHandler.Instance;
@@ -49,7 +49,7 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void ScoreBoardKeepsTheBestScoreAndRanksItAmongAppFriends()
 	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		board.SaveUserScore(Key, "1000002", 300, new Keep());
 		board.SaveUserScore(Key, "1000003", 100, new Keep());
 		board.SaveUserScore(Key, "1000005", 900, new Keep()); // not an app friend
@@ -68,7 +68,7 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void LogoutSignsOut()
 	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		replies.Clear();
 		Send(eONLINE_REQ_TYPE.LOGOUT);
 		Assert.Equal(new[] { "LOGOUT Logged Out" }, replies);
@@ -79,7 +79,7 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void InviteAndShareReachFacebookWithTheirFields()
 	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		JSONObject invite = new JSONObject();
 		invite.AddField("message", "Come and play");
 		invite.AddField("filters", "[\"app_non_users\"]");

@@ -113,7 +113,7 @@ public class RuleTests : PlayerTest
 		Action<eONLINE_REQ_TYPE, string, string> send = (type, str, key) =>
 		{
 			OnlineInterfaceHandler.Instance.SendRequest(type, str, keep, key);
-			Host.Frames(10);
+			Host.Frames(150);
 		};
 		send(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "5", "PSCLevelScore1");
 		send(eONLINE_REQ_TYPE.UPDATE_VALUE_TO_SERVER, "100", "PSCLevelScore1");

@@ -11,14 +11,17 @@ public delegate void HideUnityDelegate(bool isUnityShown);
 public delegate void FacebookDelegate(FBResult result);
 
 /// <summary>
-/// Answers on a later frame, as the SDK does. It is initialised while its answering object lives (a fresh
-/// world starts uninitialised) and keeps its sign-in, as the SDK keeps its token, in the app's PlayerPrefs.
+/// Answers on a later frame, as the SDK does; an API read takes ReadWait seconds of unscaled game time, so a
+/// sign-in loads the account for about two while the game shows its overlay; a sign-out drops what is owed.
+/// It is initialised while its answering object lives (a fresh world starts uninitialised) and keeps its
+/// sign-in, as the SDK keeps its token, in the app's PlayerPrefs.
 /// The signed-in account and its friends come from Facebook/account.json beside the program: API answers
 /// "/me?fields=..." queries with those fields of it; AppRequest and Feed are printed and kept in Sent.
 /// </summary>
 public static class FB
 {
 	const string TokenKey = "FB.AccessToken";
+	const float ReadWait = 1f;
 	static FBAnswers mAnswers = null;
 
 	/// <summary>What AppRequest and Feed received, one printed line each, oldest first.</summary>
@@ -56,16 +59,17 @@ public static class FB
 	public static void Logout()
 	{
 		PlayerPrefs.DeleteKey(TokenKey);
+		mAnswers.Drop();
 	}
 
 	public static void API(string query, Facebook.HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
-		Answer(callback, delegate { return Query(query, method); });
+		Answer(callback, delegate { return Query(query, method); }, ReadWait);
 	}
 
 	public static void API(string query, Facebook.HttpMethod method, FacebookDelegate callback, WWWForm formData)
 	{
-		Answer(callback, delegate { return Query(query, method); });
+		Answer(callback, delegate { return Query(query, method); }, ReadWait);
 	}
 
 	public static void AppRequest(string message, string[] to = null, string filters = "", string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
@@ -128,7 +132,7 @@ public static class FB
 	}
 
 	// The answer is worked out when it is handed over; a failure becomes the result's Error.
-	static void Answer(FacebookDelegate pCallBack, Func<string> pAnswer)
+	static void Answer(FacebookDelegate pCallBack, Func<string> pAnswer, float pWait = 0f)
 	{
 		if (mAnswers == null)
 		{
@@ -149,6 +153,6 @@ public static class FB
 			{
 				pCallBack(tResult);
 			}
-		});
+		}, pWait);
 	}
 }

@@ -4,24 +4,31 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Holds the answers FB owes and hands them over on the next frame, oldest first. FB is initialised
-/// while this object lives.
+/// Holds the answers FB owes and hands them over on the next frame, or once their wait is over, oldest
+/// first. FB is initialised while this object lives.
 /// </summary>
 public class FBAnswers : MonoBehaviour
 {
 	internal bool mbInitialized = false;
-	readonly List<Action> mPending = new List<Action>();
+	readonly List<KeyValuePair<float, Action>> mPending = new List<KeyValuePair<float, Action>>();
 
-	internal void Later(Action pAnswer)
+	internal void Later(Action pAnswer, float pWait = 0f)
 	{
-		mPending.Add(pAnswer);
+		mPending.Add(new KeyValuePair<float, Action>(Time.realtimeSinceStartup + pWait, pAnswer));
+	}
+
+	// A sign-out ends the answers still owed.
+	internal void Drop()
+	{
+		mPending.Clear();
 	}
 
 	void Update()
 	{
 		// Answers asked for while these run wait for the next frame.
-		Action[] tDue = mPending.ToArray();
-		mPending.Clear();
+		float tNow = Time.realtimeSinceStartup;
+		List<Action> tDue = mPending.FindAll(p => p.Key <= tNow).ConvertAll(p => p.Value);
+		mPending.RemoveAll(p => p.Key <= tNow);
 		foreach (Action tAnswer in tDue)
 		{
 			tAnswer();
