@@ -195,7 +195,7 @@ public class GamePlayTests : PlayerTest
 		// Next Level: level 2 in the same scene, then Home from its result to the level page.
 		Player.Run("tap NextLevel");
 		Assert.Equal(2, CommonClass._LevelSelectedButton);
-		Assert.Equal(11, Bricks().Length);
+		Assert.Equal(13, Bricks().Length);
 		ClearLevel();
 		Player.Run("wait 10");
 		Assert.Contains("GUILevelCompletes/LevlNum: Level 2", Player.Run("show"));
@@ -235,7 +235,7 @@ public class GamePlayTests : PlayerTest
 		Assert.Contains("screen: GUIGameplay", s);
 		Assert.Contains("Level/LevelScore: 0", s);
 		Assert.Contains("Life: x 1", s);
-		Assert.Equal(11, Bricks().Length);
+		Assert.Equal(13, Bricks().Length);
 
 		// Left to run out, the continue count-up fails the level too; Level Page goes back to the menu.
 		LoseBall();
@@ -296,6 +296,7 @@ public class GamePlayTests : PlayerTest
 		string s = Player.Run("tap NextButton") + Player.Run("show");
 		Assert.Contains("screen: GUIGameGompletes", s);
 		Assert.Contains("GUIGameGompletes/LevlNum: Level 40", s);
+		Assert.True(PlayerPrefs.GetInt("StarCount40") > 0);
 	}
 
 	[Fact]

@@ -25,7 +25,7 @@ public class RuleTests : PlayerTest
 	}
 
 	[Fact]
-	public void EveryLevelLayoutBuildsOneBrickPerElementInsideTheWalls()
+	public void EveryLevelLayoutBuildsOneBrickPerElementInsideTheWallsWorthAStar()
 	{
 		Play(1);
 		for (int n = 1; n <= 40; n++)
@@ -37,6 +37,8 @@ public class RuleTests : PlayerTest
 			int elements = ((TextAsset)Resources.Load("Levels/Level" + n)).text.Split("<Element").Length - 1;
 			Assert.True(elements > 0 && bricks.Length == elements && bricks.All(b => b.GetComponent<Block>() != null
 				&& Mathf.Abs(b.position.x) < 3.5f && b.position.y > 0 && b.position.y < 6), "level " + n);
+			// clearing every brick earns a star
+			Assert.True(bricks.Sum(b => b.GetComponent<Block>().GetScore()) >= LevelScoreData._instance.GetlevelTotalScore(n) * 1.25f, "level " + n);
 		}
 	}
 
