@@ -172,6 +172,15 @@ public class GamePlayTests : PlayerTest
 	}
 
 	[Fact]
+	public void TheSlowBallIsHeardAtHalfPitch()
+	{
+		Play(2);	// the slow ball's brick 1.2 left of the paddle
+		Player.Run("drag " + Px(0, -4.5f) + " " + Px(-1.2f, -4.5f));
+		Player.Run("click " + Px(-1.2f, -2));
+		Assert.Contains("Audio: play plasticObjects (pitch 0.5)", Player.Run("wait 3"));
+	}
+
+	[Fact]
 	public void TheLastBrickGoneShowsLevelCompleteSavesTheBestOpensTheNextAndItsButtonsReplayGoOnAndLeave()
 	{
 		Play(1);
@@ -199,7 +208,7 @@ public class GamePlayTests : PlayerTest
 		// Next Level: level 2 in the same scene, then Home from its result to the level page.
 		Player.Run("tap NextLevel");
 		Assert.Equal(2, CommonClass._LevelSelectedButton);
-		Assert.Equal(11, Bricks().Length);
+		Assert.Equal(13, Bricks().Length);
 		ClearLevel();
 		Player.Run("wait 10");
 		Assert.Contains("GUILevelCompletes/LevlNum: Level 2", Player.Run("show"));
@@ -239,7 +248,7 @@ public class GamePlayTests : PlayerTest
 		Assert.Contains("screen: GUIGameplay", s);
 		Assert.Contains("Level/LevelScore: 0", s);
 		Assert.Contains("Life: x 1", s);
-		Assert.Equal(11, Bricks().Length);
+		Assert.Equal(13, Bricks().Length);
 
 		// Left to run out, the continue count-up fails the level too; Level Page goes back to the menu.
 		LoseBall();
@@ -256,6 +265,7 @@ public class GamePlayTests : PlayerTest
 	{
 		Play(1);
 		Player.Run("click " + Px(0, 0));
+		Player.Run("wait 1");	// the ball in flight among the bricks
 		Assert.Contains("screen: GUIPause", Player.Run("tap Pause") + Player.Run("show"));
 		Assert.Equal(0f, Time.timeScale);
 		Vector3 at = Balls().Single().transform.position;
@@ -299,6 +309,7 @@ public class GamePlayTests : PlayerTest
 		string s = Player.Run("tap NextButton") + Player.Run("show");
 		Assert.Contains("screen: GUIGameGompletes", s);
 		Assert.Contains("GUIGameGompletes/LevlNum: Level 40", s);
+		Assert.True(PlayerPrefs.GetInt("StarCount40") > 0);
 	}
 
 	[Fact]

@@ -27,7 +27,7 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void LoginReadsTheProfileAndSplitsFriendsByInstalled()
 	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		Assert.Equal(new[] { "LOGIN LoginSuccess", "LOGIN Logged In" }, replies);
 		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
 		OnlineSocialHandler social = OnlineSocialHandler.Instance;
@@ -39,7 +39,7 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void ScoreBoardKeepsTheBestScoreAndRanksItAmongAppFriends()
 	{
-		Send(eONLINE_REQ_TYPE.LOGIN);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
 		board.SaveUserScore(Key, "1000002", 300, new Keep());
 		board.SaveUserScore(Key, "1000003", 100, new Keep());
 		board.SaveUserScore(Key, "1000005", 900, new Keep()); // not an app friend
