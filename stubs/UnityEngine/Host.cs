@@ -234,8 +234,8 @@ namespace UnityEngine
 				}
 			}
 			pendingStart.RemoveAll(c => c.started || c.destroyed);
+			Physics.Step(Time.deltaTime);	// as in the engine, before Update: what Update destroys is gone by the next step
 			Run("Update");
-			Physics.Step(Time.deltaTime);
 			Coroutine.RunPhase(false);
 			Run("LateUpdate");
 			Coroutine.RunPhase(true);
@@ -263,12 +263,6 @@ namespace UnityEngine
 		internal static void ScheduleDestroy(Object obj, float t)
 		{
 			destroys.Add(new KeyValuePair<Object, float>(obj, t > 0f ? Time.time + t : float.NegativeInfinity));
-		}
-
-		// An object whose Destroy is due takes no further part (in the engine it is gone before the next physics).
-		internal static bool Doomed(Component c)
-		{
-			return destroys.Exists(d => d.Value <= Time.time && ((object)d.Key == c || d.Key is GameObject && c.transform.IsChildOf(((GameObject)d.Key).transform)));
 		}
 
 		static void DestroyDue()

@@ -212,7 +212,7 @@ namespace UnityEngine
 			foreach (Component c in World.components)
 			{
 				Collider col = c as Collider;
-				if (col != null && !col.destroyed && col.go.activeInHierarchy && !col.go.IsAsset && !World.Doomed(col)) list.Add(col);
+				if (col != null && !col.destroyed && col.go.activeInHierarchy && !col.go.IsAsset) list.Add(col);
 			}
 			return list;
 		}
@@ -251,7 +251,7 @@ namespace UnityEngine
 			foreach (Component comp in World.components.ToArray())
 			{
 				Rigidbody body = comp as Rigidbody;
-				if (body == null || body.destroyed || World.Doomed(body) || body.isKinematic || !body.go.activeInHierarchy || body.go.IsAsset) continue;
+				if (body == null || body.destroyed || body.isKinematic || !body.go.activeInHierarchy || body.go.IsAsset) continue;
 				if (body.useGravity) body.velocity += new Vector3(0f, -9.81f, 0f) * dt;
 				Transform t = body.transform;
 				if (body.angularVelocity.sqrMagnitude > 0f)
