@@ -204,6 +204,8 @@ public class ButtonHandler : MonoBehaviour {
 						CommonClass.dontChangeCamPos = true;
 					}
 				}
+				// The press ends here, so a later press that misses every icon is not taken for it.
+				mdMouseDownObject = null;
 			}
 		}
 	}

@@ -22,7 +22,7 @@ public class CPageView : MonoBehaviour
     /// </summary>
     public float _Sensitivity = 0.02f; //sensitivity adjustments
     /// <summary>
-    /// Nothing shown here writes this value. At 0, only the page-size test decides vertical paging.
+    /// Nothing shown here writes this value. At 0, only the screen-height test decides vertical paging.
     /// </summary>
     public float tfDisplacementDiff = 0;
     public ScreenManager _ScreenMag; //the manager in control of the screen
@@ -187,7 +187,7 @@ public class CPageView : MonoBehaviour
             }
 
         }
-        else if (Input.GetMouseButtonUp(0))
+        else if (Input.GetMouseButtonUp(0) && mbMouseActive)
         {
 
             mbMouseActive = false;
@@ -216,15 +216,15 @@ public class CPageView : MonoBehaviour
             {
 
 
-                // tvClickDisplacement is in pixels while _PageSize is in world units. With
-                // _PageSize 5, a drag of over 1 pixel turns the page.
-                if (tfDisplacementDiff > _Sensitivity * Screen.height || tvClickDisplacement.y > 0.2f * _PageSize)
+                // tvClickDisplacement is in pixels, so as in the horizontal mode the movement has to
+                // pass 20% of the screen.
+                if (tfDisplacementDiff > _Sensitivity * Screen.height || tvClickDisplacement.y > 0.2f * Screen.height)
                 {
 
                     PageNext();
                     //Next page
                 }
-                else if (tfDisplacementDiff < -1 * _Sensitivity * Screen.height || tvClickDisplacement.y < -0.2f * _PageSize)
+                else if (tfDisplacementDiff < -1 * _Sensitivity * Screen.height || tvClickDisplacement.y < -0.2f * Screen.height)
                 {
                     PagePrevious();
                     //Previous page

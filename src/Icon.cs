@@ -46,8 +46,11 @@ public class Icon : MonoBehaviour {
 		_TextShadow.GetComponent<TextMesh>().text = (_Id).ToString();
 		
 		miStatus = PlayerPrefs.GetInt("levelStatus"+_Id);
-		// Unlike Start, the first-three-levels rule is not applied here, so only the saved flag
-		// decides.
+		// As in Start, levels 1 to 3 always count as open even with no saved status.
+		if(_Id <= 3)
+		{
+			miStatus = 1;
+		}
 		if(miStatus == 0)
 		{
 			SetStatusIcons(1,0);

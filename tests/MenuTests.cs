@@ -31,6 +31,8 @@ public class MenuTests : PlayerTest
 		Icon[] icons = Host.Objects.Select(o => o.GetComponent<Icon>()).Where(i => i != null && i.gameObject.activeInHierarchy).OrderBy(i => i.GetId()).ToArray();
 		Assert.Equal(40, icons.Length);
 		Assert.Equal(new[] { 1, 2, 3 }, icons.Where(i => i.isIconActive()).Select(i => i.GetId()));
+		icons[0].refreshIcon();	// a refresh keeps levels 1 to 3 open with no saved status
+		Assert.True(icons[0].isIconActive());
 		Assert.Contains("screen: GuiMainMenu", Player.Run("tap Home") + Player.Run("show"));
 		Player.Run("tap Play");
 		Assert.Contains("screen: GuiMainMenu", Player.Run("key Escape") + Player.Run("show"));
@@ -50,6 +52,9 @@ public class MenuTests : PlayerTest
 		Assert.Equal(0, One<CPagingIndicator>().GetCurrentPage());
 		Assert.True(GameObject.Find("UnlockLevel20") != null && GameObject.Find("UnlockLevel40") == null);
 		Player.Run("key RightArrow");
+		Assert.Equal(1, One<CPagingIndicator>().GetCurrentPage());
+		One<CPageView>()._ScrollType = eScrollType.ScorllVertical;	// paging up and down, a click that slips 2 px turns no page
+		Player.Run("drag 320 200 320 202");
 		Assert.Equal(1, One<CPagingIndicator>().GetCurrentPage());
 	}
 
