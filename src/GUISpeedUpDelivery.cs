@@ -15,20 +15,20 @@ public class GUISpeedUpDelivery : GUIItemsManager
     private WaitForBonus mTimer;
 
     /// <summary>
-    /// Overwritten by CheckCandyRequired once the countdown object is found; the start text shows a
-    /// fixed 100 until then.
+    /// Overwritten by CheckCandyRequired once the countdown object is found; the start text shows
+    /// this price until then.
     /// </summary>
     private int miCurrencyRequired = 1000;
     
     void Start()
     {
-        _TextItem.guiText.text = "Have the gift\ndelivered to you\nnow for 100 coins";
+        _TextItem.guiText.text = "Have the gift\ndelivered to you\nnow for " + miCurrencyRequired + " coins";
 
         _NextButton.setDisabled(true);
         _OkButton.setDisabled(false);
         _CancelButton.setDisabled(false);
         
-        // Without this object the price stays at 1000 and Ok would fail when it calls mTimer.
+        // Without this object the price stays at 1000 and Ok neither charges nor delivers.
         GameObject ob = GameObject.Find("TimeCountDown");
 
         if (ob != null) 
@@ -58,7 +58,7 @@ public class GUISpeedUpDelivery : GUIItemsManager
                     _OkButton.setDisabled(true);
                     _CancelButton.setDisabled(false);
                 }
-                else
+                else if (mTimer != null)
                 {
                     CurrencyHandler.Instance.DeductCurrency(miCurrencyRequired);
                     mTimer.DeliverGift();

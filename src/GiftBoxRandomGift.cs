@@ -181,7 +181,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 				mvPosition = mvInitPos;
 				// Swings x about its start point by Cos(mfCount) * _Distance, advancing by
 				// _GiftSpeed each frame, so speed depends on frame rate.
-				mvPosition.x += mvPosition.x * _Distance/2 + Mathf.Cos(mfCount) * _Distance ;
+				mvPosition.x += Mathf.Cos(mfCount) * _Distance ;
 				transform.position = mvPosition;
 			}
 			else
@@ -306,7 +306,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 		_GiftText.gameObject.SetActive(true);
 		_BonusCandy.gameObject.SetActive(true);
 		_GiftTextShadow.gameObject.SetActive(true);
-		_BonusCandy.gameObject.SetActive(true);
+		_BonusCandyShadow.gameObject.SetActive(true);
 		
 		for(int i = 0;i<_ExtraText.Length;i++)
 		{

@@ -580,7 +580,7 @@ public class MenuHandler : MonoBehaviour
 	/// <summary>
 	/// Adds to a running total per gift type, kept in PlayerPrefs. Each achievement is sent only
 	/// once, guarded by its own "Ach" key, when the total first reaches the threshold. For example,
-	/// the 10th teddy sends "10".
+	/// the 10th teddy sends "13".
 	/// </summary>
 	public void SetGift(int pGift, string ptype)
 	{
@@ -598,7 +598,7 @@ public class MenuHandler : MonoBehaviour
 				if(preTemp >= 10)
 				{
 					// Send Teddy Achievement
-					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "10");					
+					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "13");					
 					PlayerPrefs.SetInt("Ach13", 1);
 				}
 			}
@@ -634,7 +634,7 @@ public class MenuHandler : MonoBehaviour
 				if(preTemp >= 15)
 				{
 					// Send Giving 15 Chocolates Achievement
-					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "15");
+					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "12");
 					PlayerPrefs.SetInt("Ach12", 1);
 				}
 			}

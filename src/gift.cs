@@ -91,9 +91,9 @@ public class gift : MonoBehaviour
 				}
 				mfCount += _TreeSpeed;
 				mvPosition = mvInitPos;
-	  			// Example: with start x = 2 and _Distance = 0.1, x becomes 2.1 + cos*0.1, so it
-	  			// swings between 2.0 and 2.2.
-	  			mvPosition.x += mvPosition.x * _Distance /2.0f  + Mathf.Cos(mfCount) * _Distance;
+	  			// Example: with start x = 2 and _Distance = 0.1, x becomes 2 + cos*0.1, so it
+	  			// swings between 1.9 and 2.1.
+	  			mvPosition.x += Mathf.Cos(mfCount) * _Distance;
 		  		transform.position = mvPosition;
 			}
 			else
@@ -218,12 +218,12 @@ public class gift : MonoBehaviour
 				PlayerPrefs.SetInt("Ach5",1);
 			}
 		}
-		// Chained with else, Ach25 is checked only when Ach10 is already stored or the count is
+		// Chained with else, Ach25 is checked only when Ach26 is already stored or the count is
 		// below 1000.
-		if(count >= 1000 && !PlayerPrefs.HasKey("Ach10"))
+		if(count >= 1000 && !PlayerPrefs.HasKey("Ach26"))
 		{
-			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement,"10");
-			PlayerPrefs.SetInt("Ach10",1);
+			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement,"26");
+			PlayerPrefs.SetInt("Ach26",1);
 		} else if(count >= 5000 && !PlayerPrefs.HasKey("Ach25"))
 		{
 			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement,"25");

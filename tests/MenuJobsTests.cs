@@ -14,11 +14,22 @@ public class MenuJobsTests : PlayerTest
 		return Player.Run("show");
 	}
 
-	/// <summary>Shakes the tree, taps the box it drops and lets GuiGift show the gift.</summary>
+	/// <summary>Shakes the tree, taps the box it drops and lets GuiGift show the gift; returns what the box's tap and `show` print.</summary>
 	static string OpenGift()
 	{
-		Tap("GiftTree", "GiftBox");
-		return Player.Run("wait 3") + Player.Run("show");
+		Player.Run("tap GiftTree");
+		return Player.Run("tap GiftBox") + Player.Run("wait 3") + Player.Run("show");
+	}
+
+	/// <summary>What the game prints while doing a.</summary>
+	static string Said(Action a)
+	{
+		System.IO.TextWriter log = Host.Log;
+		Host.Log = new System.IO.StringWriter();
+		a();
+		string s = Host.Log.ToString();
+		Host.Log = log;
+		return s;
 	}
 
 	static int Coins { get { return CurrencyHandler.Instance.Currency; } }
@@ -108,10 +119,15 @@ public class MenuJobsTests : PlayerTest
 	{
 		StartOnMainMenu();	// a first start delivers the gift at once: the alarm rings
 		Assert.NotNull(GameObject.Find("AlaramOn"));
-		Assert.Contains("screen: GuiGift", OpenGift());
+		PlayerPrefs.SetInt("GiftCollected", 999);	// the 1000th gift earns its own achievement after the 200 shakes earned theirs
+		PlayerPrefs.SetInt("Ach10", 1);
+		Assert.Matches("Send_Achievement \"26\"(.|\n)*screen: GuiGift", OpenGift());
 		string id = Host.Objects.Single(o => o.name == "GiftBox").GetComponentInChildren<ID>().GetID();
 		Assert.Contains("Timer: 59 : 5", Tap("Play"));
 		Assert.True(Coins == 2100 && PlayerPrefs.GetInt(id) == 1 && GameObject.Find("AlaramOn") == null);
+		PlayerPrefs.SetInt("CHOCOLATE", 14);	// the 15th chocolate box and the 10th teddy send their own achievements
+		PlayerPrefs.SetInt("TEDDY", 9);
+		Assert.Matches("Send_Achievement \"12\"(.|\n)*Send_Achievement \"13\"", Said(() => { MenuHandler._instance.SetGift(1, "CHOCOLATE"); MenuHandler._instance.SetGift(1, "TEDDY"); }));
 		PlayerPrefs.SetInt("Currency", 100);
 		Assert.Contains("now for 590 coins", Tap("Alarm"));
 		Assert.Contains("screen: GuiStore", Tap("OkButton", "NextButton"));
