@@ -618,10 +618,13 @@ public class OnlineSocialHandler : MonoBehaviour
     /// <summary>
     /// Rank is the 1-based position in the incoming score list. Ids not found among app friends are
     /// skipped but still use up a rank. For example [A, X, me] gives A rank 1 and me rank 3.
+    /// The current user keeps his 1-based place in the list built here (2 in that example), or 0
+    /// when the list holds no score of his.
     /// </summary>
     public void SetSortedListofAppFriends(IList<ScoreData> Sorted_List_of_Friends)
     {
         IList<UserData> Sorted_List_of_AppFriendsData = new List<UserData>();
+        Current_User_Data._UserRank = 0;
         for (int i = 0; i < Sorted_List_of_Friends.Count ; ++i)
         {
             if (Sorted_List_of_Friends[i]._ScoreUserId != Current_User_Data._UserId)
@@ -652,8 +655,8 @@ public class OnlineSocialHandler : MonoBehaviour
                 user_Data._UserName = Current_User_Data._UserName;
                 user_Data._UserRank = (i + 1);
                 // Stored on the current user so Set_List_of_N_Users can place the player's
-                // neighbours.
-                Current_User_Data._UserRank = (i + 1);
+                // neighbours: his place in the list built here, which skips unknown ids.
+                Current_User_Data._UserRank = Sorted_List_of_AppFriendsData.Count + 1;
 
                 Sorted_List_of_AppFriendsData.Add(user_Data);
             }
@@ -670,9 +673,9 @@ public class OnlineSocialHandler : MonoBehaviour
         }
     }
     /// <summary>
-    /// If the player ranks within the first N-1, the first N entries are sent. Otherwise it sends
-    /// the first N-3, then ranks R-1 and R, and R+1 if it exists. For example N=10 and R=15 gives
-    /// indices 0–6 plus 13, 14 and 15, so 10 entries.
+    /// If the player's place R in this list is within the first N-1, the first N entries are sent.
+    /// Otherwise it sends the first N-3, then places R-1 and R, and R+1 if it exists. For example
+    /// N=10 and R=15 gives indices 0–6 plus 13, 14 and 15, so 10 entries.
     /// </summary>
     private void Set_List_of_N_Users(int N, IList<UserData> Sorted_List_of_Friends)
     {
@@ -692,7 +695,7 @@ public class OnlineSocialHandler : MonoBehaviour
             {
                 SetListofNUsers.Add(Sorted_List_of_Friends[i]);
             }
-            // Rank R sits at index R-1, so R-2 is the entry just above the player.
+            // Place R sits at index R-1, so R-2 is the entry just above the player.
             SetListofNUsers.Add(Sorted_List_of_Friends[Current_User_Data._UserRank - 2]);
             SetListofNUsers.Add(Sorted_List_of_Friends[Current_User_Data._UserRank - 1]);
             if (Sorted_List_of_Friends.Count > Current_User_Data._UserRank)

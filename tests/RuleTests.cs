@@ -124,12 +124,20 @@ public class RuleTests : PlayerTest
 		send(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "4", "PSCLevelScore1");	// Holly last of four
 		board.SaveUserScore("PSCLevelScore1", "1000001", 150, new Keep());	// now third of four
 		send(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "3", "PSCLevelScore1");
+		board.SaveUserScore("PSCLevelScore2", "1000002", 10, new Keep());	// a level Holly has no score on
+		board.SaveUserScore("PSCLevelScore2", "1000003", 5, new Keep());
+		send(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "3", "PSCLevelScore2");
+		// an answer that holds an id who is no app friend (1000005), Holly last
+		OnlineSocialHandler.Instance.SetSortedListofAppFriends(new[] { "1000002", "1000005", "1000003", "1000004", "1000001" }
+			.Select(id => new ScoreData { _ScoreUserId = id }).ToList());
 		Assert.Equal(new[] {
 			"NO_INTERNET_CONNECTION GetTopNRankNotConnected",
 			"NO_INTERNET_CONNECTION UpdateNotConnected",
 			"GET_TOP_N_RANKING_LIST NoScore",
 			"GET_TOP_N_RANKING_LIST GetScoreCompleted: 1 Ivy, 3 Robin, 4 Holly",
-			"GET_TOP_N_RANKING_LIST GetScoreCompleted: 2 Noel, 3 Holly, 4 Robin" },
+			"GET_TOP_N_RANKING_LIST GetScoreCompleted: 2 Noel, 3 Holly, 4 Robin",
+			"GET_TOP_N_RANKING_LIST GetScoreCompleted: 1 Ivy, 2 Noel",
+			"GET_TOP_N_RANKING_LIST GetScoreCompleted: 4 Robin, 5 Holly" },
 			replies.Where(r => !r.StartsWith("LOGIN")));
 	}
 }
