@@ -134,7 +134,7 @@ public class OnlineSocialHandler : MonoBehaviour
 
     /// <summary>
     /// Fills the current user and then chains the friends request. Score starts at 0 and is set
-    /// later by the ranking data.
+    /// later by the ranking data. A failed request is reported as a failed login and ends the chain.
     /// </summary>
     private void UserInfoCallBack(FBResult result)
     {
@@ -142,6 +142,8 @@ public class OnlineSocialHandler : MonoBehaviour
         if (result.Error != null)
         {
             str = "Error Response:\n" + result.Error;
+            OnlineInterfaceHandler.Instance.Receiver("Logged In", eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
+            return;
         }
         else
         {
@@ -172,13 +174,16 @@ public class OnlineSocialHandler : MonoBehaviour
         if (result.Error != null)
         {
             str = "Error Response:\n" + result.Error;
+            // A failed request is reported as a failed login; the friend lists are left as they are.
+            OnlineInterfaceHandler.Instance.Receiver("Logged In", eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
+            return;
         }
         else
         {
             str = "Success Response:\n" + result.Text;
         }
 
-        // Categorisation runs on result.Text whatever the error state.
+        // Categorisation runs on result.Text of a successful request only.
         SetFriendsCategorization(result.Text);
     }
 
@@ -198,7 +203,8 @@ public class OnlineSocialHandler : MonoBehaviour
         }
 
         JSONObject jsObject = new JSONObject(friendList);
-        ArrayList mArrayList = jsObject
+        // With no friends field (none shared) both lists stay empty.
+        ArrayList mArrayList = !jsObject.HasField("friends") ? new ArrayList() : jsObject
             .GetField("friends")
             .GetField("data").list;
 

@@ -27,8 +27,13 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void LoginReadsTheProfileAndSplitsFriendsByInstalled()
 	{
+		PlayerPrefs.SetInt("LoggedInStatus", 2);	// saved as signed in, but the SDK holds no token: the profile read fails
 		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
-		Assert.Equal(new[] { "LOGIN LoginSuccess", "LOGIN Logged In" }, replies);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 90);	// the profile is read, then the token ends before the friends are
+		PlayerPrefs.DeleteKey("FB.AccessToken");
+		Host.Frames(60);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
+		Assert.Equal(new[] { "NO_INTERNET_CONNECTION Logged In", "LOGIN LoginSuccess", "NO_INTERNET_CONNECTION Logged In", "LOGIN LoginSuccess", "LOGIN Logged In" }, replies);
 		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
 		OnlineSocialHandler social = OnlineSocialHandler.Instance;
 		Assert.Equal("1000001 Holly", social.GetCurrentUserId() + " " + social.GetCurrentUserData()._UserName);
