@@ -42,6 +42,13 @@ public class OnlineServicesTests : PlayerTest
 	}
 
 	[Fact]
+	public void JsonEncodesNullsGenericListsArraysAndDecimals()
+	{
+		Assert.Equal("{\"a\":null,\"b\":[1,2],\"c\":[\"x\",null],\"d\":1.5}", FBKit.JSONObjectExt.encode(new Dictionary<string, object>
+			{ { "a", null }, { "b", new List<int> { 1, 2 } }, { "c", new[] { "x", null } }, { "d", 1.5m } }));
+	}
+
+	[Fact]
 	public void ScoreBoardKeepsTheBestScoreAndRanksItAmongAppFriends()
 	{
 		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);

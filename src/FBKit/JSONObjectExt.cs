@@ -47,7 +47,10 @@ namespace FBKit {
         /// <returns>The converted JSONObject</returns>
         public static JSONObject jsonObjectify( object o ) {
             JSONObject newObj = null;
-            // A null argument throws NullReferenceException here because GetType is called on it.
+            // A null value becomes a JSON null.
+            if ( o == null ) {
+                return new JSONObject { type = JSONObject.Type.NULL };
+            }
             Type t = o.GetType();
 
             // * If string, just pass the data in a JSONObject.STRING format
@@ -57,11 +60,11 @@ namespace FBKit {
             }
 
 
-            // *If ArrayList, run through the items and encode them, adding the
-            // json encoding for each one as they were of JSON.ARRAY type
-            else if ( t == typeof( ArrayList ) ) {
+            // *If a list (ArrayList, generic list or array), run through the items and encode
+            // them, adding the json encoding for each one as they were of JSON.ARRAY type
+            else if ( o is IList ) {
                 newObj = new JSONObject { type = JSONObject.Type.ARRAY };
-                foreach( object obj in ( (ArrayList)o ) ) {
+                foreach( object obj in ( (IList)o ) ) {
                     newObj.Add( jsonObjectify( obj ) );
                 }
             }
@@ -75,7 +78,7 @@ namespace FBKit {
                 }
             }
 
-            else if ( t.IsPrimitive ) {
+            else if ( t.IsPrimitive || t == typeof( decimal ) ) {
                 // *If primitive bool, just pass the bool straight into the JSONObject.BOOL
                 // json data type.
                 if ( t == typeof(bool) ) {
@@ -95,8 +98,7 @@ namespace FBKit {
                 }
             }
 
-            // Decimal and other non-primitive structs, enums included, reach here unmatched and
-            // return null.
+            // Other non-primitive structs, enums included, reach here unmatched and return null.
             return newObj;
         }
     }
