@@ -19,14 +19,15 @@ public class ImageLoader : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Waits for the download to end before assigning; the texture is set from whatever the request
-	/// returns.
+	/// Waits for the download to end before assigning; the texture is set only when the download
+	/// succeeded, so a failed one leaves the current picture.
 	/// </summary>
 	IEnumerator LoadImageFromURL(string url)
 	{
 		WWW www = new WWW (url);
         yield return www;
 	
-		gameObject.guiTexture.texture=www.texture;			
+		if (www.error == null)
+			gameObject.guiTexture.texture=www.texture;			
 	}
 }

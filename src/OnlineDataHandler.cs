@@ -83,8 +83,7 @@ public class OnlineDataHandler:MonoBehaviour {
     {
         //__Variables__//
         float timeTaken = 0;
-        // The timeout is in seconds, summed from Time.deltaTime. With Time.timeScale at 0 the sum
-        // never grows, so the wait does not time out.
+        // The timeout is in seconds of real time, so it also runs out while Time.timeScale is 0.
         float maxTime = 2;
         bool thereIsConnection = true;
 
@@ -97,11 +96,12 @@ public class OnlineDataHandler:MonoBehaviour {
             //__Ping a server__//
             testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72")); //Address of Google, or the PingAddress setting
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             //__Wait_for_response__//
             while (!testPing.isDone)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
                 if (timeTaken > maxTime)
                 {
                     thereIsConnection = false;
@@ -246,11 +246,12 @@ public class OnlineDataHandler:MonoBehaviour {
             //__Ping a server__//
             testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72")); //Address of Google, or the PingAddress setting
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             //__Wait_for_response__//
             while (!testPing.isDone)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
                 if (timeTaken > maxTime)
                 {
                     thereIsConnection = false;

@@ -349,10 +349,11 @@ public class OnlineSocialHandler : MonoBehaviour
             Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             while (testPing.isDone == false)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
 
                 if (timeTaken > maxTime)
                 {
@@ -441,10 +442,11 @@ public class OnlineSocialHandler : MonoBehaviour
             Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             while (testPing.isDone == false)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
 
                 if (timeTaken > maxTime)
                 {
@@ -510,6 +512,7 @@ public class OnlineSocialHandler : MonoBehaviour
         tex.Apply();
 
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
@@ -541,10 +544,11 @@ public class OnlineSocialHandler : MonoBehaviour
             Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             while (testPing.isDone == false)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
 
                 if (timeTaken > maxTime)
                 {
