@@ -134,7 +134,7 @@ public class OnlineSocialHandler : MonoBehaviour
 
     /// <summary>
     /// Fills the current user and then chains the friends request. Score starts at 0 and is set
-    /// later by the ranking data.
+    /// later by the ranking data. A failed request is reported as a failed login and ends the chain.
     /// </summary>
     private void UserInfoCallBack(FBResult result)
     {
@@ -142,6 +142,8 @@ public class OnlineSocialHandler : MonoBehaviour
         if (result.Error != null)
         {
             str = "Error Response:\n" + result.Error;
+            OnlineInterfaceHandler.Instance.Receiver("Logged In", eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
+            return;
         }
         else
         {
@@ -172,13 +174,16 @@ public class OnlineSocialHandler : MonoBehaviour
         if (result.Error != null)
         {
             str = "Error Response:\n" + result.Error;
+            // A failed request is reported as a failed login; the friend lists are left as they are.
+            OnlineInterfaceHandler.Instance.Receiver("Logged In", eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
+            return;
         }
         else
         {
             str = "Success Response:\n" + result.Text;
         }
 
-        // Categorisation runs on result.Text whatever the error state.
+        // Categorisation runs on result.Text of a successful request only.
         SetFriendsCategorization(result.Text);
     }
 
@@ -198,7 +203,8 @@ public class OnlineSocialHandler : MonoBehaviour
         }
 
         JSONObject jsObject = new JSONObject(friendList);
-        ArrayList mArrayList = jsObject
+        // With no friends field (none shared) both lists stay empty.
+        ArrayList mArrayList = !jsObject.HasField("friends") ? new ArrayList() : jsObject
             .GetField("friends")
             .GetField("data").list;
 
@@ -343,10 +349,11 @@ public class OnlineSocialHandler : MonoBehaviour
             Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             while (testPing.isDone == false)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
 
                 if (timeTaken > maxTime)
                 {
@@ -435,10 +442,11 @@ public class OnlineSocialHandler : MonoBehaviour
             Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             while (testPing.isDone == false)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
 
                 if (timeTaken > maxTime)
                 {
@@ -504,6 +512,7 @@ public class OnlineSocialHandler : MonoBehaviour
         tex.Apply();
 
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
@@ -535,10 +544,11 @@ public class OnlineSocialHandler : MonoBehaviour
             Ping testPing = new Ping(PlayerPrefs.GetString("PingAddress", "74.125.224.72"));
 
             timeTaken = 0;
+            float startTime = Time.realtimeSinceStartup;
 
             while (testPing.isDone == false)
             {
-                timeTaken += Time.deltaTime;
+                timeTaken = Time.realtimeSinceStartup - startTime;
 
                 if (timeTaken > maxTime)
                 {
@@ -618,10 +628,13 @@ public class OnlineSocialHandler : MonoBehaviour
     /// <summary>
     /// Rank is the 1-based position in the incoming score list. Ids not found among app friends are
     /// skipped but still use up a rank. For example [A, X, me] gives A rank 1 and me rank 3.
+    /// The current user keeps his 1-based place in the list built here (2 in that example), or 0
+    /// when the list holds no score of his.
     /// </summary>
     public void SetSortedListofAppFriends(IList<ScoreData> Sorted_List_of_Friends)
     {
         IList<UserData> Sorted_List_of_AppFriendsData = new List<UserData>();
+        Current_User_Data._UserRank = 0;
         for (int i = 0; i < Sorted_List_of_Friends.Count ; ++i)
         {
             if (Sorted_List_of_Friends[i]._ScoreUserId != Current_User_Data._UserId)
@@ -652,8 +665,8 @@ public class OnlineSocialHandler : MonoBehaviour
                 user_Data._UserName = Current_User_Data._UserName;
                 user_Data._UserRank = (i + 1);
                 // Stored on the current user so Set_List_of_N_Users can place the player's
-                // neighbours.
-                Current_User_Data._UserRank = (i + 1);
+                // neighbours: his place in the list built here, which skips unknown ids.
+                Current_User_Data._UserRank = Sorted_List_of_AppFriendsData.Count + 1;
 
                 Sorted_List_of_AppFriendsData.Add(user_Data);
             }
@@ -670,9 +683,9 @@ public class OnlineSocialHandler : MonoBehaviour
         }
     }
     /// <summary>
-    /// If the player ranks within the first N-1, the first N entries are sent. Otherwise it sends
-    /// the first N-3, then ranks R-1 and R, and R+1 if it exists. For example N=10 and R=15 gives
-    /// indices 0–6 plus 13, 14 and 15, so 10 entries.
+    /// If the player's place R in this list is within the first N-1, the first N entries are sent.
+    /// Otherwise it sends the first N-3, then places R-1 and R, and R+1 if it exists. For example
+    /// N=10 and R=15 gives indices 0–6 plus 13, 14 and 15, so 10 entries.
     /// </summary>
     private void Set_List_of_N_Users(int N, IList<UserData> Sorted_List_of_Friends)
     {
@@ -692,7 +705,7 @@ public class OnlineSocialHandler : MonoBehaviour
             {
                 SetListofNUsers.Add(Sorted_List_of_Friends[i]);
             }
-            // Rank R sits at index R-1, so R-2 is the entry just above the player.
+            // Place R sits at index R-1, so R-2 is the entry just above the player.
             SetListofNUsers.Add(Sorted_List_of_Friends[Current_User_Data._UserRank - 2]);
             SetListofNUsers.Add(Sorted_List_of_Friends[Current_User_Data._UserRank - 1]);
             if (Sorted_List_of_Friends.Count > Current_User_Data._UserRank)

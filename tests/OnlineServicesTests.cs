@@ -27,13 +27,25 @@ public class OnlineServicesTests : PlayerTest
 	[Fact]
 	public void LoginReadsTheProfileAndSplitsFriendsByInstalled()
 	{
+		PlayerPrefs.SetInt("LoggedInStatus", 2);	// saved as signed in, but the SDK holds no token: the profile read fails
 		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
-		Assert.Equal(new[] { "LOGIN LoginSuccess", "LOGIN Logged In" }, replies);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 90);	// the profile is read, then the token ends before the friends are
+		PlayerPrefs.DeleteKey("FB.AccessToken");
+		Host.Frames(60);
+		Send(eONLINE_REQ_TYPE.LOGIN, frames: 150);
+		Assert.Equal(new[] { "NO_INTERNET_CONNECTION Logged In", "LOGIN LoginSuccess", "NO_INTERNET_CONNECTION Logged In", "LOGIN LoginSuccess", "LOGIN Logged In" }, replies);
 		Assert.Equal(2, PlayerPrefs.GetInt("LoggedInStatus"));
 		OnlineSocialHandler social = OnlineSocialHandler.Instance;
 		Assert.Equal("1000001 Holly", social.GetCurrentUserId() + " " + social.GetCurrentUserData()._UserName);
 		Assert.Equal(new[] { "Ivy", "Noel", "Robin" }, social.GetAppFriendsData().Select(u => u._UserName));
 		Assert.Equal(new[] { "Carol", "Gabriel", "Nick" }, social.GetNonAppFriendsData().Select(u => u._UserName));
+	}
+
+	[Fact]
+	public void JsonEncodesNullsGenericListsArraysAndDecimals()
+	{
+		Assert.Equal("{\"a\":null,\"b\":[1,2],\"c\":[\"x\",null],\"d\":1.5}", FBKit.JSONObjectExt.encode(new Dictionary<string, object>
+			{ { "a", null }, { "b", new List<int> { 1, 2 } }, { "c", new[] { "x", null } }, { "d", 1.5m } }));
 	}
 
 	[Fact]
