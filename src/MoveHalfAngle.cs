@@ -21,7 +21,7 @@ public class MoveHalfAngle : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		mvInitAngle = transform.eulerAngles;
+		mvRotateAngle = mvInitAngle = transform.eulerAngles;
 		
 		if(!_DontRotateInCenter)
 		{

@@ -84,13 +84,15 @@ public class SoundManagerImplementation : MonoBehaviour
 	}
 
     /// <summary>
-    /// Unlike pause, resume and stop, this has no null checks, so both players must have been
-    /// found.
+    /// As in pause, resume and stop, a player that was not found is skipped.
     /// </summary>
     public void OnSlowDown(bool pState)
     {
-        mBGMusicPlayer.OnSlowDown(pState);
-        mSoundFXPlayer.OnSlowDown(pState);
+        if (mBGMusicPlayer != null)
+            mBGMusicPlayer.OnSlowDown(pState);
+
+        if (mSoundFXPlayer != null)
+            mSoundFXPlayer.OnSlowDown(pState);
     }
 
     public void OnStop()
@@ -104,14 +106,20 @@ public class SoundManagerImplementation : MonoBehaviour
 
     public void GamePaused()
     {
-        mBGMusicPlayer.GamePaused();
-        mSoundFXPlayer.GamePaused();
+        if (mBGMusicPlayer != null)
+            mBGMusicPlayer.GamePaused();
+
+        if (mSoundFXPlayer != null)
+            mSoundFXPlayer.GamePaused();
     }
 
     public void GameResumed()
     {
-        mBGMusicPlayer.GameResumed();
-        mSoundFXPlayer.GameResumed();
+        if (mBGMusicPlayer != null)
+            mBGMusicPlayer.GameResumed();
+
+        if (mSoundFXPlayer != null)
+            mSoundFXPlayer.GameResumed();
     }
 
     public delegate void DestroyCallBack();

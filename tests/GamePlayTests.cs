@@ -178,6 +178,11 @@ public class GamePlayTests : PlayerTest
 		Player.Run("drag " + Px(0, -4.5f) + " " + Px(-1.2f, -4.5f));
 		Player.Run("click " + Px(-1.2f, -2));
 		Assert.Contains("Audio: play plasticObjects (pitch 0.5)", Player.Run("wait 3"));
+		// a sound manager built while the music box is away still pauses and resumes the slowed effects
+		GameObject.Destroy(GameObject.Find("SoundManagerImplementation"));
+		GameObject.Find("MusicBox").SetActive(false);
+		Assert.Contains("screen: GUIPause", Player.Run("tap Pause") + Player.Run("show"));
+		Assert.Contains("(pitch 0.5)", Player.Run("tap Resume") + Player.Run("wait 6"));
 	}
 
 	[Fact]

@@ -40,6 +40,13 @@ public class RuleTests : PlayerTest
 			// clearing every brick earns a star
 			Assert.True(bricks.Sum(b => b.GetComponent<Block>().GetScore()) >= LevelScoreData._instance.GetlevelTotalScore(n) * 1.25f, "level " + n);
 		}
+		// a brick that swings from its own angle (not the centre) keeps its tilt about x and y
+		Transform brick = GameObject.Find("Pattern").transform.Cast<Transform>().First();
+		brick.eulerAngles = new Vector3(10, 20, 0);
+		GameObject.Find("LevelHandler").GetComponent<LevelHandler>().SetMoveHalfAngle(brick.gameObject, 10, 1, 0, 0, 30, true, false);
+		Host.Frames(2);
+		Assert.Equal(10f, brick.eulerAngles.x, 1);
+		Assert.Equal(20f, brick.eulerAngles.y, 1);
 	}
 
 	[Fact]
