@@ -74,6 +74,8 @@ public class Ball : MonoBehaviour {
 
 		mvScreenSize.x += 1;
 		mvScreenSize.y += 1;
+
+		rect = new Rect(Screen.width - 200, Screen.height - 300, 200, 300);
 	}
 
 	public void SetObjectFromBallManager(GameObject pPaddleObject, bool pAttachedToPaddle, BallManager tBallMag){
@@ -172,7 +174,7 @@ public class Ball : MonoBehaviour {
 	
 
 	private Ray rayDown = new Ray(Vector3.zero, Vector3.zero);
-	private Rect rect = new Rect(Screen.width - 200, Screen.height - 300, 200, 300);
+	private Rect rect;
 	
 	public float radius = 5.0f;
 	
@@ -199,7 +201,7 @@ public class Ball : MonoBehaviour {
 				if (rigidbody.velocity.y > -2) {
 					if(rigidbody.velocity.y < 2) {
 						mvVelocity = rigidbody.velocity;
-                        if (rigidbody.velocity.y > 0) {
+                        if (rigidbody.velocity.y >= 0) {
 							mvVelocity.y = 2;
                         } else if (rigidbody.velocity.y < 0) {
 							mvVelocity.y = -2;
@@ -377,7 +379,7 @@ public class Ball : MonoBehaviour {
 			tAction.actionWith(gameObject, mvInitSize, 1.0f);
 			tAction.runAction();
 			Destroy(mAction, 1.0f);
-			miPowerUpExtraScore = 0;
+			miPowerUpExtraScore = mfSlowBallFlag ? 300 : 0;
 			mfHeavyCount = 0;
 			mbHeavyBall = false;
 		}
@@ -421,7 +423,7 @@ public class Ball : MonoBehaviour {
 			tAction.actionWith(gameObject, mvInitSize, 1.0f);
 			tAction.runAction();
 			Destroy(mAction, 1.0f);
-			miPowerUpExtraScore = 0;
+			miPowerUpExtraScore = mfSlowBallFlag ? 300 : 0;
 		}
 	}
 
@@ -470,7 +472,7 @@ public class Ball : MonoBehaviour {
 			mfSlowCount = 0f;
 			_Speed = _InitSpeed;
 			Time.timeScale = 1;
-			miPowerUpExtraScore = 0;
+			miPowerUpExtraScore = (mbHeavyBall || mbContractFlag) ? 300 : 0;
 		}
 	}
 

@@ -345,10 +345,10 @@ public class CollectibleHandler : MonoBehaviour
 	public void AfterNonHitObstaclePowerUp ()
 	{
         // Every fifth call starts a random drop from above the top boundary, with the counter at
-        // 4, then back to 0 and bumped to 1. The x position stays 1 unit inside each screen edge.
+        // 4, then set to -1 and bumped back to 0. The x position stays 1 unit inside each screen edge.
         if(BallNotHitObsCountCount >= 4)
         {
-            BallNotHitObsCountCount = 0;
+            BallNotHitObsCountCount = -1;
             Vector3 tVector = new Vector3(Random.Range(-(mvScreenSize.x - 1), mvScreenSize.x - 1), _TopBoundryCollider.position.y + 2, 0f);
             GameObject[] tGameObject = null;
             // Eight equal outcomes. Slow and multi-ball never come from this path.

@@ -96,12 +96,12 @@ public class FireDrop : MonoBehaviour {
 				//set the x position 0.0 for the others
 				mvAssingFire.x = 0.0f;
 					
-				// If any extra drop passes the bottom, this drop is destroyed, not that extra
-				// drop.
+				// An extra drop that passes the bottom is destroyed; it falls as fast as this drop,
+				// which its own check below destroys in the same frame.
 				if( isForFourthType[i].position.y < -mvScreenSize.y)
 				{
 					//when the drop passed the screen destroy it
-					Destroy(gameObject);
+					Destroy(isForFourthType[i].gameObject);
 				}
 			}
 			//set the direction to the right

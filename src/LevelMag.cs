@@ -237,10 +237,9 @@ public class LevelMag : MonoBehaviour {
 	    GameplayHandler.Instance.SaveScoreForLevel(CommonClass._LevelSelectedButton);   
         levelScore = 0;
 		_ScoreMesh.text = levelScore.ToString();
-        // Marks the next level unlocked, then reads the value back for the analytics event names,
-        // so the events carry the status value.
+        // Marks the next level unlocked; the analytics event names carry that level's number.
         PlayerPrefs.SetInt("levelStatus"+(CommonClass._LevelSelectedButton+1), (int)eLevelStatus.UNLOCKED);
-        int CurLevel = PlayerPrefs.GetInt("levelStatus"+(CommonClass._LevelSelectedButton+1));
+        int CurLevel = CommonClass._LevelSelectedButton+1;
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry, "Levelunlocked"+CurLevel);
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "Unlock_Level_Level"+CurLevel);
         CommonClass._StarsInlevel = miStar;

@@ -360,9 +360,13 @@ public class Paddle : MonoBehaviour
 		{
 			// Calling this again restarts the shake from the current position and resets its
 			// one-second timer.
+			// Ending a shake keeps the x it began from, so the paddle goes back there.
+			if (state || !this.mbShakeFlag)
+			{
+				this.mfXposToShakeFromThere = base.transform.position.x;
+			}
 			this.mbShakeFlag = state;
 			this.mvShakePos = base.transform.position;
-			this.mfXposToShakeFromThere = base.transform.position.x;
 			this.miDelayShakeCount = 0f;
 			if (!state)
 			{

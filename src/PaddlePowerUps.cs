@@ -91,11 +91,11 @@ public class PaddlePowerUps : MonoBehaviour
 			case eCollectiblesState.Collectibles_Ball_Multiple:
 				// Multiple balls is taken only after launch; otherwise the item is still hidden
 				// below with no effect.
+				this.checkAlreadyAssign = true;
 				if (base.gameObject.GetComponent<Paddle>().isBallLanched())
 				{
 					this._LevelMag.EffectsOnDestroy(2, coll.transform.position);
 					this._LevelMag.SetScore(25);
-					this.checkAlreadyAssign = true;
 					SoundManager.Instance.PlaySFX("collectMultiple balls");
 					this._BallMgScript.SetBallPowerUp(collectibleID);
 				}
