@@ -47,7 +47,7 @@ public class MusicPlayer : MonoBehaviour
             if (PlayerPrefs.HasKey(_MuteName))
             {
                 //we retrieve it so that user can have some continuity
-                _Mute = (PlayerPrefs.GetInt(_MuteName) == 1) ? true : false;
+                _Mute = PlayerPrefs.GetInt(_MuteName) == 1;
             }
             else
             {
@@ -148,8 +148,7 @@ public class MusicPlayer : MonoBehaviour
         // Any exception is swallowed, so a failed load just drops the request.
         try
         {
-            AudioClip ptClip = null;
-            ptClip = Resources.Load(pClipName) as AudioClip;
+            AudioClip ptClip = Resources.Load(pClipName) as AudioClip;
 
             if (ptClip != null)
             {

@@ -28,13 +28,13 @@ public class SoundManager
             if (mInstance == null)
             {
                 //intialize this very object as normal gameobject
-                GameObject temp = new GameObject();
+                GameObject tSoundMgrObj = new GameObject();
 
                 //abit trivial, but name this object
-                temp.name = "SoundManagerImplementation";
+                tSoundMgrObj.name = "SoundManagerImplementation";
 
                 //add this very class as a component
-                mInstance = temp.AddComponent<SoundManagerImplementation>();
+                mInstance = tSoundMgrObj.AddComponent<SoundManagerImplementation>();
 
                 // Add destroy callback manually because MonoBehavior can't have
                 // static member constructor.

@@ -48,7 +48,7 @@ public class SoundPlayer : MonoBehaviour
             if (PlayerPrefs.HasKey(_MuteName))
             {
                 //we retrieve it so that user can have some continuity
-                _Mute = (PlayerPrefs.GetInt(_MuteName) == 1) ? true : false;
+                _Mute = PlayerPrefs.GetInt(_MuteName) == 1;
             }
             else
             {
@@ -153,8 +153,7 @@ public class SoundPlayer : MonoBehaviour
         // Exceptions are swallowed, and the request is then dropped.
         try
         {
-            AudioClip ptClip = null;
-            ptClip = Resources.Load(pClipName) as AudioClip;
+            AudioClip ptClip = Resources.Load(pClipName) as AudioClip;
 
             if (ptClip != null)
             {
