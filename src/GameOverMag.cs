@@ -253,14 +253,14 @@ public class GameOverMag : GUIItemsManager
 	
 	private void Share(){
 		
-		string linkName = "https://play.google.com/store/apps/details?id=com.dumadugames.brickbreakerblitz";
-		string link = "Brick Breaker Blitz";
+		string link = "https://play.google.com/store/apps/details?id=com.dumadugames.brickbreakerblitz";
+		string linkName = "Brick Breaker Blitz";
 		string caption = "Check out this cool Game on the AppStore!!";	
 		string description = "Try to beat my score of " + PlayerPrefs.GetInt("levelScore"+CommonClass._LevelSelectedButton) + " pts in Level " + CommonClass._LevelSelectedButton + "!!";
 
 		FBKit.JSONObject param = new FBKit.JSONObject ();
-		param.AddField ("link", linkName);
-		param.AddField ("linkName", link);
+		param.AddField ("link", link);
+		param.AddField ("linkName", linkName);
 		param.AddField ("linkCaption", caption);
 		param.AddField ("linkDescription", description);
 		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL,param.print(),ScoreSavedCallBack,null);

@@ -33,8 +33,8 @@ public class LevelCompletsMag : GUIItemsManager
         // Coins earned in this level are the difference between current coins and coins held at
         // level start. Abs keeps the value non-negative. For example, 1250 now against 1000 at
         // start gives 250.
-        int CandiesCollecteds = Mathf.Abs(CurrencyHandler.Instance.Currency - GUIHandler._instance.GetCandiesLevelStarts());
-        ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"CoinsGotInLevel_" + CommonClass._LevelSelectedButton + "_" + CandiesCollecteds);
+        int candiesCollected = Mathf.Abs(CurrencyHandler.Instance.Currency - GUIHandler._instance.GetCandiesLevelStarts());
+        ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"CoinsGotInLevel_" + CommonClass._LevelSelectedButton + "_" + candiesCollected);
         ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads);
         // Full-screen ads show only from level 3 onward.
         if (CommonClass._LevelSelectedButton > 2)

@@ -56,8 +56,8 @@ public class LevelFailedMag : GUIItemsManager
 		_LevlNumShadow.text = _LevlNum.text;
 		GameplayHandler.Instance.OnGameOver();
 		_Score.text=CommonClass._CurrentLevelScore.ToString();
-		int _levelscore=PlayerPrefs.GetInt("levelScore"+CommonClass._LevelSelectedButton) ;		
-		_HighScore.text=_levelscore.ToString();
+		int highScore=PlayerPrefs.GetInt("levelScore"+CommonClass._LevelSelectedButton) ;		
+		_HighScore.text=highScore.ToString();
 		// Coins gained during this level is the current balance minus the balance at level start,
 		// e.g. 1350 - 1200 = 150; a zero or negative difference (coins spent) shows as "0".
 		int collected = CurrencyHandler.Instance.Currency - GUIHandler._instance.GetCandiesLevelStarts();
@@ -163,7 +163,7 @@ public class LevelFailedMag : GUIItemsManager
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"Social_FbLogIn_LevelFailedPg",null);
 				// EnableAllButtons runs as the login callback; it gives the login bonus and
 				// reloads the leaderboard.
-				GUIHandler._instance.FB_LogIn(new GUIHandler.CallBackReceiver(EnableAllButtons));
+				GUIHandler._instance.FB_LogIn(EnableAllButtons);
 			}
 			else if(item.name == "CollectGift")
 			{

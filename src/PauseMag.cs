@@ -97,7 +97,7 @@ public class PauseMag : GUIItemsManager
 		//--ipad video size will differ
 		tbIsIpad = false;
 		float orignalRatio = 0.75f;
-		float curRatio = (float)Screen.width/(float)Screen.height;
+		float curRatio = (float)Screen.width/Screen.height;
 		float dif = Mathf.Abs(curRatio - orignalRatio);
 		// The aspect must be within 0.01 of 0.75. For example, 1536x2048 gives 0.75 and counts.
 		if(dif <= 0.01f)
@@ -121,7 +121,7 @@ public class PauseMag : GUIItemsManager
 			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads);
 		}
 		//-- online score of that level pack
-		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "5",new OnlineInterfaceHandler.ReceivedCallBack(ScoreSavedCallBack),"PSCLevelScore"+CommonClass._LevelSelectedButton);
+		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "5",ScoreSavedCallBack,"PSCLevelScore"+CommonClass._LevelSelectedButton);
 	
 		//-- for login or not if not login then onlye show login button and diable others
 		if(OnlineSocialHandler.Instance.GetIsLoggedIn() == true)
@@ -266,7 +266,7 @@ public class PauseMag : GUIItemsManager
 				if(!PlayerPrefs.HasKey("ShareGame1KCandy"))
 				{
 					PlayerPrefs.SetInt("ShareGame1KCandy",1);
-					//-- added 1000 fish
+					//-- added 1000 coins
 					CurrencyHandler.Instance.AddCurrency(1000);
 				}
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry,"FBShare");
@@ -300,7 +300,7 @@ public class PauseMag : GUIItemsManager
 		lObj.AddField("id", recipientIDs);
 		// Invite replies go to ScoreSavedCallBack, so its "InviteNotConnected" result reaches the
 		// popup branch there.
-		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.INVITE_FRIENDS, lObj.print(),new OnlineInterfaceHandler.ReceivedCallBack(ScoreSavedCallBack));
+		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.INVITE_FRIENDS, lObj.print(),ScoreSavedCallBack);
 	}
 
 	void ResetFBloading()
@@ -347,7 +347,7 @@ public class PauseMag : GUIItemsManager
 				_FBloading[i].SetActive(true);
 			}
 			//-- online score of that level pack
-			OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "5",new OnlineInterfaceHandler.ReceivedCallBack(ScoreSavedCallBack),"PSCLevelScore"+CommonClass._LevelSelectedButton);
+			OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.GET_TOP_N_RANKING_LIST, "5",ScoreSavedCallBack,"PSCLevelScore"+CommonClass._LevelSelectedButton);
 		}
 	}
 	void Share ()
@@ -363,7 +363,7 @@ public class PauseMag : GUIItemsManager
 		lObj.AddField("linkCaption", caption);
 		lObj.AddField("linkDescription", description);
 		
-		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL,lObj.print(),new OnlineInterfaceHandler.ReceivedCallBack(CallBack));
+		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL,lObj.print(),CallBack);
 	}
 	
 	//-------------------------------------
