@@ -7,7 +7,7 @@ public class GUIGameplayMag : GUIItemsManager
 	void Start () {
 		// The ratio ends up as height over width. For example, 1080x1920 gives 1.78 and shows the
 		// top banner, while 768x1024 gives 1.33 and shows none.
-		float fRatio = Screen.width*1.0f/Screen.height*1.0f;
+		float fRatio = Screen.width*1.0f/Screen.height;
 		fRatio = 1/fRatio;
 		if( fRatio >= 1.5f)
 		{
