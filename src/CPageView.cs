@@ -22,7 +22,7 @@ public class CPageView : MonoBehaviour
     /// </summary>
     public float _Sensitivity = 0.02f; //sensitivity adjustments
     /// <summary>
-    /// Nothing shown here writes this value. At 0, only the screen-height test decides vertical paging.
+    /// Nothing in the game writes this value. At 0, only the screen-height test decides vertical paging.
     /// </summary>
     public float tfDisplacementDiff = 0;
     public ScreenManager _ScreenMag; //the manager in control of the screen
@@ -194,8 +194,7 @@ public class CPageView : MonoBehaviour
             // Displacement is base minus current, in pixels. Dragging left gives a positive x and
             // therefore the next page. For example, pressing at x 800 and releasing at 500 on a
             // 1280-wide screen gives 300 > 256.
-            Vector3 temp = tvClickBasePosition - tvClickMovePosition;
-            tvClickDisplacement = temp;
+            tvClickDisplacement = tvClickBasePosition - tvClickMovePosition;
 
             if (_ScrollType == eScrollType.ScorllHorizontal)
             {
@@ -255,8 +254,6 @@ public class CPageView : MonoBehaviour
 
                 // Matches z so that the difference has no z component.
                 tvClickMovePosition.z = tvClickBasePosition.z;
-
-                Vector3 tvCamDif = tvClickBasePosition - tvClickMovePosition;
 
 
 
