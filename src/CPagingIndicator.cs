@@ -40,12 +40,12 @@ public class CPagingIndicator : MonoBehaviour
         miNumPage = _PageView._NumPages;
         _IndicatorArray = new GameObject[miNumPage];
 
-        Vector3 tvteamPosition = _BasePosition;
+        Vector3 tvDotPosition = _BasePosition;
         if (miNumPage > 1)//if theres more than 1 
         {
             // Centres the row on _BasePosition. For example, 4 dots with a step of (1,0,0) sit at
             // -1.5, -0.5, 0.5 and 1.5.
-            tvteamPosition -= (miNumPage / 2F - 0.5F) * _PositionDiff; //make it so that the position of the dots to the yn axis
+            tvDotPosition -= (miNumPage / 2F - 0.5F) * _PositionDiff; //make it so that the position of the dots to the yn axis
         }
 
         //create the nnumber of dots
@@ -54,8 +54,8 @@ public class CPagingIndicator : MonoBehaviour
             // Dots are spawned at _BasePosition and then re-placed in local space once parented.
             _IndicatorArray[i] = Instantiate(_PageIndicatorPrefab, _BasePosition, Quaternion.identity) as GameObject;//create the instance of the dot
             _IndicatorArray[i].transform.parent = transform;
-            _IndicatorArray[i].transform.localPosition = tvteamPosition;
-            tvteamPosition += _PositionDiff; //update the second dot position
+            _IndicatorArray[i].transform.localPosition = tvDotPosition;
+            tvDotPosition += _PositionDiff; //update the second dot position
         }
 
         // Marks page 1 explicitly, since CPageView's OnEnable ran before this callback was hooked.
