@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public abstract class MenuItemAnim : MonoBehaviour
 {
-	public delegate void AnimationCallBack(GameObject obj);
+	public delegate void AnimationCallBack(GameObject pItem);
 
 	[HideInInspector]
 	public bool mbAnimating = false;
