@@ -21,11 +21,10 @@ public class App42Response : com.shephertz.app42.paas.sdk.csharp.App42CallBack /
 
         for (int count = 0;count < game.scoreList.Count;count++)
         {
-            ScoreData tempScore;
-            tempScore = new ScoreData();
-            tempScore._ScoreUserId = game.GetScoreList()[count].GetUserName();
-            tempScore._Score = (double)game.GetScoreList()[count].GetValue();
-            appFriendsScoreData.Add(tempScore);
+            ScoreData scoreData = new ScoreData();
+            scoreData._ScoreUserId = game.GetScoreList()[count].GetUserName();
+            scoreData._Score = game.GetScoreList()[count].GetValue();
+            appFriendsScoreData.Add(scoreData);
         }
         OnlineSocialHandler.Instance.SetSortedListofAppFriends(appFriendsScoreData);
     }

@@ -20,7 +20,7 @@ public class App42ResponseGetScore : com.shephertz.app42.paas.sdk.csharp.App42Ca
             {
 				string id = game.GetScoreList()[0].GetScoreId();
                 Debug.Log("ScoreId="+id+"Value="+game.GetScoreList()[0].GetValue());
-                OnlineDataHandler.Instance.UpdateValueToServer((double)game.GetScoreList()[0].GetValue(),id);
+                OnlineDataHandler.Instance.UpdateValueToServer(game.GetScoreList()[0].GetValue(),id);
             }
             else
             {
