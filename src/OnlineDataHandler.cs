@@ -15,7 +15,7 @@ using System.Net.Security;
 /// </summary>
 public class OnlineDataHandler:MonoBehaviour {
 
-	private com.shephertz.app42.paas.sdk.csharp.ServiceAPI sp = null; //NOTE -- SERVER SIDE
+	private com.shephertz.app42.paas.sdk.csharp.ServiceAPI serviceAPI = null; //NOTE -- SERVER SIDE
 	private com.shephertz.app42.paas.sdk.csharp.game.ScoreBoardService scoreBoardService;//NOTE -- SERVER SIDE
 
     private double mscore;
@@ -38,7 +38,7 @@ public class OnlineDataHandler:MonoBehaviour {
         get
         {
             // The handler is created on first access and survives scene loads. It initializes the
-            // service client here so sp is set before any request.
+            // service client here so serviceAPI is set before any request.
             if (mInstance == null)
             {
                 //__ Variables __//
@@ -50,7 +50,7 @@ public class OnlineDataHandler:MonoBehaviour {
                 mInstance = tTempObj.AddComponent<OnlineDataHandler>();
                 DontDestroyOnLoad(tTempObj);
 
-                mInstance.GetComponent<OnlineDataHandler>().InitializeAppHQ("YOUR_APP42_API_KEY", "YOUR_APP42_SECRET_KEY");
+                mInstance.InitializeAppHQ("YOUR_APP42_API_KEY", "YOUR_APP42_SECRET_KEY");
             }
 
             return mInstance;
@@ -69,7 +69,7 @@ public class OnlineDataHandler:MonoBehaviour {
 	{
         //__Variables__ //
 		System.Net.ServicePointManager.ServerCertificateValidationCallback = Validator;
-        sp = new com.shephertz.app42.paas.sdk.csharp.ServiceAPI(strAppHQappId, strAppHQappSecretKey); //NOTE -- SERVER SIDE
+        serviceAPI = new com.shephertz.app42.paas.sdk.csharp.ServiceAPI(strAppHQappId, strAppHQappSecretKey); //NOTE -- SERVER SIDE
 	}
 
     //*Check if there is an internet connection called after score
@@ -137,7 +137,7 @@ public class OnlineDataHandler:MonoBehaviour {
             this.mscore = score;
             this.mstrKey = strKey;
             this.mstrCurrentUserId = strCurrentUserId;
-            scoreBoardService = sp.BuildScoreBoardService();//NOTE -- SERVER SIDE
+            scoreBoardService = serviceAPI.BuildScoreBoardService();//NOTE -- SERVER SIDE
             // The stored score is read first. App42ResponseGetScore then either edits it or saves
             // a new one.
             scoreBoardService.GetScoresByUser(strKey, strCurrentUserId, callBackGetScore);
@@ -183,7 +183,7 @@ public class OnlineDataHandler:MonoBehaviour {
         try
         {
             Debug.Log("=-SaveValue-=");
-            scoreBoardService = sp.BuildScoreBoardService();//NOTE -- SERVER SIDE
+            scoreBoardService = serviceAPI.BuildScoreBoardService();//NOTE -- SERVER SIDE
             Debug.Log(mstrKey + "==" + mstrCurrentUserId + "==" + mscore);
             // This uses the fields stored by SetValueToServer, not arguments. Called before it, it
             // sends a null key and user.
@@ -206,7 +206,7 @@ public class OnlineDataHandler:MonoBehaviour {
         int GotScore = 0;
         try
         {
-            scoreBoardService = sp.BuildScoreBoardService();//NOTE -- SERVER SIDE
+            scoreBoardService = serviceAPI.BuildScoreBoardService();//NOTE -- SERVER SIDE
             com.shephertz.app42.paas.sdk.csharp.game.Game game = scoreBoardService.GetLastScoreByUser(key, id);//NOTE -- SERVER SIDE
             if (game.GetScoreList() != null)
             {
@@ -230,7 +230,7 @@ public class OnlineDataHandler:MonoBehaviour {
         StartCoroutine(TestConnectionGetTopNRanking(userList, strKey));
     }
 
-    //*Test the current connection by pinging a host after xx seconds
+    //*Test the current connection by pinging a host.
     IEnumerator TestConnectionGetTopNRanking(IList<string> userList, string strKey)
     {
         //__Variables__//
@@ -292,7 +292,7 @@ public class OnlineDataHandler:MonoBehaviour {
             if (userList.Count > 0)
             {
                 Debug.Log("---GetScores---");
-                scoreBoardService = sp.BuildScoreBoardService();//NOTE -- SERVER SIDE
+                scoreBoardService = serviceAPI.BuildScoreBoardService();//NOTE -- SERVER SIDE
                 // The result arrives in App42Response.
                 scoreBoardService.GetTopNRankersByGroup(strKey, userList, callBack); //NOTE -- SERVER SIDE
             }
