@@ -92,16 +92,16 @@ public class OnlineSocialHandler : MonoBehaviour
     /// </summary>
     private void LoginCallBack(FBResult result)
     {
-        string str = string.Empty;
+        string response = string.Empty;
         if (result.Error != null)
         {
-            str = "Error Response:\n" + result.Error;
+            response = "Error Response:\n" + result.Error;
         }
         else
         {
-            str = "Success Response:\n" + result.Text;
+            response = "Success Response:\n" + result.Text;
         }
-        Debug.Log("==Logged In==" + str);
+        Debug.Log("==Logged In==" + response);
         DataIsNotThere = false;
         if (FB.IsLoggedIn == true)
         {
@@ -116,13 +116,13 @@ public class OnlineSocialHandler : MonoBehaviour
 
     private string getImageUrlFrom(string imageUrl)
     {
-        string[] strArray = imageUrl.Split('\\');
-        string finalStr = string.Empty;
-        foreach (string str in strArray)
+        string[] parts = imageUrl.Split('\\');
+        string url = string.Empty;
+        foreach (string part in parts)
         {
-            finalStr += str;
+            url += part;
         }
-        return finalStr;
+        return url;
     }
 
     public void GetUserInfo()
@@ -138,16 +138,16 @@ public class OnlineSocialHandler : MonoBehaviour
     /// </summary>
     private void UserInfoCallBack(FBResult result)
     {
-        string str = null;
+        string response = null;
         if (result.Error != null)
         {
-            str = "Error Response:\n" + result.Error;
+            response = "Error Response:\n" + result.Error;
             OnlineInterfaceHandler.Instance.Receiver("Logged In", eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
             return;
         }
         else
         {
-            str = "Success Response:\n" + result.Text;
+            response = "Success Response:\n" + result.Text;
         }
         JSONObject jsObject = new JSONObject(result.Text);
         Current_User_Data._UserId = jsObject.GetField("id").str;
@@ -170,17 +170,17 @@ public class OnlineSocialHandler : MonoBehaviour
 
     private void FriendsInfoCallBack(FBResult result)
     {
-        string str = null;
+        string response = null;
         if (result.Error != null)
         {
-            str = "Error Response:\n" + result.Error;
+            response = "Error Response:\n" + result.Error;
             // A failed request is reported as a failed login; the friend lists are left as they are.
             OnlineInterfaceHandler.Instance.Receiver("Logged In", eONLINE_REQ_TYPE.NO_INTERNET_CONNECTION, null);
             return;
         }
         else
         {
-            str = "Success Response:\n" + result.Text;
+            response = "Success Response:\n" + result.Text;
         }
 
         // Categorisation runs on result.Text of a successful request only.
@@ -204,28 +204,27 @@ public class OnlineSocialHandler : MonoBehaviour
 
         JSONObject jsObject = new JSONObject(friendList);
         // With no friends field (none shared) both lists stay empty.
-        ArrayList mArrayList = !jsObject.HasField("friends") ? new ArrayList() : jsObject
+        ArrayList friends = !jsObject.HasField("friends") ? new ArrayList() : jsObject
             .GetField("friends")
             .GetField("data").list;
 
-        if (mArrayList.Count > 0)
+        if (friends.Count > 0)
         {
-            foreach (JSONObject o in mArrayList)
+            foreach (JSONObject friend in friends)
             {
                 UserData userData = new UserData();
                 bool isInstalled = false;
-                JSONObject tempo = null;
-                tempo = o.GetField("installed");
+                JSONObject installedField = friend.GetField("installed");
                 // A friend with no "installed" field counts as a non-player.
-                if (tempo != null)
+                if (installedField != null)
                 {
-                    isInstalled = tempo.b;
+                    isInstalled = installedField.b;
                 }
                 if (isInstalled == true)
                 {
-                    userData._UserId = o.GetField("id").str;
-                    userData._UserName = o.GetField("first_name").str;
-                    userData._UserImageURL = o.GetField("picture").GetField("data").GetField("url").str;
+                    userData._UserId = friend.GetField("id").str;
+                    userData._UserName = friend.GetField("first_name").str;
+                    userData._UserImageURL = friend.GetField("picture").GetField("data").GetField("url").str;
 
                     userData._UserImageURL = getImageUrlFrom(userData._UserImageURL);
 
@@ -235,9 +234,9 @@ public class OnlineSocialHandler : MonoBehaviour
                 }
                 else
                 {
-                    userData._UserId = o.GetField("id").str;
-                    userData._UserName = o.GetField("first_name").str;
-                    userData._UserImageURL = o.GetField("picture").GetField("data").GetField("url").str.ToString();
+                    userData._UserId = friend.GetField("id").str;
+                    userData._UserName = friend.GetField("first_name").str;
+                    userData._UserImageURL = friend.GetField("picture").GetField("data").GetField("url").str;
 
                     userData._UserImageURL = getImageUrlFrom(userData._UserImageURL);
 
@@ -334,12 +333,12 @@ public class OnlineSocialHandler : MonoBehaviour
     }
     #endregion
     #region Invite Friends
-    public void CheckInternetInvite(string str)
+    public void CheckInternetInvite(string inviteJson)
     {
-        StartCoroutine(TestConnectionInvite(str)); 
+        StartCoroutine(TestConnectionInvite(inviteJson)); 
     }
 
-    IEnumerator TestConnectionInvite(string str)
+    IEnumerator TestConnectionInvite(string inviteJson)
     {
         float timeTaken = 0f;
         float maxTime = 2.0f;
@@ -369,7 +368,7 @@ public class OnlineSocialHandler : MonoBehaviour
             {
                 thereIsConnection = true;
                 Debug.Log("--InterNet--");
-                CallInvite(str);
+                CallInvite(inviteJson);
                 break;
             }
             if (thereIsConnection == false)
@@ -381,24 +380,23 @@ public class OnlineSocialHandler : MonoBehaviour
         }
     }
 
-    public void CallInvite(string str)
+    public void CallInvite(string inviteJson)
     {
         try
         {
             // The completion notice goes out before parsing, so it is sent even if the JSON is bad
             // and the request never happens.
             OnlineInterfaceHandler.Instance.Receiver("Invite complete", eONLINE_REQ_TYPE.INVITE_FRIENDS, null);
-            JSONObject jsObj = new JSONObject(str);
+            JSONObject jsObj = new JSONObject(inviteJson);
             string title = jsObj.GetField("title").str;
             string message = jsObj.GetField("message").str;
             string filters = jsObj.GetField("filters").str;
             string data = jsObj.GetField("data").str;
             string maxRecipients = jsObj.GetField("maxRecipients").str;
             string strDeviceFriendList = string.Empty ;
-            string recipientList = jsObj.GetField("id").str;
-            string[] arrOfDeviceFriends = null;
-            // With an empty device list this stays null.
-            arrOfDeviceFriends = (strDeviceFriendList == string.Empty) ? null : strDeviceFriendList.Split(',') ;
+            string recipientId = jsObj.GetField("id").str;
+            // With an empty device list this is null.
+            string[] arrOfDeviceFriends = (strDeviceFriendList == string.Empty) ? null : strDeviceFriendList.Split(',') ;
 
             int? nMaxRecipients = null ; 
             // An empty maxRecipients passes null, so no limit is given. A non-numeric value throws
@@ -408,13 +406,12 @@ public class OnlineSocialHandler : MonoBehaviour
                 nMaxRecipients = int.Parse(maxRecipients);
             }
 
-            string[] arrOfIds = new string[1]{recipientList} ;
+            string[] arrOfIds = new string[1]{recipientId} ;
             // An empty "id" sends the request through the filters with no fixed recipient.
             // Otherwise it goes only to that single id.
-            if (recipientList == string.Empty)
+            if (recipientId == string.Empty)
             {
-                string unSelectedDeviceFriendList = filters ;
-                FB.AppRequest(message, null, unSelectedDeviceFriendList, arrOfDeviceFriends, nMaxRecipients, data, title, null);
+                FB.AppRequest(message, null, filters, arrOfDeviceFriends, nMaxRecipients, data, title, null);
             }else{
                 FB.AppRequest(message, arrOfIds , filters, arrOfDeviceFriends, nMaxRecipients, data, title, null);
             }
@@ -426,12 +423,12 @@ public class OnlineSocialHandler : MonoBehaviour
     }
     #endregion
     #region ShareOnWall
-    public void CheckInternetShare(string str)
+    public void CheckInternetShare(string shareJson)
     {
-        StartCoroutine(TestConnectionShare(str)); 
+        StartCoroutine(TestConnectionShare(shareJson)); 
     }
 
-    IEnumerator TestConnectionShare(string str)
+    IEnumerator TestConnectionShare(string shareJson)
     {
         //Test if there is Connection. This way seems more reliable than using Application.internetConnectionAvailabl
         float timeTaken = 0f;
@@ -462,7 +459,7 @@ public class OnlineSocialHandler : MonoBehaviour
             {
                 thereIsConnection = true;
                 Debug.Log("--InterNet--");
-                CallShareOnWall(str);
+                CallShareOnWall(shareJson);
                 break;
             }
             if (thereIsConnection == false)
@@ -473,13 +470,13 @@ public class OnlineSocialHandler : MonoBehaviour
             yield return null;
         }
     }
-    public void CallShareOnWall(string str)
+    public void CallShareOnWall(string shareJson)
     {
         try
         {
             // Notifies before posting; any parse or feed exception is silently dropped.
             OnlineInterfaceHandler.Instance.Receiver("Share complete", eONLINE_REQ_TYPE.SHARE_ON_WALL, null);
-            JSONObject jsObject = new JSONObject(str);
+            JSONObject jsObject = new JSONObject(shareJson);
             string link = jsObject.GetField("link").str;
             string linkName = jsObject.GetField("linkName").str;
             string caption = jsObject.GetField("linkCaption").str;
