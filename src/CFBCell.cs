@@ -79,16 +79,16 @@ public  class CFBCell : CCell {
             // Score and Rank are shown only when a Name is present.
             if (_jsonObject.HasField("Name"))
             {
-                string str1 = _jsonObject.GetField("Name").str;
+                string userName = _jsonObject.GetField("Name").str;
                 // Names over 14 characters become the first 13 plus "..". A 20-character name
                 // shows as 15 characters, and a 14-character name is shown whole.
-                if (str1.Length > 14)
+                if (userName.Length > 14)
                 {
-                    _Textfield1.text = str1.Substring(0, 13) + "..";
+                    _Textfield1.text = userName.Substring(0, 13) + "..";
                 }
                 else
                 {
-                    _Textfield1.text = str1;
+                    _Textfield1.text = userName;
                 }
                 if (_jsonObject.HasField("Score"))
                 {

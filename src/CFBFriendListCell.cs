@@ -113,36 +113,36 @@ public class CFBFriendListCell : CCell {
             {
                 // The click counts only inside a square of half-size orthographicSize around the
                 // table camera. Presses outside the table view are ignored even if the ray hits.
-                Vector3 wP = _TableViewCam.camera.ScreenToWorldPoint(Input.mousePosition);
-                if (wP.x > _TableViewCam.camera.transform.position.x - _TableViewCam.camera.orthographicSize)
+                Vector3 worldPoint = _TableViewCam.camera.ScreenToWorldPoint(Input.mousePosition);
+                if (worldPoint.x > _TableViewCam.camera.transform.position.x - _TableViewCam.camera.orthographicSize)
                 {
-                    if (wP.x < _TableViewCam.camera.transform.position.x + _TableViewCam.camera.orthographicSize)
+                    if (worldPoint.x < _TableViewCam.camera.transform.position.x + _TableViewCam.camera.orthographicSize)
                     {
-                        if (wP.y > _TableViewCam.camera.transform.position.y - _TableViewCam.camera.orthographicSize)
+                        if (worldPoint.y > _TableViewCam.camera.transform.position.y - _TableViewCam.camera.orthographicSize)
                         {
-                            if (wP.y < _TableViewCam.camera.transform.position.y + _TableViewCam.camera.orthographicSize)
+                            if (worldPoint.y < _TableViewCam.camera.transform.position.y + _TableViewCam.camera.orthographicSize)
                             {
                                 if (hit.collider.name == "AcceptBtn")
                                 {
-                                    GameObject o = hit.collider.gameObject;
+                                    GameObject cell = hit.collider.gameObject;
                                     // The button's parent object is expected to carry the
                                     // CFBFriendListCell.
-                                    o = o.transform.parent.gameObject ;
+                                    cell = cell.transform.parent.gameObject ;
 
-                                    if ((o.GetComponent<CFBFriendListCell>())._CellUserId == _CellUserId)
+                                    if ((cell.GetComponent<CFBFriendListCell>())._CellUserId == _CellUserId)
                                     {
-                                        Debug.Log((o.GetComponent<CFBFriendListCell>())._CellUserId);
+                                        Debug.Log((cell.GetComponent<CFBFriendListCell>())._CellUserId);
                                     }
 
                                 }
                                 else if (hit.collider.name == "InviteBtn")
                                 {
-                                    GameObject o = hit.collider.gameObject;
-                                    o = o.transform.parent.gameObject ;
+                                    GameObject cell = hit.collider.gameObject;
+                                    cell = cell.transform.parent.gameObject ;
 
-                                    if ((o.GetComponent<CFBFriendListCell>())._CellUserId == _CellUserId)
+                                    if ((cell.GetComponent<CFBFriendListCell>())._CellUserId == _CellUserId)
                                     {
-                                        Debug.Log((o.GetComponent<CFBFriendListCell>())._CellUserId);
+                                        Debug.Log((cell.GetComponent<CFBFriendListCell>())._CellUserId);
                                     }
                                 }
                             }

@@ -61,7 +61,7 @@ public class CTableViewDelegate : MonoBehaviour
 	/// Empty or null input returns early, leaving the current rows and saved data as they are;
 	/// overrides should call this base to keep saving.
 	/// </summary>
-	public virtual void FillTableViewWithData(string pString,int val)
+	public virtual void FillTableViewWithData(string pString,int pCellType)
 	{
 		
 		if(pString == null || pString == string.Empty)

@@ -15,18 +15,18 @@ public class FBTableViewDelegate : CTableViewDelegate {
 	/// A null or empty payload falls back to JSONString. If that is empty too, nothing is redrawn
 	/// and the existing rows stay.
 	/// </summary>
-	public void OnReceivedData(string pString, int val)
+	public void OnReceivedData(string pString, int pCellType)
 	{
         if(pString==null||pString==string.Empty)
             pString=JSONString;
-		FillTableViewWithData(pString, val);
+		FillTableViewWithData(pString, pCellType);
 	}
 	
 	/// <summary>
-	/// val picks the cell layout: 0 for score rows, 1 for message rows. Any other value clears the
+	/// pCellType picks the cell layout: 0 for score rows, 1 for message rows. Any other value clears the
 	/// table and adds no rows.
 	/// </summary>
-	public override void FillTableViewWithData(string pString, int val)
+	public override void FillTableViewWithData(string pString, int pCellType)
 	{
 		if(pString!=null&&pString!=string.Empty)
 		{
@@ -41,7 +41,7 @@ public class FBTableViewDelegate : CTableViewDelegate {
 
 				if(entries.Count>0)
 				{
-                    if (val == 0) {
+                    if (pCellType == 0) {
                         foreach(JSONObject entry in entries)
                         {
                             JSONObject cellInfo = new JSONObject();
@@ -56,7 +56,7 @@ public class FBTableViewDelegate : CTableViewDelegate {
                             _TableView.addCellOfType(0, cellInfo.print());
                         }
                     }
-                    else if (val == 1) {
+                    else if (pCellType == 1) {
                         foreach(JSONObject entry in entries)
                         {
                             JSONObject cellInfo = new JSONObject();
