@@ -23,8 +23,7 @@ namespace FBKit {
         public static string encode( object o ) {
             // Encode the object using the auto-detection method.  Return the
             // printed version of the json.
-            JSONObject newObj = jsonObjectify( o );
-            return newObj.print();
+            return jsonObjectify( o ).print();
         }
 
 
@@ -92,9 +91,8 @@ namespace FBKit {
                 else {
                     // Every numeric primitive becomes a double, so large longs lose precision. For
                     // example, 9007199254740993 is stored as 9007199254740992.
-                    double d = Convert.ToDouble( o );
                     newObj = new JSONObject { type = JSONObject.Type.NUMBER };
-                    newObj.n = d;
+                    newObj.n = Convert.ToDouble( o );
                 }
             }
 
