@@ -445,7 +445,7 @@ public class MenuHandler : MonoBehaviour
 	
 						// A gift is generated only when the bonus timer is inactive. While it is
 						// still counting down, the speed-up screen opens instead.
-						if(!_WaitForBonus.isReadytoGiveGift())
+						if(!_WaitForBonus.isTimerActive())
 						{
 							Debug.Log("Clicked Gift");
 							ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "Gift_Collect_HomePg_100" , null);

@@ -72,11 +72,11 @@ public class WaitForBonus : MonoBehaviour
 	private void SetTimeDifferenceSinceLastVisit(long tDiff)
 	{
 
-		// Despite the name, this holds 3 days: 259200 s. An absence at least this long restarts
+		// 3 days: 259200 s. An absence at least this long restarts
 		// the full wait instead of continuing it.
-		long aDayInSeconds = 3 * 24 * 60 * 60;// 3days
+		long threeDaysInSeconds = 3 * 24 * 60 * 60;// 3days
 		
-		if(tDiff >= aDayInSeconds)
+		if(tDiff >= threeDaysInSeconds)
 		{
 			// Restart the timer as the waiting time is at least 3 days
 			ResetTimer();
@@ -171,7 +171,7 @@ public class WaitForBonus : MonoBehaviour
 	/// <summary>
 	/// True while the countdown is running, false after delivery.
 	/// </summary>
-	public bool isReadytoGiveGift()
+	public bool isTimerActive()
 	{
 		return _TimerActive;
 	}
