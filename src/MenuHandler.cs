@@ -53,14 +53,14 @@ public class MenuHandler : MonoBehaviour
 
 	public bool isLastCosedPageIsMenu = false;
 	
-	private MenuHandler.CallBackReceiver _MainMenuGuiCallBack;
-	
-	private int miFbLevel = 1;
-	private RaycastHit hit;
 	/// <summary>
 	/// Login and logout share this field; whichever call came last is the one its callback reports
 	/// to.
 	/// </summary>
+	private MenuHandler.CallBackReceiver _MainMenuGuiCallBack;
+	
+	private int miFbLevel = 1;
+	private RaycastHit hit;
 	private float mfSantDeerCount = 35f;
 	
 	private SponsorPay.SponsorPayPlugin sponsorPayPlugin;		
@@ -390,8 +390,8 @@ public class MenuHandler : MonoBehaviour
 			// example 768x1024 gives 0.75. That choice selects which link each of the first two
 			// icons opens.
 			float fRatio =  0.75f;
-			float  fNextRatio =  (float)Screen.width/(float)Screen.height;
-			float fDiff = Mathf.Abs(fNextRatio - fRatio);
+			float  fScreenRatio =  (float)Screen.width/(float)Screen.height;
+			float fDiff = Mathf.Abs(fScreenRatio - fRatio);
 			if(fDiff <= 0.01f)
 			{
 				bRetina = true;
@@ -584,9 +584,9 @@ public class MenuHandler : MonoBehaviour
 	/// </summary>
 	public void SetGift(int pGift, string ptype)
 	{
-		int preTemp = PlayerPrefs.GetInt(ptype); 
-		preTemp += pGift;
-		PlayerPrefs.SetInt(ptype, preTemp);
+		int iGiftCount = PlayerPrefs.GetInt(ptype); 
+		iGiftCount += pGift;
+		PlayerPrefs.SetInt(ptype, iGiftCount);
 
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry,"GiftCollection" + ptype);
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "GiftCollected_" + ptype, null);
@@ -595,7 +595,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach13"))
 			{
-				if(preTemp >= 10)
+				if(iGiftCount >= 10)
 				{
 					// Send Teddy Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "13");					
@@ -607,7 +607,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach11"))
 			{
-				if(preTemp >= 10)
+				if(iGiftCount >= 10)
 				{
 					// Send Train Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "11");
@@ -619,7 +619,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach20"))
 			{
-				if(preTemp >= 10)
+				if(iGiftCount >= 10)
 				{
 					// Send Santa Hat Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "20");
@@ -631,7 +631,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach12"))
 			{
-				if(preTemp >= 15)
+				if(iGiftCount >= 15)
 				{
 					// Send Giving 15 Chocolates Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "12");
@@ -643,7 +643,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach14"))
 			{
-				if(preTemp >= 10)
+				if(iGiftCount >= 10)
 				{
 					// Send Smartphone Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "14");
@@ -655,7 +655,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach15"))
 			{
-				if(preTemp >= 10)
+				if(iGiftCount >= 10)
 				{
 					// Send Basketball Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "15");
@@ -667,7 +667,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach16"))
 			{
-				if(preTemp >= 10)
+				if(iGiftCount >= 10)
 				{
 					// Send Rugby Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "16");
@@ -679,7 +679,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach17"))
 			{
-				if(preTemp >= 20)
+				if(iGiftCount >= 20)
 				{
 					// Send Skateboard Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "17");
@@ -691,7 +691,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach18"))
 			{
-				if(preTemp >= 30)
+				if(iGiftCount >= 30)
 				{
 					// Send Tricycle Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "18");
@@ -703,7 +703,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach19"))
 			{
-				if(preTemp >= 20)
+				if(iGiftCount >= 20)
 				{
 					// Send Action Figure Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "19");
@@ -715,7 +715,7 @@ public class MenuHandler : MonoBehaviour
 		{
 			if(!PlayerPrefs.HasKey("Ach21"))
 			{
-				if(preTemp >= 20)
+				if(iGiftCount >= 20)
 				{
 					// Send Ice Creams Achievement
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement , "21");
