@@ -34,7 +34,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 	float mfCoinCount = 0;
 	private float mfDelay = 0;
 	private Vector3 mvBoxTargetPos = new Vector3();
-	private Vector3 Ppos = new Vector3();	
+	private Vector3 mvCoinTargetPos = new Vector3();	
 	
 	private int TotalTimeAni = 2;
 	private Vector3 mvPosGift = new Vector3(0f,-0.83f,-0.69f);
@@ -64,7 +64,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 		 VTargetPos.z = 0;
 		  // The coin target's position is read as viewport coordinates and turned into a world
 		  // point for the coin path.
-		  Ppos = Camera.main.ViewportToWorldPoint(VTargetPos);
+		  mvCoinTargetPos = Camera.main.ViewportToWorldPoint(VTargetPos);
 		
 		mfCoinsCount = new float[coins.Length];
 		
@@ -77,7 +77,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 			mfCoinsCount[i] =0.0f;
 		}
 		// Results in mfDelay are never read elsewhere in this class.
-		mfDelay = Vector3.Distance(_Box.transform.position,Ppos);
+		mfDelay = Vector3.Distance(_Box.transform.position,mvCoinTargetPos);
 		mfDelay = mfDelay / coins.Length;
 		mfDelay = mfDelay/TotalTimeAni;
 	}
@@ -98,9 +98,9 @@ public class GiftBoxRandomGift: MonoBehaviour
 					mfCoinsCount[i] += Time.deltaTime * 3;		
 					
 					mvBoxTargetPos.z = 0;
-					Ppos.z= 0;
+					mvCoinTargetPos.z= 0;
 					
-					Vector3 vlPos = linerMove(mvBoxTargetPos,Ppos, (mfCoinsCount[i]));
+					Vector3 vlPos = linerMove(mvBoxTargetPos,mvCoinTargetPos, (mfCoinsCount[i]));
 					
 					coins[i].transform.position = vlPos;
 					if(mfCoinsCount[i] >= 0.9f)
@@ -111,11 +111,11 @@ public class GiftBoxRandomGift: MonoBehaviour
 			}
 			// Counter runs 0 to 100 over TotalTimeAni seconds: at 1 s of 2 it reads 50, and it is
 			// capped at 100.
-			int iNum = (int)(mfAniCount * (100.0f / TotalTimeAni));
-			if(iNum > 100)
-				iNum = 100;
-			_BonusCandy.text = iNum.ToString();
-			_BonusCandyShadow.text = iNum.ToString();
+			int iShown = (int)(mfAniCount * (100.0f / TotalTimeAni));
+			if(iShown > 100)
+				iShown = 100;
+			_BonusCandy.text = iShown.ToString();
+			_BonusCandyShadow.text = iShown.ToString();
 			// At the end all coins are hidden and the counter is set to exactly 100, whatever the
 			// last frame showed.
 			if(mfAniCount > TotalTimeAni)
@@ -212,36 +212,36 @@ public class GiftBoxRandomGift: MonoBehaviour
 	
 	void SetGift()
 	{
-		// Range with int bounds excludes the maximum, so num is always a valid index here.
-		int num = UnityEngine.Random.Range(0,_Gifts.Length);
+		// Range with int bounds excludes the maximum, so iGift is always a valid index here.
+		int iGift = UnityEngine.Random.Range(0,_Gifts.Length);
 		
 		if(mbFirstTime)
 		{
 			PlayerPrefs.SetInt("firstGift",1);
-			if(num == _Gifts.Length)
+			if(iGift == _Gifts.Length)
 			{
-				num = UnityEngine.Random.Range(0,_Gifts.Length);
+				iGift = UnityEngine.Random.Range(0,_Gifts.Length);
 			}
 		}
 		
-		if(num == _Gifts.Length)
+		if(iGift == _Gifts.Length)
 		{
 			msGiftID ="EMPTY";
 			callBackAfterAniOver();
 		}
 		else
 		{
-			GameObject obj = (GameObject)Instantiate(_Gifts[(int)num],mvPosGift,transform.rotation);
-			obj.transform.localScale = _Gifts[(int)num].transform.localScale;
-			obj.transform.parent = transform;
-			mvScale = _Gifts[(int)num].transform.localScale;
+			GameObject giftObj = (GameObject)Instantiate(_Gifts[iGift],mvPosGift,transform.rotation);
+			giftObj.transform.localScale = _Gifts[iGift].transform.localScale;
+			giftObj.transform.parent = transform;
+			mvScale = _Gifts[iGift].transform.localScale;
 			
 			// Every gift prefab must carry an ID component; its value picks the reveal text in
 			// AssignText.
-			msGiftID = obj.GetComponent<ID>().GetID();
+			msGiftID = giftObj.GetComponent<ID>().GetID();
 			mactionObj = new GameObject();
 			mactionObj.transform.parent = transform;
-			GiftAni(obj);
+			GiftAni(giftObj);
 		}
 	}
 	
@@ -252,9 +252,9 @@ public class GiftBoxRandomGift: MonoBehaviour
 		mvPosGift.z = -1;
 		tObj.transform.localPosition = mvPosGift;
 		
-		CMoveTo cMoveZero = mactionObj.AddComponent<CMoveTo>();
+		CMoveTo cMoveUp = mactionObj.AddComponent<CMoveTo>();
 		mvPosGift.y = 1.6f;
-		cMoveZero.actionWith(tObj,mvPosGift,0.25f);
+		cMoveUp.actionWith(tObj,mvPosGift,0.25f);
 		
 		CMoveTo cMoveTo = mactionObj.AddComponent<CMoveTo>();
 		mvPosGift.y = 0;
@@ -281,7 +281,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 		CSequence seq1 = mactionObj.AddComponent<CSequence>();
 		// The callback runs first in this sequence, so coins and text start with the gift's move,
 		// not after it.
-		seq1.actionWithActions(new CAction[]{cCallFunc,cMoveZero,cEaseElastic});
+		seq1.actionWithActions(new CAction[]{cCallFunc,cMoveUp,cEaseElastic});
 		
 		CSpawnAction spawnAction1 = mactionObj.AddComponent<CSpawnAction>();
 		spawnAction1.actionWithActions(new CAction[]{seq1,cEaseElasticScale});
@@ -297,11 +297,9 @@ public class GiftBoxRandomGift: MonoBehaviour
 	{
 		Vector3 VTargetPos =  _TargetCoins.transform.position;
 		 VTargetPos.z = 0;
-		  Ppos = Camera.main.ViewportToWorldPoint(VTargetPos);
+		  mvCoinTargetPos = Camera.main.ViewportToWorldPoint(VTargetPos);
 		
 		mbStartCoinAni = true;
-		// The reward is always 100, matching the counter the coin animation shows.
-		int iNum = 100;
 		AssignText();
 		_GiftText.gameObject.SetActive(true);
 		_BonusCandy.gameObject.SetActive(true);
@@ -312,7 +310,8 @@ public class GiftBoxRandomGift: MonoBehaviour
 		{
 			_ExtraText[i].SetActive(true);
 	 	}
-		miCandGotRandom = iNum;
+		// The reward is always 100, matching the counter the coin animation shows.
+		miCandGotRandom = 100;
 	}
 	
 	/// <summary>
@@ -392,7 +391,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 		
 		_YouGotTextShadow.text = _YouGotText.text;
 		_GiftTextShadow.text = _GiftText.text;
-		_guiGift.EntryAniShare(_YouGotTextShadow.text +" "+ _GiftTextShadow.text);
+		_guiGift.SetShareText(_YouGotTextShadow.text +" "+ _GiftTextShadow.text);
 		
 	}
 }

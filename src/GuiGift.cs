@@ -60,7 +60,7 @@ public class GuiGift : GUIItemsManager
 			}
 		}
 	}
-	public void EntryAniShare(string tGiftText)
+	public void SetShareText(string tGiftText)
 	{
 		giftName = tGiftText;
 	}
