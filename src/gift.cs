@@ -22,7 +22,7 @@ public class gift : MonoBehaviour
 	private GameObject 	 mgGiftBox;
 	private bool 		 mbShakeTreeAchivementCompletes;
 	public 	GameObject	_AlaramOn;
-	private GameObject	mGiftBox;
+	private GameObject	mgTappedBox;
 	
 	
 	void Awake()
@@ -115,21 +115,21 @@ public class gift : MonoBehaviour
 			{
 				if(Input.GetMouseButtonUp(0))
 				{
-					// The tree is tested first. A hit on a box also caches it in mGiftBox.
+					// The tree is tested first. A hit on a box also caches it in mgTappedBox.
 					if(rayCasting("GiftTree"))
 					{
 						mbStartShaking = true;
 					}
 					else if(rayCasting("GiftBox"))
 					{
-						if(mGiftBox != null)
+						if(mgTappedBox != null)
 						{
 							_AlaramOn.SetActive(false);
-							Destroy(mGiftBox);
+							Destroy(mgTappedBox);
 							mgGiftBox  = null;
 							// Destroy is deferred to the end of the frame, so the box's position
 							// can still be read here.
-							Instantiate(_GiftParticals,mGiftBox.transform.position,transform.rotation);
+							Instantiate(_GiftParticals,mgTappedBox.transform.position,transform.rotation);
 							_screenMag.LoadScreen("GuiGift");
 							CountGift(1);
 						}
@@ -169,7 +169,7 @@ public class gift : MonoBehaviour
 		{
 			if(hit.collider.gameObject.tag == "GiftBox")
 			{
-				mGiftBox = hit.collider.gameObject;	
+				mgTappedBox = hit.collider.gameObject;	
 			}
 			return true;
 		}
@@ -183,19 +183,19 @@ public class gift : MonoBehaviour
 		tObject.renderer.material.color = new Color(0,0,0,0);
 		GameObject myScaleObject   = new GameObject();
 		myScaleObject.name 		 = "Collectable Scale";
-		CChangeColorMat tScaleAction      = myScaleObject.AddComponent<CChangeColorMat>();
-		tScaleAction.actionWith(tObject.renderer.material, new Color( 1f, 1f, 1f, 1f), 0.8f);
-		tScaleAction.runAction();
+		CChangeColorMat tColorAction      = myScaleObject.AddComponent<CChangeColorMat>();
+		tColorAction.actionWith(tObject.renderer.material, new Color( 1f, 1f, 1f, 1f), 0.8f);
+		tColorAction.runAction();
 		
 		// set destroy
 		Destroy(myScaleObject, 0.8f);
 	}
-	void CountTreeShake(int state)
+	void CountTreeShake(int tAmount)
 	{
 		if(mbShakeTreeAchivementCompletes)
 		{
 			int count = PlayerPrefs.GetInt("treeShakeCount");
-			count = count + state;
+			count = count + tAmount;
 			PlayerPrefs.SetInt("treeShakeCount",count);
 			if(count >= 200)
 			{
@@ -205,10 +205,10 @@ public class gift : MonoBehaviour
 			}		
 		}
 		}
-	void CountGift(int state)
+	void CountGift(int tAmount)
 	{
 		int count = PlayerPrefs.GetInt("GiftCollected");
-		count = count + state;
+		count = count + tAmount;
 		PlayerPrefs.SetInt("GiftCollected",count);
 		if(count >= 200)
 		{

@@ -8,19 +8,19 @@ public class giftBox : MonoBehaviour
 	{
 		
 		// Pulses the box between full white and 60% grey, half a second each way.
-		CChangeColorMat wobbleLeft 					  = gameObject.AddComponent<CChangeColorMat>();
-		wobbleLeft.actionWith(gameObject.renderer.material, new Color( 1f, 1f, 1f, 1f ), 0.5f);
+		CChangeColorMat fadeToWhite 					  = gameObject.AddComponent<CChangeColorMat>();
+		fadeToWhite.actionWith(gameObject.renderer.material, new Color( 1f, 1f, 1f, 1f ), 0.5f);
 		
-		CChangeColorMat wobbleRight 					  = gameObject.AddComponent<CChangeColorMat>();
-		wobbleRight.actionWith(gameObject.renderer.material, new Color( 0.6f, 0.6f, 0.6f, 1f ), 0.5f);
+		CChangeColorMat fadeToGrey 					  = gameObject.AddComponent<CChangeColorMat>();
+		fadeToGrey.actionWith(gameObject.renderer.material, new Color( 0.6f, 0.6f, 0.6f, 1f ), 0.5f);
 		
 		CSequence tSequence 							  = gameObject.AddComponent<CSequence>();
-		tSequence.actionWithActions(new CAction[] { wobbleLeft, wobbleRight });
+		tSequence.actionWithActions(new CAction[] { fadeToWhite, fadeToGrey });
 		
-		CRepeat wobbleForever							  = gameObject.AddComponent<CRepeat>();
+		CRepeat pulseForever							  = gameObject.AddComponent<CRepeat>();
 		// A count of -1 repeats the sequence without end.
-		wobbleForever.actionWithAction(tSequence, -1);
-		wobbleForever.runAction();	
+		pulseForever.actionWithAction(tSequence, -1);
+		pulseForever.runAction();	
 		
 		
 	}
