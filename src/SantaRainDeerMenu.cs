@@ -20,7 +20,7 @@ public class SantaRainDeerMenu : MonoBehaviour
 	private bool mbDirFlag;
 	private Vector3[] mvIntPosDeer = new Vector3[4];
 	private int miSantaDir;
-	private Vector3 ClampPos;
+	private Vector3 mvCamStartPos;
 	
 	// Use this for initialization
 	void Start () 
@@ -33,7 +33,7 @@ public class SantaRainDeerMenu : MonoBehaviour
 		// Parenting to the main camera keeps the menu flyover in view. It destroys itself after
 		// 6.5 s whatever its position.
 		transform.parent = Camera.main.transform;
-		ClampPos = Camera.main.transform.position;
+		mvCamStartPos = Camera.main.transform.position;
 		SetDeerMovement();
 		Destroy (gameObject, 6.5f);
 		for (int i = 0; i < mvIntPosDeer.Length; i++) {
@@ -53,12 +53,12 @@ public class SantaRainDeerMenu : MonoBehaviour
 				}
 				
 				mfDeerMoveCount += _DeerSpeed* Time.deltaTime;
-				float temp = Mathf.Sin(mfDeerMoveCount * Mathf.Deg2Rad);
+				float fSwing = Mathf.Sin(mfDeerMoveCount * Mathf.Deg2Rad);
 				for (int i = 0; i < _Deer.Length; i++) 
 				{
-					temp = -temp;	
+					fSwing = -fSwing;	
 					Vector3 vDeerPos = _Deer[i].transform.localPosition;
-					vDeerPos.y = mvIntPosDeer[i].y + temp * _DeerLength;
+					vDeerPos.y = mvIntPosDeer[i].y + fSwing * _DeerLength;
 					_Deer[i].transform.localPosition = vDeerPos;
 					
 				}
@@ -94,7 +94,7 @@ public class SantaRainDeerMenu : MonoBehaviour
 			if(dir == 0)
 			{
 				// Start x is 5 units either side of the camera position captured in Start.
-				Pos.x = ClampPos.x-5;	
+				Pos.x = mvCamStartPos.x-5;	
 				tScale.x = Mathf.Abs(tScale.x);
 				miSantaDir =1;
 				if(mfAngle <0)
@@ -105,7 +105,7 @@ public class SantaRainDeerMenu : MonoBehaviour
 			}
 			else
 			{
-				Pos.x = ClampPos.x + 5;	
+				Pos.x = mvCamStartPos.x + 5;	
 				tScale.x = -Mathf.Abs(tScale.x);
 				miSantaDir =-1;
 			}

@@ -67,10 +67,10 @@ public class title : MonoBehaviour
 			hit.rigidbody.AddForceAtPosition(new Vector3(0,0,5),hit.point, ForceMode.Impulse);
 			// The PlayerPrefs key comes from the letter's ID component, so each letter needs a
 			// unique ID.
-			string name = hit.collider.gameObject.GetComponent<ID>().GetID().ToString();
+			string letterId = hit.collider.gameObject.GetComponent<ID>().GetID().ToString();
 			if(checkAllClicked)
 			{
-				PlayerPrefs.SetInt("TT" + name,1);
+				PlayerPrefs.SetInt("TT" + letterId,1);
 			}
 			return true;
 		}
