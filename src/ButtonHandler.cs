@@ -100,7 +100,7 @@ public class ButtonHandler : MonoBehaviour {
 		// refresh.
 		for (int i = tFrom; i < tTo+1; i++)
 		{
-			PlayerPrefs.SetInt("levelStatus"+(i),1);
+			PlayerPrefs.SetInt("levelStatus"+i,(int)eLevelStatus.UNLOCKED);
 		}
 
 		foreach (Transform child in transform)

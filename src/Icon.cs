@@ -27,9 +27,9 @@ public class Icon : MonoBehaviour {
 		// Levels 1 to 3 always count as open even with no saved status.
 		if(_Id <= 3)
 		{
-			miStatus = 1;
+			miStatus = (int)eLevelStatus.UNLOCKED;
 		}
-		if(miStatus == 0)
+		if(miStatus == (int)eLevelStatus.LOCKED)
 		{
 			SetStatusIcons(1,0);
 		}
@@ -49,9 +49,9 @@ public class Icon : MonoBehaviour {
 		// As in Start, levels 1 to 3 always count as open even with no saved status.
 		if(_Id <= 3)
 		{
-			miStatus = 1;
+			miStatus = (int)eLevelStatus.UNLOCKED;
 		}
-		if(miStatus == 0)
+		if(miStatus == (int)eLevelStatus.LOCKED)
 		{
 			SetStatusIcons(1,0);
 		}
@@ -123,9 +123,9 @@ public class Icon : MonoBehaviour {
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "UnlockedInbetweenlevel_LevelNumber"+_Id, null);
 		
 		miStarStatus = PlayerPrefs.GetInt("StarCount"+_Id);
-		PlayerPrefs.SetInt("levelStatus"+_Id,1);
+		PlayerPrefs.SetInt("levelStatus"+_Id,(int)eLevelStatus.UNLOCKED);
 		SetStatusIcons(0,1);
-		miStatus = 1;
+		miStatus = (int)eLevelStatus.UNLOCKED;
 	}
 	
 	public int GetId()
@@ -140,7 +140,7 @@ public class Icon : MonoBehaviour {
 	
 	public bool isIconActive()
 	{
-		if(miStatus == 1)
+		if(miStatus == (int)eLevelStatus.UNLOCKED)
 		{
 			return true;
 		}
