@@ -118,14 +118,14 @@ public class GuiFreeCoins : GUIItemsManager
         }
     }
 	
-	void OfferAvailable(bool mbAvailable)
+	void OfferAvailable(bool pAvailable)
 	{
 		mbIsBusy = false;
 		EnableAllButtons();		
 		_loadigScreen.SetActive(false);
 		
-		Debug.Log("SponserPay Offer Avalible Status : " + mbAvailable);
-		if(mbAvailable == true)
+		Debug.Log("SponserPay Offer Avalible Status : " + pAvailable);
+		if(pAvailable == true)
 		{		
 		
 			_WatchVideo1.setDisabled(true);
@@ -232,7 +232,7 @@ public class GuiFreeCoins : GUIItemsManager
 	        else if(item.name == "Login")
 	        {
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "Social_FbLogIn_FreeCoinPg", null);
-				MenuHandler._instance.FB_LogIn(EnableAll1Buttons, false);
+				MenuHandler._instance.FB_LogIn(OnLogInDone, false);
 	        }
 			else if(item.name == "like")
 			{
@@ -246,7 +246,7 @@ public class GuiFreeCoins : GUIItemsManager
 			}
 		}
 	}
-	void EnableAll1Buttons(bool state)
+	void OnLogInDone(bool state)
 	{		
 		if(OnlineSocialHandler.Instance.GetIsLoggedIn() && !PlayerPrefs.HasKey("firstlogin"))
 		{
