@@ -19,13 +19,13 @@ public class CurrencyHandler
             if (mInstance == null)
             {
                 //intialize this very object as normal gameobject
-                GameObject temp = new GameObject();
+                GameObject handlerObject = new GameObject();
 
                 //abit trivial, but name this object
-                temp.name = "CurrencyHandlerImplementation";
+                handlerObject.name = "CurrencyHandlerImplementation";
 
                 //add this very class as a component
-                mInstance = temp.AddComponent<CurrencyHandlerImplementation>();
+                mInstance = handlerObject.AddComponent<CurrencyHandlerImplementation>();
 
                 // Add destroy callback manually because MonoBehavior can't have
                 // static member constructor.
