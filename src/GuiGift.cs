@@ -71,12 +71,12 @@ public class GuiGift : GUIItemsManager
 		string giftLinkName = "Brick Breaker Blitz";
 		string giftLinkCaption = "Check out this cool Game on the AppStore!!";
 		string giftLinkDescription = giftName;
-		FBKit.JSONObject mJsonObj = new FBKit.JSONObject();
-		mJsonObj.AddField("link", giftLink);
-		mJsonObj.AddField("linkName", giftLinkName);
-		mJsonObj.AddField("linkCaption", giftLinkCaption);
-		mJsonObj.AddField("linkDescription", giftLinkDescription);
-		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL, mJsonObj.print(), new OnlineInterfaceHandler.ReceivedCallBack(ScoreSavedCallBack), null);
+		FBKit.JSONObject jsonObj = new FBKit.JSONObject();
+		jsonObj.AddField("link", giftLink);
+		jsonObj.AddField("linkName", giftLinkName);
+		jsonObj.AddField("linkCaption", giftLinkCaption);
+		jsonObj.AddField("linkDescription", giftLinkDescription);
+		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL, jsonObj.print(), new OnlineInterfaceHandler.ReceivedCallBack(ScoreSavedCallBack), null);
 	}	
 
 
