@@ -48,12 +48,12 @@ public class LevelSelectionGuiMag : GUIItemsManager
 		MenuHandler._instance.SetUnlockCallBack(SetUnlockLevels);	
 		// Page 0 shows only the 20-level button, page 1 only the 40-level button, and any other
 		// page shows neither.
-		int camPos = MenuHandler._instance.CurrentCamPage();
-		if(camPos == 0)
+		int camPage = MenuHandler._instance.CurrentCamPage();
+		if(camPage == 0)
 		{
 			SetUnlockLevels(1,0);
 		}
-		else if(camPos == 1)
+		else if(camPage == 1)
 		{
 			SetUnlockLevels(0,1);
 		}
