@@ -64,7 +64,7 @@ public class WaitForBonus : MonoBehaviour
 			long tCurrentTime = System.DateTime.Now.Ticks;
 			PlayerPrefs.SetString("TimeBefore",""+ tCurrentTime);
 			
-			PlayerPrefs.SetInt("TimeRemaining", 00);
+			PlayerPrefs.SetInt("TimeRemaining", 0);
 			DeliverGift();
 		}
 	}
