@@ -66,7 +66,7 @@ public class Paddle : MonoBehaviour
 
 	private float mfXposToShakeFromThere;
 
-	private Vector3 mfIntPos;
+	private Vector3 mvIntPos;
 
 	private float mfDelaySuperPower;
 
@@ -76,7 +76,7 @@ public class Paddle : MonoBehaviour
 
 	private float mfDelayResetSize;
 
-	private float miDelayShakeCount;
+	private float mfDelayShakeCount;
 
 	private bool mbSelected;
 
@@ -128,7 +128,7 @@ public class Paddle : MonoBehaviour
 
 	private float mfDirPaddleAni;
 
-	private bool mdPaddleAni;
+	private bool mbPaddleAni;
 
 	private bool mbStartAni;
 
@@ -138,11 +138,11 @@ public class Paddle : MonoBehaviour
 		this.mcMainCamera = Camera.main;
 		// Converts the top-right screen corner to world space; with the camera centred this gives
 		// the half-extents used as the ball's out-of-bounds box.
-		this.mvScreenSize = this.mcMainCamera.ScreenToWorldPoint(new Vector2((float)Screen.width, (float)Screen.height));
+		this.mvScreenSize = this.mcMainCamera.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height));
 		// The extra 0.5 units lets a ball leave the visible area fully before it counts as lost.
 		this.mvScreenSize.x += 0.5f;
 		this.mvScreenSize.y += 0.5f;
-		this.mvScreenRatio = new Vector2(768f / (float)Screen.width, 1024f / (float)Screen.height);
+		this.mvScreenRatio = new Vector2(768f / Screen.width, 1024f / Screen.height);
 		this.mbSelected = false;
 		this.mbSuperPower = false;
 		this.mbInverseFlag = false;
@@ -156,7 +156,7 @@ public class Paddle : MonoBehaviour
 		// The paddle may move only one unit above or below its starting height, which leaves room
 		// for the spring dip in PaddleAni.
 		this.mvMaxClampY = new Vector2(base.transform.position.y - 1f, base.transform.position.y + 1f);
-		this.mfIntPos = base.transform.position;
+		this.mvIntPos = base.transform.position;
 		this.mvIntAngle = base.transform.eulerAngles;
 		this.mvAssignAngle = this.mvIntAngle;
 		// One spare ball: lifeIsThere spends it once, then the level fails.
@@ -185,17 +185,17 @@ public class Paddle : MonoBehaviour
 			{
 				Vector3 mousePosition = Input.mousePosition;
 				mousePosition.z = base.transform.position.z - this.mcMainCamera.transform.position.z;
-				Vector3 a = this.mcMainCamera.ScreenToWorldPoint(mousePosition);
+				Vector3 gap = this.mcMainCamera.ScreenToWorldPoint(mousePosition);
 				// Adds the grab offset stored on press, so the paddle keeps its position relative
 				// to the finger instead of snapping its centre under it.
-				a += this.mvPlayerOriginalPos;
-				a -= base.transform.position;
+				gap += this.mvPlayerOriginalPos;
+				gap -= base.transform.position;
 				// Replaces the vertical part with the distance back to the start height, so
 				// dragging never lifts or lowers the paddle.
-				a.y = this.mfIntPos.y - base.transform.position.y;
+				gap.y = this.mvIntPos.y - base.transform.position.y;
 				// Moves only a fraction of the gap each frame; with sensitivity 0.6 at 50 fps
 				// about 1.2% of the gap is closed per frame, giving a lagging follow.
-				base.transform.Translate(a * (this._Sensitivity * Time.deltaTime));
+				base.transform.Translate(gap * (this._Sensitivity * Time.deltaTime));
 			}
 		}
 	}
@@ -223,14 +223,14 @@ public class Paddle : MonoBehaviour
 	{
 		if (this.mbShakeFlag)
 		{
-			this.miDelayShakeCount += Time.deltaTime;
+			this.mfDelayShakeCount += Time.deltaTime;
 			// Oscillates over a 0.5-unit band centred on the x where the shake began, e.g. start
 			// at 2 gives x between 1.75 and 2.25.
 			this.mvShakePos.x = this.mfXposToShakeFromThere - 0.25f + Mathf.PingPong(Time.time * this.mfShakeSpeed, 0.5f);
 			base.transform.position = this.mvShakePos;
 			// Shake lasts just over one second, then SetPowerUp(false) puts the paddle back on its
 			// starting x.
-			if (this.miDelayShakeCount > 1f)
+			if (this.mfDelayShakeCount > 1f)
 			{
 				this.SetPowerUp(eCollectiblesState.Collectibles_Danger, false);
 			}
@@ -271,16 +271,16 @@ public class Paddle : MonoBehaviour
 						}
 						else
 						{
-							float num = Vector2.Distance(base.transform.position, this.mcMainCamera.ScreenToWorldPoint(Input.mousePosition));
+							float distance = Vector2.Distance(base.transform.position, this.mcMainCamera.ScreenToWorldPoint(Input.mousePosition));
 							// A press counts as grabbing the paddle only within 3 world units of
 							// it.
-							if (num < 3f)
+							if (distance < 3f)
 							{
 								this.mbSelected = true;
 								Vector3 mousePosition = Input.mousePosition;
 								mousePosition.z = base.transform.position.z - this.mcMainCamera.transform.position.z;
-								Vector3 a = this.mcMainCamera.ScreenToWorldPoint(mousePosition);
-								this.mvPlayerOriginalPos = base.transform.position - a;
+								Vector3 touchPos = this.mcMainCamera.ScreenToWorldPoint(mousePosition);
+								this.mvPlayerOriginalPos = base.transform.position - touchPos;
 								this._TouchIndicator.PlayerTouched();
 							}
 						}
@@ -326,7 +326,7 @@ public class Paddle : MonoBehaviour
 
 	public bool isBallLanched()
 	{
-		return !(this._Ball == null) && !this._Ball.GetComponent<Ball>().isAttachedToPaddle();
+		return this._Ball != null && !this._Ball.GetComponent<Ball>().isAttachedToPaddle();
 	}
 
 	private void handleTouch()
@@ -341,11 +341,11 @@ public class Paddle : MonoBehaviour
 				this.mbSelected = true;
 				// Right half of the screen moves right, left half moves left; only the sign of the
 				// speed changes, its magnitude is kept.
-				if (position.x >= (float)(Screen.width / 2))
+				if (position.x >= Screen.width / 2)
 				{
 					this._PaddleTwoTouchSpeed = Mathf.Abs(this._PaddleTwoTouchSpeed);
 				}
-				else if (position.x < (float)(Screen.width / 2))
+				else if (position.x < Screen.width / 2)
 				{
 					this._PaddleTwoTouchSpeed = -Mathf.Abs(this._PaddleTwoTouchSpeed);
 				}
@@ -367,7 +367,7 @@ public class Paddle : MonoBehaviour
 			}
 			this.mbShakeFlag = state;
 			this.mvShakePos = base.transform.position;
-			this.miDelayShakeCount = 0f;
+			this.mfDelayShakeCount = 0f;
 			if (!state)
 			{
 				this.mvShakePos.x = this.mfXposToShakeFromThere;
@@ -481,7 +481,7 @@ public class Paddle : MonoBehaviour
 		this._CollectibleHandler.ClearAllPowerUps();
 		this.mbSelected = false;
 		this._BallManager.DeleteAllBall();
-		base.transform.position = this.mfIntPos;
+		base.transform.position = this.mvIntPos;
 		base.gameObject.SetActive(false);
 		this._TouchIndicator.gameObject.SetActive(false);
 		SoundManager.Instance.OnSlowDown(false);
@@ -499,7 +499,7 @@ public class Paddle : MonoBehaviour
 		this.mbLevelCompleted = false;
 		base.gameObject.SetActive(true);
 		this._TouchIndicator.gameObject.SetActive(true);
-		base.transform.position = this.mfIntPos;
+		base.transform.position = this.mvIntPos;
 		this._Ball = this._BallManager.createBallOfType(eCollectiblesState.Collectibles_Ball_Normal, true);
 	}
 
@@ -569,10 +569,10 @@ public class Paddle : MonoBehaviour
 		{
 			// With multiple balls, losing one hands control to a surviving ball before a life is
 			// spent.
-			Transform transform = this._BallManager.checkExistingBall();
-			if (transform != null)
+			Transform existingBall = this._BallManager.checkExistingBall();
+			if (existingBall != null)
 			{
-				this._Ball = transform;
+				this._Ball = existingBall;
 			}
 			else if (this.lifeIsThere())
 			{
@@ -592,32 +592,32 @@ public class Paddle : MonoBehaviour
 
 	private void OnCollisionExit(Collision pCollision)
 	{
-		GameObject gameObject = pCollision.collider.gameObject;
-		if (gameObject.tag == "ball")
+		GameObject ball = pCollision.collider.gameObject;
+		if (ball.tag == "ball")
 		{
 			SoundManager.Instance.PlaySFX("ball on paddle 2");
-			this.mdPaddleAni = true;
+			this.mbPaddleAni = true;
 			// Signed distance from paddle centre to ball: negative on the left. The push grows
 			// with it, so edge hits send the ball off at a sharper angle.
-			float num = gameObject.transform.position.x - base.transform.position.x;
-			float x = gameObject.rigidbody.velocity.x;
-			int num2 = 1;
-			if ((double)num < 0.0)
+			float hitOffset = ball.transform.position.x - base.transform.position.x;
+			float ballSpeedX = ball.rigidbody.velocity.x;
+			int hitSide = 1;
+			if (hitOffset < 0f)
 			{
-				num2 = -1;
+				hitSide = -1;
 			}
-			if ((double)num < 0.0)
+			if (hitOffset < 0f)
 			{
 				// Tilt direction is opposite to the hit side, 30 degrees per unit of offset.
-				this.mfDirPaddleAni = 30f * Mathf.Abs(num);
+				this.mfDirPaddleAni = 30f * Mathf.Abs(hitOffset);
 			}
 			else
 			{
-				this.mfDirPaddleAni = -(30f * num);
+				this.mfDirPaddleAni = -(30f * hitOffset);
 			}
 			// The sign flip makes the ball's own x speed add to the push when it moves away from
 			// the centre and subtract when it moves back toward it.
-			gameObject.rigidbody.AddForce(new Vector3(num * ((float)num2 * x + this._BallRelCollisionMultiplier), 0f, 0f), ForceMode.Force);
+			ball.rigidbody.AddForce(new Vector3(hitOffset * (hitSide * ballSpeedX + this._BallRelCollisionMultiplier), 0f, 0f), ForceMode.Force);
 		}
 	}
 
@@ -628,7 +628,7 @@ public class Paddle : MonoBehaviour
 
 	private void PaddleAni()
 	{
-		if (this.mdPaddleAni)
+		if (this.mbPaddleAni)
 		{
 			// Damped spring: the offset from _Length pulls the value back each frame; it stops
 			// after the total travel exceeds four times _Length.
@@ -640,11 +640,11 @@ public class Paddle : MonoBehaviour
 			if (this.mfPaddleAniStopCount > Mathf.Abs(this._Length) * 4f)
 			{
 				this.mfPaddleAniStopCount = 0f;
-				this.mdPaddleAni = false;
+				this.mbPaddleAni = false;
 			}
 			this.mvAssignPos = base.transform.position;
 			// The spring value lowers the paddle and tilts it, giving a dip on each ball bounce.
-			this.mvAssignPos.y = this.mfIntPos.y + -this.ScaleInSpring;
+			this.mvAssignPos.y = this.mvIntPos.y - this.ScaleInSpring;
 			base.transform.position = this.mvAssignPos;
 			this.mvAssignAngle.z = this.mvIntAngle.z + this.ScaleInSpring * this.mfDirPaddleAni;
 			base.transform.eulerAngles = this.mvAssignAngle;
