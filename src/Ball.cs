@@ -18,7 +18,7 @@ public class Ball : MonoBehaviour {
 	private Vector3 mvContractBallSize = new Vector3 (0, 0, 0);
 	private bool mbHeavyBall = false;
 	// 2.ContratBall
-	private bool mfSlowBallFlag = false;
+	private bool mbSlowBallFlag = false;
 	private bool mbFastBallFlag = false;
 	private bool mbContractFlag = false;
 
@@ -46,7 +46,7 @@ public class Ball : MonoBehaviour {
 	private int miPowerUpExtraScore = 0;
 
 	// Controls the Bound of Screem
-	private Vector3 pScreenPoint = new Vector3 (0, 0, 0);
+	private Vector3 mvScreenPoint = new Vector3 (0, 0, 0);
 	private Camera mcMainCamera;
 	private Vector2 mvScreenSize;
 
@@ -138,14 +138,14 @@ public class Ball : MonoBehaviour {
 					SetFastBall(false);
 				}
 			}
-			if(mfSlowBallFlag){
+			if(mbSlowBallFlag){
 				mfSlowCount += Time.deltaTime;
 				if(mfSlowCount > mfPowerUpTime){
 					mfSlowCount = 0;
 					SetSlowBall(false);
 				}
 			}
-			if(!mbHeavyBall && !mbContractFlag && !mbFastBallFlag && !mfSlowBallFlag){
+			if(!mbHeavyBall && !mbContractFlag && !mbFastBallFlag && !mbSlowBallFlag){
 				mbPowerUpFlag = false;
 			}
 		}
@@ -312,26 +312,26 @@ public class Ball : MonoBehaviour {
 	}
 
 	public bool GetPowerUpIsActive(eCollectiblesState ballType){
-		bool bFlag = false;
+		bool bActive = false;
 
 		switch(ballType){
 		case eCollectiblesState.Collectibles_Ball_Heavy:
-			bFlag = mbHeavyBall;
+			bActive = mbHeavyBall;
 			break;
 		case eCollectiblesState.Collectibles_Ball_Slow:
-			bFlag = mfSlowBallFlag;
+			bActive = mbSlowBallFlag;
 			break;
 		case eCollectiblesState.Collectibles_Ball_Fast:
-			bFlag = mbFastBallFlag;
+			bActive = mbFastBallFlag;
 			break;
 		case eCollectiblesState.Collectibles_Ball_Contract:
-			bFlag = mbContractFlag;
+			bActive = mbContractFlag;
 			break;
 		default:
 			break;
 		}
 
-		return bFlag;
+		return bActive;
 	}
 
 	public bool GetHeavyBall(){
@@ -379,7 +379,7 @@ public class Ball : MonoBehaviour {
 			tAction.actionWith(gameObject, mvInitSize, 1.0f);
 			tAction.runAction();
 			Destroy(mAction, 1.0f);
-			miPowerUpExtraScore = mfSlowBallFlag ? 300 : 0;
+			miPowerUpExtraScore = mbSlowBallFlag ? 300 : 0;
 			mfHeavyCount = 0;
 			mbHeavyBall = false;
 		}
@@ -423,7 +423,7 @@ public class Ball : MonoBehaviour {
 			tAction.actionWith(gameObject, mvInitSize, 1.0f);
 			tAction.runAction();
 			Destroy(mAction, 1.0f);
-			miPowerUpExtraScore = mfSlowBallFlag ? 300 : 0;
+			miPowerUpExtraScore = mbSlowBallFlag ? 300 : 0;
 		}
 	}
 
@@ -432,7 +432,7 @@ public class Ball : MonoBehaviour {
 	public void SetFastBall(bool state){
 		mbFastBallFlag = state;
 		if (mbFastBallFlag) {
-			if(mfSlowBallFlag)
+			if(mbSlowBallFlag)
 				SetSlowBall(false);
 
 			// Material slots: 0 normal, 1 fast, 2 slow, 3 acid, 4 the source ball of a multiply.
@@ -452,8 +452,8 @@ public class Ball : MonoBehaviour {
 	
 	// Slow Ball
 	public void SetSlowBall(bool state){
-		mfSlowBallFlag = state;
-		if (mfSlowBallFlag) {
+		mbSlowBallFlag = state;
+		if (mbSlowBallFlag) {
 			SoundManager.Instance.OnSlowDown(true);
 			if(mbFastBallFlag)
 				SetFastBall(false);
@@ -486,14 +486,14 @@ public class Ball : MonoBehaviour {
 		mvInitSize = InitSize;
 		mbHeavyBall = heavy;
 		mbFastBallFlag = fast;
-		mfSlowBallFlag = slow;
+		mbSlowBallFlag = slow;
 		mbContractFlag = contract;
 		mfHeavyCount = heavyCount;
 		mfContractCount = contractCount;
 		mfFastCount = fastCount;
 		mfSlowCount = slowCount;
 
-		if (mbHeavyBall || mbContractFlag || mbFastBallFlag || mfSlowBallFlag)
+		if (mbHeavyBall || mbContractFlag || mbFastBallFlag || mbSlowBallFlag)
 			mbPowerUpFlag = true;
 
 		// Target sizes are rebuilt from the copied base size, not from the clone's current,
@@ -508,6 +508,6 @@ public class Ball : MonoBehaviour {
 		if (gameObject.GetComponent<BallAcid> ()) {
 			gameObject.GetComponent<BallAcid>().SetCloneBall(tCloneBall);
 		}
-		tCloneBall.GetComponent<Ball>().GetCloneBallFunc(mvInitSize, _InitSpeed, mbHeavyBall, mfHeavyCount, mbContractFlag, mfContractCount, mbFastBallFlag, mfFastCount, mfSlowBallFlag, mfSlowCount);		
+		tCloneBall.GetComponent<Ball>().GetCloneBallFunc(mvInitSize, _InitSpeed, mbHeavyBall, mfHeavyCount, mbContractFlag, mfContractCount, mbFastBallFlag, mfFastCount, mbSlowBallFlag, mfSlowCount);		
 	}
 }
