@@ -45,11 +45,11 @@ public class BallManager : MonoBehaviour {
 		// Always spawns the first prefab; the requested type does not choose the prefab.
 		int tNum = 0;
 		if (tNum < _BallPrefabArray.Length){
-			Ball tComponentBall = (_BallPrefabArray[tNum].GetComponent<Ball>()) as Ball;
+			Ball tComponentBall = _BallPrefabArray[tNum].GetComponent<Ball>();
 			//create a new ball
 			GameObject ballObject = Instantiate(_BallPrefabArray[tNum], _Paddle.transform.position + tComponentBall._OffsetFromPaddle, _BallPrefabArray[tNum].transform.rotation) as GameObject;
 			ballObject.transform.parent = transform;
-			Ball ball = (ballObject.GetComponent<Ball>()) as Ball;
+			Ball ball = ballObject.GetComponent<Ball>();
 			if(ball){
 				ball.SetObjectFromBallManager(_Paddle, pAttachedToPlayer, this);
 			}
@@ -93,9 +93,6 @@ public class BallManager : MonoBehaviour {
 			temp[temp.Length-1] = pObj;
 			_BallArray = temp;
 		}
-		else
-		{
-		}
 	}
 	
 	public void removeBallFromList(GameObject pObj)
@@ -125,8 +122,6 @@ public class BallManager : MonoBehaviour {
 			}
 			if(exists){
 				_BallArray = tempArray;
-			}
-			else{
 			}
 		}
 	}
@@ -246,7 +241,7 @@ public class BallManager : MonoBehaviour {
 		// times, so a multiply adds at most 2 balls.
 		if (TotalBallActive() <= 3) {
 			GameObject[] tMain = mgMainBall;
-			var ArrLis = new System.Collections.ArrayList ();
+			var tClones = new System.Collections.ArrayList ();
 			for (int i = 0; i < tMain.Length; i++) {
 				if (tMain [i] != null) {
 					// A clone copies the source's current material, so the source is recoloured
@@ -254,22 +249,22 @@ public class BallManager : MonoBehaviour {
 					tMain [i].renderer.material = GetPowerUpTexture (4);
 					for (int j = 0; j < miMultipleBall; j++) {
 						// create Ball
-						GameObject Temp = Instantiate (tMain [i], tMain [i].transform.position, Quaternion.Euler (0, 180, 0)) as GameObject;
+						GameObject tClone = Instantiate (tMain [i], tMain [i].transform.position, Quaternion.Euler (0, 180, 0)) as GameObject;
 						// Assignment the Clone ball for Acidball
-						tMain [i].GetComponent<Ball> ().SetCloneBall (Temp);
+						tMain [i].GetComponent<Ball> ().SetCloneBall (tClone);
 
 						// Both parts are in 0 to 1, so clones always start moving up and to the
 						// right; Ball rescales the speed on the next frame.
 						mvRandAngle.x = Random.Range (0.0f, 1f);
 						mvRandAngle.y = Random.Range (0.0f, 1f);
 
-						Temp.rigidbody.velocity = mvRandAngle * _SpeedMutipleBall;
-						Temp.transform.parent = transform;
+						tClone.rigidbody.velocity = mvRandAngle * _SpeedMutipleBall;
+						tClone.transform.parent = transform;
 						
 						// Save in the array
-						ArrLis.Add (Temp);
+						tClones.Add (tClone);
 						
-						addBallToList (Temp);
+						addBallToList (tClone);
 					}
 					break;
 				}
@@ -278,12 +273,12 @@ public class BallManager : MonoBehaviour {
 
 			// Clones are registered as sources only after the loop, so one multiply never clones
 			// its own clones.
-			foreach (GameObject i in ArrLis) {
+			foreach (GameObject tClone in tClones) {
 				for(int j = 0; j<mgMainBall.Length; j++)
 				{
 					if(mgMainBall[j] == null)
 					{
-						mgMainBall[j] = i;
+						mgMainBall[j] = tClone;
 						break;
 					}	
 				}
