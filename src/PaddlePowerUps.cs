@@ -47,16 +47,16 @@ public class PaddlePowerUps : MonoBehaviour
 
 	private void ResetAllPowerUps()
 	{
-		Paddle component = base.GetComponent<Paddle>();
-		component.SetPowerUp(eCollectiblesState.Collectibles_Paddle_Contract, false);
-		component.SetPowerUp(eCollectiblesState.Collectibles_Paddle_Expand, false);
-		component.SetPowerUp(eCollectiblesState.Collectibles_Paddle_Freeze, false);
-		component.SetPowerUp(eCollectiblesState.Collectibles_Danger, false);
+		Paddle paddle = base.GetComponent<Paddle>();
+		paddle.SetPowerUp(eCollectiblesState.Collectibles_Paddle_Contract, false);
+		paddle.SetPowerUp(eCollectiblesState.Collectibles_Paddle_Expand, false);
+		paddle.SetPowerUp(eCollectiblesState.Collectibles_Paddle_Freeze, false);
+		paddle.SetPowerUp(eCollectiblesState.Collectibles_Danger, false);
 	}
 
 	private void OnTriggerEnter(Collider coll)
 	{
-		string value = string.Empty;
+		string fallObjectName = string.Empty;
 		// Reset on each trigger; stays false only for items no case handled, which then go to the
 		// name-based fallback.
 		this.checkAlreadyAssign = false;
@@ -70,9 +70,9 @@ public class PaddlePowerUps : MonoBehaviour
 		if (coll.tag == "collectibles")
 		{
 			eCollectiblesState collectibleID = coll.gameObject.GetComponent<Collectibles>().GetCollectibleID();
-			// Plain collectibles and the default value do not count toward the first-power-up
+			// Plain collectibles and None do not count toward the first-power-up
 			// achievement, which is sent once and saved in player prefs.
-			if (this.miFirstPowerUp == 0 && collectibleID != eCollectiblesState.Collectibles_Candy && collectibleID != default(eCollectiblesState) && collectibleID != eCollectiblesState.Collectibles_SantaHat && collectibleID != eCollectiblesState.Collectibles_SantaSocks)
+			if (this.miFirstPowerUp == 0 && collectibleID != eCollectiblesState.Collectibles_Candy && collectibleID != eCollectiblesState.None && collectibleID != eCollectiblesState.Collectibles_SantaHat && collectibleID != eCollectiblesState.Collectibles_SantaSocks)
 			{
 				Debug.Log("First PowerUp");
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Achievement, "2", null);
@@ -166,33 +166,33 @@ public class PaddlePowerUps : MonoBehaviour
 				// Fallback items are sorted by name; "coin" counts as candy.
 				if (coll.gameObject.GetComponent<Block>())
 				{
-					value = coll.gameObject.GetComponent<Block>().GetFallObjectID();
+					fallObjectName = coll.gameObject.GetComponent<Block>().GetFallObjectID();
 					coll.gameObject.GetComponent<Block>().DestroyOnFallyObject();
 				}
 				else if (coll.gameObject.GetComponent<Collectibles>())
 				{
-					value = coll.gameObject.GetComponent<Collectibles>().Getname();
+					fallObjectName = coll.gameObject.GetComponent<Collectibles>().Getname();
 				}
 				this.SetCollectionSfx();
-				if (value == "candy")
+				if (fallObjectName == "candy")
 				{
 					this._LevelMag.EffectsOnDestroy(2, coll.transform.position);
 					this._LevelMag.SetScore(25);
 					GameplayHandler.Instance.CollectedObjectType(eCollectableType.Collectable_Candy);
 				}
-				else if (value == "socks")
+				else if (fallObjectName == "socks")
 				{
 					this._LevelMag.EffectsOnDestroy(2, coll.transform.position);
 					this._LevelMag.SetScore(25);
 					GameplayHandler.Instance.CollectedObjectType(eCollectableType.Collectable_Socks);
 				}
-				else if (value == "cap")
+				else if (fallObjectName == "cap")
 				{
 					this._LevelMag.EffectsOnDestroy(2, coll.transform.position);
 					this._LevelMag.SetScore(25);
 					GameplayHandler.Instance.CollectedObjectType(eCollectableType.Collectable_SantaCap);
 				}
-				else if (value == "coin")
+				else if (fallObjectName == "coin")
 				{
 					this._LevelMag.EffectsOnDestroy(2, coll.transform.position);
 					this._LevelMag.SetScore(25);
@@ -209,32 +209,32 @@ public class PaddlePowerUps : MonoBehaviour
 
 	private void SetCollectionSfx()
 	{
-		// Range with ints excludes the upper bound, so num is 1 to 6 and each sound has equal
+		// Range with ints excludes the upper bound, so pick is 1 to 6 and each sound has equal
 		// odds.
-		int num = UnityEngine.Random.Range(1, 7);
-		if (num == 1)
+		int pick = UnityEngine.Random.Range(1, 7);
+		if (pick == 1)
 		{
 			SoundManager.Instance.PlaySFX("gift collection");
 		}
-		else if (num == 2)
+		else if (pick == 2)
 		{
 			SoundManager.Instance.PlaySFX("collection 1");
 		}
-		else if (num == 3)
+		else if (pick == 3)
 		{
 			SoundManager.Instance.PlaySFX("collection 2");
 		}
-		else if (num == 4)
+		else if (pick == 4)
 		{
 			SoundManager.Instance.PlaySFX("collection 3");
 		}
-		else if (num == 5)
+		else if (pick == 5)
 		{
 			SoundManager.Instance.PlaySFX("collection 4");
 		}
 		else
 		{
-			if (num != 6)
+			if (pick != 6)
 			{
 				return;
 			}
