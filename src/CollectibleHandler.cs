@@ -52,7 +52,7 @@ public class CollectibleHandler : MonoBehaviour
     private GameObject[] mgSantaSocks2;
     private GameObject[] mgSantaSocks3;
 
-    private int BallNotHitObsCountCount;
+    private int miBallNotHitObsCount;
 
     public ScreenManager _screenMag;
     /// <summary>
@@ -106,27 +106,26 @@ public class CollectibleHandler : MonoBehaviour
 
     GameObject InstantiteObjectsAtStart(int pIndex)
     {
-        GameObject obj = Instantiate(_CollectiblePrefs[pIndex], transform.position, transform.rotation) as GameObject;
+        GameObject tCollectible = Instantiate(_CollectiblePrefs[pIndex], transform.position, transform.rotation) as GameObject;
         // Parenting to this transform lets ActiveObjects count live items and lets ResetPowerUps
         // and ClearAllPowerUps find them.
-        obj.transform.parent = transform;
-        obj.SetActive(false);
-        return obj;
+        tCollectible.transform.parent = transform;
+        tCollectible.SetActive(false);
+        return tCollectible;
     }
 
     public void SetCollectible(eCollectiblesState state, Vector3 pPosition)
     {
-        GameObject[] obj = null;
+        GameObject[] tPool = null;
 
         switch (state)
         {
             // From level 4 on the count is forced to 2, so the acid ball itself is never dropped
             // there. Only the festive, sock or candy substitute is chosen.
             case eCollectiblesState.Collectibles_Ball_Acid:
-                int tLevel = CommonClass._LevelSelectedButton;
-                if (tLevel <= 3)
+                if (CommonClass._LevelSelectedButton <= 3)
                 {
-                    obj = mgBall_Acid;
+                    tPool = mgBall_Acid;
                     miAcidCount++;
                 }
                 else
@@ -143,41 +142,41 @@ public class CollectibleHandler : MonoBehaviour
                     int ran = Random.Range(0, 8);
                     if (ran == 4 || ran == 5)
                     {
-                        obj = mgSantaHat;
+                        tPool = mgSantaHat;
                     }
                     else if (ran == 6 || ran == 7)
                     {
                         int tRan = Random.Range(0, 3);
                         if (tRan == 0)
                         {
-                            obj = mgSantaSocks1;
+                            tPool = mgSantaSocks1;
                         }
                         else if (tRan == 1)
                         {
-                            obj = mgSantaSocks2;
+                            tPool = mgSantaSocks2;
                         }
                         else
                         {
-                            obj = mgSantaSocks3;
+                            tPool = mgSantaSocks3;
                         }
                     }
                     else
                     {
-                        obj = mgCandy;
+                        tPool = mgCandy;
                     }
                 }
                 break;
             case eCollectiblesState.Collectibles_Ball_Contract:
-                obj = mgBall_Contract;
+                tPool = mgBall_Contract;
                 break;
             case eCollectiblesState.Collectibles_Ball_Fast:
-                obj = mgBall_Fast;
+                tPool = mgBall_Fast;
                 break;
             case eCollectiblesState.Collectibles_Ball_Heavy:
-                obj = mgBall_Heavy;
+                tPool = mgBall_Heavy;
                 break;
             case eCollectiblesState.Collectibles_Ball_Multiple:
-                obj = mgBall_Multiple;
+                tPool = mgBall_Multiple;
                 miMultiCount++;
                 // The first two multi-ball drops are real, and from the third on they are
                 // replaced. The count resets only through resetPowerUpCount.
@@ -187,76 +186,76 @@ public class CollectibleHandler : MonoBehaviour
                     
                     if (ran == 4 || ran == 5)
                     {
-                        obj = mgSantaHat;
+                        tPool = mgSantaHat;
                     }
                     else if (ran == 6 || ran == 7)
                     {
                         int tRan = Random.Range(0, 3);
                         if (tRan == 0)
                         {
-                            obj = mgSantaSocks1;
+                            tPool = mgSantaSocks1;
                         }
                         else if (tRan == 1)
                         {
-                            obj = mgSantaSocks2;
+                            tPool = mgSantaSocks2;
                         }
                         else
                         {
-                            obj = mgSantaSocks3;
+                            tPool = mgSantaSocks3;
                         }
                     }
                     else
                     {
-                        obj = mgCandy;   
+                        tPool = mgCandy;   
                     }
                 }
                 break;
             case eCollectiblesState.Collectibles_Ball_Slow:
-                obj = mgBall_Slow;
+                tPool = mgBall_Slow;
                 break;
             case eCollectiblesState.Collectibles_Candy:
                 int ran1 = Random.Range(0, 8);
                 if (ran1 == 4 || ran1 == 5)
                 {
-                    obj = mgSantaHat;
+                    tPool = mgSantaHat;
                 }
                 else if (ran1 == 6 || ran1 == 7)
                 {
                     int tRan = Random.Range(0, 3);
                     if (tRan == 0)
                     {
-                        obj = mgSantaSocks1;
+                        tPool = mgSantaSocks1;
                     }
                     else if(tRan ==1)
                     {
-                        obj = mgSantaSocks2;
+                        tPool = mgSantaSocks2;
                     }
                     else
                     {
-                        obj = mgSantaSocks3;
+                        tPool = mgSantaSocks3;
                     }
                 }
                 else
                 {
-                    obj = mgCandy;
+                    tPool = mgCandy;
                 }
                 break;
             case eCollectiblesState.Collectibles_Danger:
-                obj = mgDanger;
+                tPool = mgDanger;
                 break;
             case eCollectiblesState.Collectibles_Paddle_Expand:
-                obj = mgPaddle_Expand;
+                tPool = mgPaddle_Expand;
                 break;
             case eCollectiblesState.Collectibles_Paddle_Contract:
-                obj = mgPaddle_Contract;
+                tPool = mgPaddle_Contract;
                 break;
             default:
                 break;
         }
-        // An unknown state leaves obj null, and nothing spawns.
-        if (obj != null)
+        // An unknown state leaves tPool null, and nothing spawns.
+        if (tPool != null)
         {
-            ActiveObjects(obj, pPosition);
+            ActiveObjects(tPool, pPosition);
         }
     }
 
@@ -305,9 +304,9 @@ public class CollectibleHandler : MonoBehaviour
         }
     }
 
-    void instantateCollectibles(GameObject pCollectiabs, Vector3 pPosition)
+    void instantateCollectibles(GameObject pCollectible, Vector3 pPosition)
     {
-        pCollectiabs.transform.parent = transform;
+        pCollectible.transform.parent = transform;
         float tRan = Random.Range(0f, 1f);
 		// Items spawned right of x = 0.5 are pushed left and the others right, so they drift
 		// towards the centre. The sideways impulse is between 0 and 1.
@@ -317,9 +316,9 @@ public class CollectibleHandler : MonoBehaviour
 		}
         // A reused object may still carry velocity from its last fall, so it is cleared before the
         // new impulse.
-        pCollectiabs.rigidbody.velocity = Vector3.zero;
-        pCollectiabs.rigidbody.AddRelativeForce(tRan, 0.3f, 0, ForceMode.Impulse);
-        pCollectiabs.GetComponent<Collectibles>().SetCollectibleID(_Paddle, tRan);
+        pCollectible.rigidbody.velocity = Vector3.zero;
+        pCollectible.rigidbody.AddRelativeForce(tRan, 0.3f, 0, ForceMode.Impulse);
+        pCollectible.GetComponent<Collectibles>().SetCollectibleID(_Paddle, tRan);
 
     }
 
@@ -346,48 +345,48 @@ public class CollectibleHandler : MonoBehaviour
 	{
         // Every fifth call starts a random drop from above the top boundary, with the counter at
         // 4, then set to -1 and bumped back to 0. The x position stays 1 unit inside each screen edge.
-        if(BallNotHitObsCountCount >= 4)
+        if(miBallNotHitObsCount >= 4)
         {
-            BallNotHitObsCountCount = -1;
+            miBallNotHitObsCount = -1;
             Vector3 tVector = new Vector3(Random.Range(-(mvScreenSize.x - 1), mvScreenSize.x - 1), _TopBoundryCollider.position.y + 2, 0f);
-            GameObject[] tGameObject = null;
+            GameObject[] tPool = null;
             // Eight equal outcomes. Slow and multi-ball never come from this path.
             int tRan = Random.Range(0, 8);
             if (tRan == 0)
             {
-                tGameObject = mgPaddle_Contract;
+                tPool = mgPaddle_Contract;
             }
             else if (tRan == 1)
             {
-                tGameObject = mgDanger;
+                tPool = mgDanger;
             }
             else if (tRan == 2)
             {
-                tGameObject = mgBall_Heavy;
+                tPool = mgBall_Heavy;
             }
             else if (tRan == 3)
             {
-                tGameObject = mgBall_Acid;
+                tPool = mgBall_Acid;
             }
             else if (tRan == 4)
             {
-                tGameObject = mgPaddle_Expand;
+                tPool = mgPaddle_Expand;
             }
             else if (tRan == 5)
             {
-                tGameObject = mgCandy;
+                tPool = mgCandy;
             }
             else if (tRan == 6)
             {
-                tGameObject = mgBall_Fast;
+                tPool = mgBall_Fast;
             }
             else
             {
-                tGameObject = mgBall_Contract;
+                tPool = mgBall_Contract;
             }
-            ActiveObjects(tGameObject, tVector);
+            ActiveObjects(tPool, tVector);
         }
-        BallNotHitObsCountCount++;
+        miBallNotHitObsCount++;
 	}
 
     void Update()
