@@ -24,14 +24,9 @@ public class PatternHandler : MonoBehaviour
 
 	public void CheckAllCompleted()
 	{
-		bool flag = false;
 		// More than one child means the pattern is still in progress; one or none counts as
 		// complete.
-		if (this._Pattern.childCount > 1)
-		{
-			flag = true;
-		}
-		if (!flag)
+		if (this._Pattern.childCount <= 1)
 		{
 			this.LevelCompleted();
 		}
