@@ -62,13 +62,13 @@ public class SantaRainDeer : MonoBehaviour
 			}
 			
 			mfDeerMoveCount += _DeerSpeed* Time.deltaTime;
-			float temp = Mathf.Sin(mfDeerMoveCount * Mathf.Deg2Rad);
+			float tBob = Mathf.Sin(mfDeerMoveCount * Mathf.Deg2Rad);
 			for (int i = 0; i < _Deer.Length; i++) 
 			{
 				// The sign flips per reindeer, so neighbouring deer bob in opposite phase.
-				temp = -temp;	
+				tBob = -tBob;	
 				Vector3 vDeerPos = _Deer[i].transform.localPosition;
-				vDeerPos.y = mvIntPosDeer[i].y + temp * _DeerLength;
+				vDeerPos.y = mvIntPosDeer[i].y + tBob * _DeerLength;
 				_Deer[i].transform.localPosition = vDeerPos;
 				
 			}
