@@ -19,7 +19,7 @@ public class LSAfter : GUIItemsManager
         // 0.75 sets it, and 640/1136 ≈ 0.56 does not.
         tbIsIpad = false;
         float fExpectedRatio = 0.75f;
-        float fScreenRatio = (float)Screen.width / (float)Screen.height;
+        float fScreenRatio = (float)Screen.width / Screen.height;
         float fRatioDifference = Mathf.Abs(fScreenRatio - fExpectedRatio);
         if (fRatioDifference <= 0.01)
         {
