@@ -61,7 +61,7 @@ public class LevelHandler : MonoBehaviour {
 				if(piType != 0)
 				{
 					miTotalObj ++;
-					SetTotalScoreInLevel(tObj.gameObject.GetComponent<Block>().GetScore());
+					SetTotalScoreInLevel(tObj.GetComponent<Block>().GetScore());
 
 				}
 
