@@ -33,7 +33,7 @@ public class BallAcid : MonoBehaviour {
 		}
 	}
 
-	public void SetPatternHandler(LevelMag pObject){
+	public void SetLevelMag(LevelMag pObject){
 		_LevelOpener = pObject;
 	}
 

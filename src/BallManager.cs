@@ -167,7 +167,7 @@ public class BallManager : MonoBehaviour {
 						_BallArray[i].GetComponent<BallAcid>().SetIncressTime();
 					}
 					else{
-						_BallArray[i].AddComponent<BallAcid>().SetPatternHandler(_LevelOpener);
+						_BallArray[i].AddComponent<BallAcid>().SetLevelMag(_LevelOpener);
 					}
 					break;
 				case eCollectiblesState.Collectibles_Ball_Heavy:
