@@ -348,7 +348,7 @@ public class CollectibleHandler : MonoBehaviour
         if(miBallNotHitObsCount >= 4)
         {
             miBallNotHitObsCount = -1;
-            Vector3 tVector = new Vector3(Random.Range(-(mvScreenSize.x - 1), mvScreenSize.x - 1), _TopBoundryCollider.position.y + 2, 0f);
+            Vector3 tPos = new Vector3(Random.Range(-(mvScreenSize.x - 1), mvScreenSize.x - 1), _TopBoundryCollider.position.y + 2, 0f);
             GameObject[] tPool = null;
             // Eight equal outcomes. Slow and multi-ball never come from this path.
             int tRan = Random.Range(0, 8);
@@ -384,7 +384,7 @@ public class CollectibleHandler : MonoBehaviour
             {
                 tPool = mgBall_Contract;
             }
-            ActiveObjects(tPool, tVector);
+            ActiveObjects(tPool, tPos);
         }
         miBallNotHitObsCount++;
 	}
@@ -422,8 +422,8 @@ public class CollectibleHandler : MonoBehaviour
                 }
                 else
                 {
-                    Vector3 tVector = new Vector3(Random.Range(-(mvScreenSize.x - 1), mvScreenSize.x - 1), _TopBoundryCollider.position.y + 2, 0f);
-                    SagurCrushFalling(mgCandy, tVector);
+                    Vector3 tPos = new Vector3(Random.Range(-(mvScreenSize.x - 1), mvScreenSize.x - 1), _TopBoundryCollider.position.y + 2, 0f);
+                    SagurCrushFalling(mgCandy, tPos);
                 }
             }
         }
