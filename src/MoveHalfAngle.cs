@@ -54,8 +54,8 @@ public class MoveHalfAngle : MonoBehaviour {
 		else
 		{
 			// Ping-pong mode sweeps 0.._Length at _AngleSpeed. _AngleDir of -1 mirrors the sweep.
-			float diff = Mathf.PingPong(Time.time*_AngleSpeed, _Length);
-			mvRotateAngle.z = _AngleDir * (mvInitAngle.z + diff);
+			float swing = Mathf.PingPong(Time.time*_AngleSpeed, _Length);
+			mvRotateAngle.z = _AngleDir * (mvInitAngle.z + swing);
 			transform.eulerAngles = mvRotateAngle;
 		}
 	}
