@@ -178,7 +178,7 @@ public class Ball : MonoBehaviour {
 	
 	public float radius = 5.0f;
 	
-	private Vector3 tNormalizedVel = new Vector3(0, 0, 0);
+	private Vector3 mvNormalizedVel = new Vector3(0, 0, 0);
 
 	private Vector3 mvVelocity = Vector3.zero;
 	// Update is called once per frame
@@ -189,13 +189,13 @@ public class Ball : MonoBehaviour {
 			float mag = rigidbody.velocity.magnitude;
 
 			if (mag > 0){
-				tNormalizedVel = rigidbody.velocity;
+				mvNormalizedVel = rigidbody.velocity;
 			
-				tNormalizedVel.Set(tNormalizedVel.x/mag, tNormalizedVel.y/mag, tNormalizedVel.z/mag);
+				mvNormalizedVel.Set(mvNormalizedVel.x/mag, mvNormalizedVel.y/mag, mvNormalizedVel.z/mag);
 			
-				tNormalizedVel.Set(tNormalizedVel.x * _Speed, tNormalizedVel.y * _Speed, tNormalizedVel.z * _Speed);
+				mvNormalizedVel.Set(mvNormalizedVel.x * _Speed, mvNormalizedVel.y * _Speed, mvNormalizedVel.z * _Speed);
 			
-				rigidbody.velocity = tNormalizedVel;
+				rigidbody.velocity = mvNormalizedVel;
 
 				// Error handling with Y velocity = 0;
 				if (rigidbody.velocity.y > -2) {
