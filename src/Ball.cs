@@ -260,9 +260,9 @@ public class Ball : MonoBehaviour {
 
 			Block tBlock = pCollision.gameObject.GetComponent<Block>();
 
-			// Type 3 blocks give no bonus; every other hit adds 99 plus any power-up bonus, and
+			// Bulbs give no bonus; every other hit adds 99 plus any power-up bonus, and
 			// the total keeps growing until the ball touches the paddle.
-			if (tBlock.GetTypeOfBlock () != 3) {
+			if (tBlock.GetTypeOfBlock () != (int)eObsType.Obs_Bulb) {
 				miExtraScores += 99+miPowerUpExtraScore;
 			}
 
