@@ -154,7 +154,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 		cScaleTo.actionWith(gameObject,mvScale,0.4f);
 		
 		CCallFunc cCallFunc = mactionObj.AddComponent<CCallFunc>();
-		cCallFunc.actionWithCallBack(new CCallFunc.CallBack(callBackInit));
+		cCallFunc.actionWithCallBack(callBackInit);
 		
 		CSequence sequential = mactionObj.AddComponent<CSequence>();
 		sequential.actionWithActions(new CAction[]{cScaleTo,cCallFunc});
@@ -273,7 +273,7 @@ public class GiftBoxRandomGift: MonoBehaviour
 		
 		
 		CCallFunc cCallFunc = mactionObj.AddComponent<CCallFunc>();
-		cCallFunc.actionWithCallBack(new CCallFunc.CallBack(callBackAfterAniOver));
+		cCallFunc.actionWithCallBack(callBackAfterAniOver);
 		
 		CDelayTime cDelay = mactionObj.AddComponent<CDelayTime>();
 		cDelay.actionWithDuration(1.0f);

@@ -94,9 +94,9 @@ public class GuiFreeCoins : GUIItemsManager
 		if(mSupeSonicHandler == null)
 			mSupeSonicHandler = SuperSonicHandler.Instance;
 		
-		mSupeSonicHandler._OperationInitCallBack = new SuperSonicHandlerImplementation.OperationInitCallBack(VideoOffer2available);
-		mSupeSonicHandler._OperationOfferAvalibleCallBack = new SuperSonicHandlerImplementation.OperationOfferAvalibleCallBack(VideoOffer2available);
-		mSupeSonicHandler._OperationClaimCoinCallBack = new SuperSonicHandlerImplementation.OperationClaimCoinCallBack(OnReceivedCreditsVideo2);
+		mSupeSonicHandler._OperationInitCallBack = VideoOffer2available;
+		mSupeSonicHandler._OperationOfferAvalibleCallBack = VideoOffer2available;
+		mSupeSonicHandler._OperationClaimCoinCallBack = OnReceivedCreditsVideo2;
 	}
 	
 	void OnDisable()

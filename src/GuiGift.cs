@@ -76,7 +76,7 @@ public class GuiGift : GUIItemsManager
 		jsonObj.AddField("linkName", giftLinkName);
 		jsonObj.AddField("linkCaption", giftLinkCaption);
 		jsonObj.AddField("linkDescription", giftLinkDescription);
-		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL, jsonObj.print(), new OnlineInterfaceHandler.ReceivedCallBack(ScoreSavedCallBack), null);
+		OnlineInterfaceHandler.Instance.SendRequest(eONLINE_REQ_TYPE.SHARE_ON_WALL, jsonObj.print(), ScoreSavedCallBack, null);
 	}	
 
 

@@ -390,7 +390,7 @@ public class MenuHandler : MonoBehaviour
 			// example 768x1024 gives 0.75. That choice selects which link each of the first two
 			// icons opens.
 			float fRatio =  0.75f;
-			float  fScreenRatio =  (float)Screen.width/(float)Screen.height;
+			float  fScreenRatio =  (float)Screen.width/Screen.height;
 			float fDiff = Mathf.Abs(fScreenRatio - fRatio);
 			if(fDiff <= 0.01f)
 			{

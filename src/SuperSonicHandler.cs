@@ -17,13 +17,13 @@ public class SuperSonicHandler
             if (mInstance == null)
             {
                 //intialize this very object as normal gameobject
-                GameObject temp = new GameObject();
+                GameObject handlerObject = new GameObject();
 
                 //abit trivial, but name this object
-                temp.name = "SuperSonicHandlerImplementation";
+                handlerObject.name = "SuperSonicHandlerImplementation";
 
                 //add this very class as a component
-                mInstance = temp.AddComponent<SuperSonicHandlerImplementation>();
+                mInstance = handlerObject.AddComponent<SuperSonicHandlerImplementation>();
 
                 // Add destroy callback manually because MonoBehavior can't have
                 // static member constructor.
